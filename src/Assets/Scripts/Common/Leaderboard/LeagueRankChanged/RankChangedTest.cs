@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RankChangedTest : MonoBehaviour
+{
+    public void OnClick()
+    {
+    }
+}

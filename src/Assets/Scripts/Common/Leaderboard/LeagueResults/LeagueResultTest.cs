@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LeagueResultTest : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

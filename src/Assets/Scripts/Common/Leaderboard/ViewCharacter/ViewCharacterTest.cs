@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ViewCharacterTest : MonoBehaviour
+{
+    public void OnClick()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MeteorPatterns {
+    public GameObject pattern;
+    public RateAppearInfo rateAppearInfo;
+}

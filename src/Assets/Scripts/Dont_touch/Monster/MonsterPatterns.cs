@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MonsterPatterns {
+    public GameObject pattern;
+    public float tyLeXuatHien;
+}

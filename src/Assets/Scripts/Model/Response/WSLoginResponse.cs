@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace NOVAStrikers{
+	public class WSLoginResponse : WSBaseDataResponse
+	{
+        public string token { get; set; }
+    }
+}

@@ -1,0 +1,146 @@
+using UnityEngine;
+
+public class PcPlayer01CheckCollider : PcPlayerCheckCollider
+{
+	PcPlayer01Controller pcPlayer01Controler;
+	
+	void Awake()
+	{
+		pcPlayer = transform.parent.gameObject;
+		pcPlayer01Controler = pcPlayer.GetComponent<PcPlayer01Controller>();
+	}
+
+	void OnTriggerEnter2D(Collider2D other) 
+	{
+		if(!pcPlayer01Controler.IsInstalled)
+			return;
+		XuLyVaCham(other);
+	}
+
+	private void XuLyVaCham(Collider2D other)
+	{
+		if(other.CompareTag("Item"))
+		{
+			XuLyAnItem(other.gameObject);
+		}
+		else if(other.CompareTag("Enemy"))
+		{
+			pcPlayer01Controler.SetUpHit();
+		}
+		else if (other.CompareTag("Meteor"))
+		{
+			pcPlayer01Controler.SetUpHit();
+		}
+		else if (other.CompareTag("BulletOfEnemy"))
+		{
+			pcPlayer01Controler.SetUpHit();
+		}
+	}
+
+	private void XuLyAnItem(GameObject other)
+	{
+		ItemControler item = other.transform.parent.GetComponent<ItemControler>(); 
+		if(item == null)
+		{
+			return;
+		}
+		if(!item.CanBeCollected)
+		{
+			return;
+		}
+		//neu co hieu ung khi nhat thi se tao ra
+		if (EffectManager.GetInstance() != null)
+		{
+			EffectManager.GetInstance().CreateEffect(
+					item.effectCollected, 
+					other.transform.position, 
+					other, 
+					0f,
+					new Vector2(pcPlayer01Controler.transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+		}
+
+		//neu la item tien thi cong tien
+		ItemControler.ItemID id = item.id;
+		switch( id )
+		{
+		case ItemControler.ItemID.gold00:
+		case ItemControler.ItemID.gold01:
+		case ItemControler.ItemID.gold02:
+		case ItemControler.ItemID.gold03:
+			if(GamePlayManager.GetInstance()!= null)
+			{
+				long goldAmount = item.goldBonus;
+				if (ConsumableItemManager.Instance.DoubleGoldItem != null && 
+					ConsumableItemManager.Instance.DoubleGoldItem.quantity > 0) 
+				{
+					goldAmount *= 2;
+				}
+				if (id == ItemControler.ItemID.gold00)
+					AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectCoint, 1f);
+				else
+					AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectGem, 1f);
+
+				GamePlayManager.GetInstance().collectionInfo.gold += goldAmount;
+			}
+
+			if (id != ItemControler.ItemID.gold00) //ngoc
+			{
+				PlayerSetting.Instance.achievementValueDetail.countJewelCollected++;
+				TempDataManager.Instance.SetValueToAchivement (AchievementValueInfo.AchivementValueType.collectJewels, 
+					PlayerSetting.Instance.achievementValueDetail.countJewelCollected);
+			}
+			break;
+
+			//power up
+		case ItemControler.ItemID.itemDoubleBullet:
+			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectPowerUp, 1f);
+			pcPlayer01Controler.UsingDoubleBulletItem();
+
+			//ghi nhan item thu thap dc
+			PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected += 1;
+			TempDataManager.Instance.SetValueToAchivement (AchievementValueInfo.AchivementValueType.collectPowerUp, 
+				PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected);
+			break;
+
+		case ItemControler.ItemID.itemMagnet:
+			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectPowerUp, 1f);
+			pcPlayer01Controler.UsingMagnetItem();
+
+			//ghi nhan item thu thap dc
+			PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected += 1;
+			TempDataManager.Instance.SetValueToAchivement (AchievementValueInfo.AchivementValueType.collectPowerUp, 
+				PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected);
+			break;
+
+		case ItemControler.ItemID.itemSpeedUp:
+			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectPowerUp, 1f);
+			pcPlayer01Controler.UsingSpeedUpItem();
+
+			//ghi nhan item thu thap dc
+			PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected += 1;
+			TempDataManager.Instance.SetValueToAchivement (AchievementValueInfo.AchivementValueType.collectPowerUp, 
+				PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected);
+			break;
+			
+		case ItemControler.ItemID.itemDoubleScore:
+			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.collectDoubleScore, 1f);
+			pcPlayer01Controler.UsingDoubleScore();
+
+			//ghi nhan item thu thap dc
+			PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected += 1;
+			TempDataManager.Instance.SetValueToAchivement (AchievementValueInfo.AchivementValueType.collectPowerUp, 
+				PlayerSetting.Instance.achievementValueDetail.countPowerUpCollected);
+			break;
+		}
+
+		//neu item day co diem thi cong diem
+		if(pcPlayer != null && pcPlayer01Controler != null && pcPlayer01Controler.CanGetScoreFromCollectCoins() && item.scoreBonus > 0)
+		{
+			GamePlayManager.GetInstance().collectionInfo.killingScore += item.scoreBonus;
+            ScorePopupManager.CreatePopup(transform.position, (item.scoreBonus * 2).ToString());
+		}
+
+		//destroy item
+		other.transform.parent.GetComponent<ItemControler>().DestroyItem();
+	}
+}

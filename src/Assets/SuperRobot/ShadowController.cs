@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShadowController : MonoBehaviour {
+
+	public Vector2 size;
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FusePetTest : MonoBehaviour
+{
+	public void OnClickButton ()
+	{
+		FusePetManager.DoShow (PlayerSetting.Instance.petInfos [1], PlayerSetting.Instance.petInfos);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using NOVAStrikers;
+
+[System.Serializable]
+public class FriendsLeaderboard : Leaderboard
+{
+	public FriendsLeaderboard(WSFriendLeaderBoardResponse response) : base(response)
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LeaderboardTest : MonoBehaviour 
+{
+
+	void Start () 
+	{
+	
+	}
+
+	public void OnClick()
+	{
+		LeaderboardManager.DoShow();
+    }
+}

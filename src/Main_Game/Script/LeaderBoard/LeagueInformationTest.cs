@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LeagueInformationTest : MonoBehaviour 
+{
+    public void OnClick()
+    {
+        LeagueInformationManager.DoShow();
+    }
+}

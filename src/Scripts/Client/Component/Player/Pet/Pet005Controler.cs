@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Pet005Controler : PetControler {
+
+    void Awake()
+    {
+        base.Awake();
+        
+    }
+
+    public void InstallMore()
+    {
+    }
+}

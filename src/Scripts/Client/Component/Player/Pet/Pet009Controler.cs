@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Pet009Controler : PetControler {
+
+    void Awake()
+    {
+        base.Awake();
+      
+    }
+
+    public void InstallMore()
+    {
+      
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Pet013Controler : PetControler {
+
+    void Awake()
+    {
+        base.Awake();
+        
+    }
+
+    public void InstallMore()
+    {
+        
+    }
+}

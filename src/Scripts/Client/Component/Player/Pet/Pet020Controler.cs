@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Pet020Controler : PetControler
+{
+
+    public void InstallMore()
+    {
+        
+    }
+    void Awake()
+    {
+        base.Awake();
+    }
+}

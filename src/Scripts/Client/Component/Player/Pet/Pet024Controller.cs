@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Pet024Controller : PetControler
+{
+    
+    public void InstallMore()
+    {
+
+    }
+
+    void Awake()
+    {
+        base.Awake();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BossWarningTest : MonoBehaviour
+{
+    public void OnClickButton()
+    {
+        BossWarningManager.Show("Zorak", 0, string.Empty);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MonsterPatternControler : MonoBehaviour {
+
+
+    public bool canBonusScoreWhenKillAll;
+}

@@ -1,0 +1,142 @@
+public class GunPursueControler : GunControler {
+    private System.Collections.IEnumerator findTargetAction;
+
+    public GunPursueControler() {
+    }
+
+    private void Awake() {
+        styleShot = GunControler.StyleShot.pursue;
+        base.Awake();
+    }
+
+
+    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenTypeOfBullet) {
+        if (!isInstalled) {
+            return;
+        }
+        shotAction = Shot(_leanTweenTypeOfBullet);
+        base.StartCoroutine(shotAction);
+    }
+
+
+
+    private System.Collections.IEnumerator Shot(LeanTweenType _leanTweenTypeOfBullet) {
+        int _tmpTurnShot = 0;
+        int _tmpNumAutoUsePowerShotLoop = 0;
+        bool autoChangeSuperBullet = false;
+
+        while (state == GunControler.State.shot) {
+            if (canShot) {
+                if (numShotLoop >= 0 && countTimeShot >= numShotLoop) {
+                    SetUpStopShot();
+                    break;
+                }
+
+                if (findTargetController != (UnityEngine.Object)null) {
+                    if (findTargetController.HasLockedTarget) {
+                        targetLocked = findTargetController.TargetLocked;
+                    } else {
+                        targetLocked = findTargetController.FindTarget();
+                    }
+                }
+
+                if (autoUsePowerShotControl.autoUsePowerShot && !autoUsePowerShotControl.StopAutoUsePowerShot) {
+                    if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.turn) {
+                        if (!autoChangeSuperBullet) {
+                            _tmpTurnShot++;
+                            if (_tmpTurnShot > autoUsePowerShotControl.turnDelayToAutoUsePowerShot) {
+                                _tmpTurnShot = 0;
+                                SetUpPowerShot();
+                                autoChangeSuperBullet = true;
+                                _tmpNumAutoUsePowerShotLoop++;
+                            }
+                        } else {
+                            _tmpNumAutoUsePowerShotLoop++;
+                            if (_tmpNumAutoUsePowerShotLoop > autoUsePowerShotControl.numAutoUsePowerShotLoop) {
+                                float _tmpTimeDelayToShot = timeDelayToShot;
+                                StopPowerShot();
+                                autoChangeSuperBullet = false;
+                                _tmpNumAutoUsePowerShotLoop = 0;
+                                _tmpTurnShot = 1;
+                                yield return new UnityEngine.WaitForSeconds(UnityEngine.Mathf.Abs(timeDelayToShot - _tmpTimeDelayToShot));
+                            }
+                        }
+                    } else if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.rate) {
+                        if (!autoChangeSuperBullet) {
+                            if (UnityEngine.Random.Range(0, 100) < autoUsePowerShotControl.rateUse) {
+                                SetUpPowerShot();
+                                autoChangeSuperBullet = true;
+                                _tmpNumAutoUsePowerShotLoop++;
+                            }
+                        } else {
+                            _tmpNumAutoUsePowerShotLoop++;
+                            if (_tmpNumAutoUsePowerShotLoop > autoUsePowerShotControl.numAutoUsePowerShotLoop) {
+                                float _tmpTimeDelayToShot = timeDelayToShot;
+                                StopPowerShot();
+                                autoChangeSuperBullet = false;
+                                _tmpNumAutoUsePowerShotLoop = 0;
+                                yield return new UnityEngine.WaitForSeconds(UnityEngine.Mathf.Abs(timeDelayToShot - _tmpTimeDelayToShot));
+                            }
+                        }
+                    }
+                } else {
+                    _tmpTurnShot = 0;
+                    _tmpNumAutoUsePowerShotLoop = 0;
+                    autoChangeSuperBullet = false;
+                }
+
+                if (numBulletPerShot > 0) {
+                    if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
+                        AudioManager.PlaySound(sfxShot, 1);
+                    }
+                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null) {
+                        EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+                    }
+                }
+
+                UnityEngine.Vector2 sizeOfBullet = bulletPrefabController.GetSize();
+                float _tmpXStart = 0f + (numBulletPerShot - 1) * sizeOfBullet.x / 2;
+
+                for (int i = 0; i < numBulletPerShot; i++) {
+                    UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);
+                    if (parentOfBullet != (UnityEngine.Object)null) {
+                        _tmpObj.SetParent(parentOfBullet);
+                    }
+                    UnityEngine.Vector3 _pos = transform.position;
+                    UnityEngine.Vector3 _disBulletAndGun = new UnityEngine.Vector3(0f, 0f, 0f);
+                    _disBulletAndGun.x = _tmpXStart + i * sizeOfBullet.x;
+                    _disBulletAndGun.y = sizeOfBullet.y / 2f;
+                    _pos += transform.rotation * _disBulletAndGun;
+                    _tmpObj.position = _pos;
+                    _tmpObj.rotation = transform.rotation;
+
+                    BulletControler _tmpBulletController = _tmpObj.GetComponent<BulletControler>();
+                    if (targetLocked == (UnityEngine.Object)null) {
+                        UnityEngine.Vector3 _des = _pos;
+                        UnityEngine.Vector3 velocity = new UnityEngine.Vector3(0f, rangeShot, 0f);
+                        _des += transform.rotation * velocity;
+                        _tmpBulletController.Install(elementOfBullet, speedOfBullet * (1f + additionalSpeed), currentDamageBasicOfBullet, currentArmorPierceDamage, currentCriticalChance, slowRatio, canPenetrated,
+                            new UnityEngine.Vector2(_des.x, _des.y), currentSizeOfBulletIncrease);
+                        _tmpBulletController.SetUpMove(_leanTweenTypeOfBullet);
+                    } else {
+                        UnityEngine.Vector3 _des = _pos;
+                        UnityEngine.Vector3 velocity = new UnityEngine.Vector3(0f, rangeShot, 0f);
+                        _des += transform.rotation * velocity;
+                        _tmpBulletController.Install(elementOfBullet, speedOfBullet * (1f + additionalSpeed), currentDamageBasicOfBullet, currentArmorPierceDamage, currentCriticalChance, slowRatio, canPenetrated,
+                            new UnityEngine.Vector2(_des.x, _des.y), currentSizeOfBulletIncrease);
+                        _tmpBulletController.SetUpFollow(targetLocked);
+                    }
+
+                }
+                if (numShotLoop >= 0) {
+                    countTimeShot++;
+                    if (countTimeShot >= numShotLoop) {
+                        SetUpStopShot();
+                        break;
+                    }
+                }
+            }
+            yield return new UnityEngine.WaitForSeconds(timeDelayToShot);
+        }
+    }
+}
