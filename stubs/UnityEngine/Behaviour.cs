@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Behaviour (Unity engine).
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.RectTransform (Unity engine).
+namespace UnityEngine
+{
+	public class RectTransform : Transform
+	{
+	}
+}
