@@ -3,43 +3,6 @@ using PathologicalGames;
 
 public class ExplosionManager : MonoBehaviour
 {
-    public enum BulletStyle
-    {
-        normal,
-        canExplode,
-        pursue,
-        laser,
-    }
-    public enum Element
-    {
-        normal,
-        fire,
-        ice,
-        lightning,
-        dark,
-    }
-    public BulletStyle style;
-    public Element element;
-	public GameObject effectHit;
-    public GameObject explosionBonus;
-    public float damageBasic;
-
-    public GameObject effCritical;
-    public float criticalChance;
-
-    public float armorPierceDamage = 1.0f;
-
-    // Khi dan no che' can jet boss thi khong lm j ca
-    public bool canDamageToBoss = true;
-
-    public float slowRatio;
-
-    public bool canDestroyMeteor = false;
-    /// <summary>
-    /// Đạn giờ đây đã xuyên thấu đc thì phải xác định là no có xóa thiên thạch đc hay không
-    /// </summary>
-    public bool canPenetrated = false;
-
     private static ExplosionManager ins;
 
     void Awake()

@@ -24,7 +24,7 @@ public class WebserviceHelper {
     public static void InitInstance()
     {
 		instance = new WebserviceHelper ();
-        instance.serviceBaseURL = "http://gameserver.example/api";
+        instance.serviceBaseURL = Environment.GetEnvironmentVariable("SERVICE_BASE_URL") ?? "http://gameserver.example/api";
 		instance.imageLoader = new WebserviceImageLoader();
     }
 

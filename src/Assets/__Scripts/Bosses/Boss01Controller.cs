@@ -399,13 +399,13 @@ public class Boss01Controller : BossControler {
 		while (state == State.shotBothSides ) {
 			yield return new WaitForFixedUpdate ();
 			if (gunNormalOnLeftController != null) {
-				if (gunNormalOnLeftController.GetCurrentState () == MachineGunControler.State.none) {
+				if (gunNormalOnLeftController.GetCurrentState () == GunMachineController.State.none) {
 					ResetState ();
 					attackController.SetFinishAction ();
 					yield break;
 				}
 			} else if (gunNormalOnRightController != null) {
-				if (gunNormalOnRightController.GetCurrentState () == MachineGunControler.State.none) {
+				if (gunNormalOnRightController.GetCurrentState () == GunMachineController.State.none) {
 					ResetState ();
 					attackController.SetFinishAction ();
 					yield break;

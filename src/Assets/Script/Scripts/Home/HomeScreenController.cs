@@ -48,7 +48,7 @@ public class HomeScreenController : MonoBehaviour
 			contentNavigationController.didMoveToPanelController += ContentDidNavigateToPanel;
 		}
 
-		NOVAStrikers.AchievementNotificationManager.ControllerUpgrade.OnAchievementNotificationUpgradeClick += ShowAchievementList;
+		AchievementNotificationManager.ControllerUpgrade.OnAchievementNotificationUpgradeClick += ShowAchievementList;
 	}
 	
 	void OnDisable()
@@ -58,9 +58,9 @@ public class HomeScreenController : MonoBehaviour
 			contentNavigationController.willMoveToPanelController -= ContentWillNavigateToPanel;
 			contentNavigationController.didMoveToPanelController -= ContentDidNavigateToPanel;
 		}
-		if(NOVAStrikers.AchievementNotificationManager.isControllerUpgradeInitialized)
+		if(AchievementNotificationManager.isControllerUpgradeInitialized)
 		{
-			NOVAStrikers.AchievementNotificationManager.ControllerUpgrade.OnAchievementNotificationUpgradeClick -= ShowAchievementList;
+			AchievementNotificationManager.ControllerUpgrade.OnAchievementNotificationUpgradeClick -= ShowAchievementList;
 		}
 	}
 

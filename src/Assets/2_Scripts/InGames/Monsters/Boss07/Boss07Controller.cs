@@ -419,7 +419,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotSpreadOnLeft()
 	{
 		this.gunSpreadOnLeftController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunSpreadOnLeftController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunSpreadOnLeftController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();
@@ -446,7 +446,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotSpreadOnRight()
 	{
 		this.gunSpreadOnRightController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunSpreadOnRightController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunSpreadOnRightController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();
@@ -473,7 +473,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotSpiralOnCenter()
 	{
 		this.gunSpiralOnCenterController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunSpiralOnCenterController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunSpiralOnCenterController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();
@@ -500,7 +500,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotOrientateOnLeft()
 	{
 		this.gunOrientateOnLeftController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunOrientateOnLeftController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunOrientateOnLeftController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();
@@ -527,7 +527,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotOrientateOnRight()
 	{
 		this.gunOrientateOnRightController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunOrientateOnRightController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunOrientateOnRightController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();
@@ -618,7 +618,7 @@ public class Boss07Controller : BossControler
 	public IEnumerator DoActionShotSpreadRandomOnCenter()
 	{
 		this.gunSpreadRandomOnCenterController.SetUpShot (LeanTweenType.notUsed);
-		while (this.gunSpreadRandomOnCenterController.GetCurrentState () != GunControler.State.End) {
+		while (this.gunSpreadRandomOnCenterController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		this.ResetState ();

@@ -73,7 +73,7 @@ public class PcPlayer06Controller : PcPlayerControler
             {
                 if(elementalSpiritControllers[i] != null)
                 {
-                    if(elementalSpiritControllers[i].CurrentState != ElementalSpiritController.State.Idle)
+                    if(elementalSpiritControllers[i].CurrentState != ElementalSpiritController.State.none)
                         elementalSpiritControllers[i].SetUpDisappear();
                 }
             }
@@ -121,7 +121,7 @@ public class PcPlayer06Controller : PcPlayerControler
                     _tmpListIndex.RemoveAt(_rd);
 
                     //Dam bao spirit nao cung se xuat hien
-                    while (elementalSpiritControllers[_index].CurrentState != ElementalSpiritController.State.Idle && _tmpListIndex.Count > 0)
+                    while (elementalSpiritControllers[_index].CurrentState != ElementalSpiritController.State.none && _tmpListIndex.Count > 0)
                     {
                         _rd = Random.Range(0, _tmpListIndex.Count);
                         _index = _tmpListIndex[_rd];

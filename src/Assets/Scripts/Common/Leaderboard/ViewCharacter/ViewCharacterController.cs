@@ -81,7 +81,7 @@ public class ViewCharacterController : MonoBehaviour
 
         panelPetA.transform.ClearChildren();
 
-        if (character.namePet1 != PetController.PetList.None)
+        if (character.namePet1 != NameOfPet.none)
         {
             PetControler petA = dataPetList.listPetController.Find(x => x.nameOfPet.Equals(character.namePet1));
 
@@ -98,7 +98,7 @@ public class ViewCharacterController : MonoBehaviour
         }
 
         panelPetB.transform.ClearChildren();
-        if (character.namePet2 != PetController.PetList.None)
+        if (character.namePet2 != NameOfPet.none)
         {
             PetControler petB = dataPetList.listPetController.Find(x => x.nameOfPet.Equals(character.namePet2));
 

@@ -460,7 +460,7 @@ public class Boss06Controller : BossControler {
 		if (gunSpreadReandomController != null) {
 			gunSpreadReandomController.SetUpShot (LeanTweenType.notUsed);
 		}
-		while (gunSpreadReandomController.GetCurrentState () != GunControler.State.waitingShot) {
+		while (gunSpreadReandomController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		ResetState ();
@@ -513,7 +513,7 @@ public class Boss06Controller : BossControler {
 		if (gunSpreadOnCenter00Controller != null) {
 			gunSpreadOnCenter00Controller.SetUpShot (LeanTweenType.notUsed);
 		}
-		while (gunSpreadOnCenter00Controller.GetCurrentState () != GunControler.State.waitingShot) {
+		while (gunSpreadOnCenter00Controller.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		ResetState ();
@@ -538,7 +538,7 @@ public class Boss06Controller : BossControler {
 		if (gunNormalOnCenterController != null) {
 			gunNormalOnCenterController.SetUpShot (LeanTweenType.notUsed);
 		}
-		while (gunNormalOnCenterController.GetCurrentState () != GunControler.State.waitingShot) {
+		while (gunNormalOnCenterController.GetCurrentState () != GunControler.State.none) {
 			yield return new WaitForFixedUpdate ();
 		}
 		ResetState ();
@@ -570,7 +570,7 @@ public class Boss06Controller : BossControler {
 		float _degree = gunSpreadOnCenter01Controller.GetComponent<GunSpreadControler> ().dDegree / 2f;
 		while (_countShot < _numShot) {
 			gunSpreadOnCenter01Controller.SetUpShot (LeanTweenType.notUsed);
-			while (gunSpreadOnCenter01Controller.GetCurrentState () != GunControler.State.waitingShot) {
+			while (gunSpreadOnCenter01Controller.GetCurrentState () != GunControler.State.none) {
 				yield return new WaitForFixedUpdate ();
 			}
 			float _zAngle = float.Parse (gunSpreadOnCenter01Controller.transform.rotation.eulerAngles.z.ToString ()) + _degree;

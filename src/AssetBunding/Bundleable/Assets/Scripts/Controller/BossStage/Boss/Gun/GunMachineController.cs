@@ -39,7 +39,7 @@ public class GunMachineController :GunControler {
 				}
 				//set up power shot
 				if (autoUsePowerShotControl.autoUsePowerShot && !this.autoUsePowerShotControl.StopAutoUsePowerShot) {
-					if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.time) {
+					if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.turn) {
 						//khong su dung super shot
 						if (!autoChangeSuperBullet) {
 							_tmpTurnShot++;

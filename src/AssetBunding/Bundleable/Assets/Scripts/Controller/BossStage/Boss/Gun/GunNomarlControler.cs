@@ -33,7 +33,7 @@ public class GunNormalControler : GunControler {
 				//set up power shot
 				if (autoUsePowerShotControl.autoUsePowerShot && !this.autoUsePowerShotControl.StopAutoUsePowerShot) {
 					//time
-					if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.time) {
+					if (autoUsePowerShotControl.style == AutoUsePowerShotInfo.StyleAutoUsePowerShot.turn) {
 						//khong su dung super shot
 						if (!autoChangeSuperBullet) {
 							_tmpTurnShot++;

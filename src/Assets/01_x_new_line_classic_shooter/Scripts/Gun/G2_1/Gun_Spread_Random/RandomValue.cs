@@ -1,0 +1,5 @@
+[System.Serializable]
+public class RandomValue {
+	public float min;
+	public float max;
+}

@@ -1,0 +1,29 @@
+// none stays first: CombinePetConfirmController.CreateSkill draws from index 1 on.
+public enum SpecialSkillType
+{
+	none,
+	applyFireElement,
+	applyIceElement,
+	applyLightningElement,
+	applyDarkElement,
+	increaseAttack,
+	increaseCritical,
+	increaseTimeUseMagnet,
+	increaseTimeUseDoubleScore,
+	increaseTimeUseDualShot,
+	increaseTimeUsePowerShot,
+	increasePercentDamageToPlayer,
+	increasePercentCriticalToPlayer,
+	percentGoldBonus,
+	percentScoreBonus,
+	fanOfPc00,
+	fanOfPc01,
+	fanOfPc02,
+	fanOfPc03,
+	fanOfPc04,
+	fanOfPc05,
+	fanOfPc06,
+	insomnia,
+	shieldDestruction,
+	throwItems
+}

@@ -1,0 +1,6 @@
+public enum TypeOfPet
+{
+	common,
+	rare,
+	legendary
+}

@@ -1,0 +1,12 @@
+public enum BulletElement
+{
+	normal,
+	fire,
+	ice,
+	lightning,
+	dark,
+	darkfire,
+	electricFire,
+	darkWater,
+	electricWater
+}

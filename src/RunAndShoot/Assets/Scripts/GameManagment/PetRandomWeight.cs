@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PetRandomWeight
+{
+	public NameOfPet nameOfPet;
+	public float weight;
+}

@@ -1,0 +1,107 @@
+// Stand-in for the Unity player: starts the game at the Login scene, runs frames in real time and passes on typed
+// lines: click Type.Method [args], key KeyCode, drag x1 y1 x2 y2, wait seconds, show, quit (end of input quits too).
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			var lines = new BlockingCollection<string>();
+			new Thread(() => {
+				string line;
+				while ((line = Console.ReadLine()) != null) lines.Add(line);
+				lines.CompleteAdding();
+			}) { IsBackground = true }.Start();
+
+			Scenes.Register();
+			Application.LoadLevel(Constant.kSceneLogin);
+			Stopwatch clock = Stopwatch.StartNew();
+			double waitUntil = 0;
+			for (long frame = 1; ; frame++)
+			{
+				string command;
+				while (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out command))
+				{
+					string[] words = command.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 0) continue;
+					if (words[0] == "quit") return;
+					if (words[0] == "wait") waitUntil = clock.Elapsed.TotalSeconds + Number(words[1]);
+					else Run(words);
+				}
+				if (lines.IsCompleted && clock.Elapsed.TotalSeconds >= waitUntil) return;
+				Engine.Step();
+				double ahead = frame * Engine.frameTime - clock.Elapsed.TotalSeconds;
+				if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+			}
+		}
+
+		static float Number(string word)
+		{
+			return float.Parse(word, CultureInfo.InvariantCulture);
+		}
+
+		public static void Run(string[] words)
+		{
+			try
+			{
+				switch (words[0])
+				{
+					case "click": Click(words[1], words.Skip(2).ToArray()); break;
+					case "key": Input.PushKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
+					case "drag": Drag(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4]))); break;
+					case "show": Show(); break;
+					default: Console.WriteLine("Unknown command: " + string.Join(" ", words)); break;
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("Can't do \"" + string.Join(" ", words) + "\": " + e.Message);
+			}
+		}
+
+		// As a Button's OnClick would: the public method on the scene's active component of that type.
+		public static void Click(string typeAndMethod, string[] args)
+		{
+			string[] parts = typeAndMethod.Split('.');
+			MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().First(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled);
+			MethodInfo method = target.GetType().GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+			object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i], true)
+				: Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+			try
+			{
+				method.Invoke(target, values);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+		}
+
+		// One touch from the first point to the second over ten frames.
+		public static void Drag(Vector2 from, Vector2 to)
+		{
+			Input.PushTouch(from, TouchPhase.Began);
+			for (int i = 1; i < 10; i++) Input.PushTouch(from + (to - from) * (i / 10f), TouchPhase.Moved);
+			Input.PushTouch(to, TouchPhase.Ended);
+		}
+
+		// The screen: the active UI texts with their object names.
+		public static void Show()
+		{
+			Console.WriteLine("---- screen ----");
+			foreach (Text text in Object.FindObjectsOfType<Text>())
+				Console.WriteLine(text.name + ": " + text.text);
+			Console.WriteLine("----------------");
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for BestHTTP.HTTPMethods (Best HTTP plug-in).
+namespace BestHTTP
+{
+	public enum HTTPMethods
+	{
+		Get, Post
+	}
+}

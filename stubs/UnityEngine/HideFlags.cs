@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.HideFlags (Unity engine): editor visibility flags (kept, no effect here).
+using System;
+
+namespace UnityEngine
+{
+	[Flags]
+	public enum HideFlags
+	{
+		None = 0,
+		HideInHierarchy = 1
+	}
+}

@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.Renderer (Unity engine): draws nothing; keeps its sorting and material.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public string sortingLayerName = "Default";
+		public int sortingLayerID, sortingOrder;
+		Material mat;
+
+		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+
+		// The world box: a point at the object's position (subclasses with a size override it).
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+	}
+}
