@@ -13,24 +13,21 @@ public static class UnityExtensions
 			Object.Destroy(transform.GetChild(i).gameObject);
 	}
 
-	// World position of the centre of a UI rect.
+	// World position of the centre of a UI rect (of a plain Transform: its position).
 	public static Vector3 GetCenter(this Transform transform)
 	{
 		RectTransform rectTransform = transform as RectTransform;
-		return rectTransform.TransformPoint(rectTransform.rect.center);
+		return rectTransform == null ? transform.position : rectTransform.TransformPoint(rectTransform.rect.center);
 	}
 
 	// Draws a sprite object (and its children) in the given sorting layer and order, e.g. above a canvas.
 	public static void SetSortingLayer(this Transform transform, int sortingLayerID, int sortingOrder)
 	{
-		Renderer renderer = transform.GetComponent<Renderer>();
-		if (renderer != null)
+		foreach (Renderer renderer in transform.GetComponentsInChildren<Renderer>(true))
 		{
 			renderer.sortingLayerID = sortingLayerID;
 			renderer.sortingOrder = sortingOrder;
 		}
-		for (int i = 0; i < transform.childCount; i++)
-			transform.GetChild(i).SetSortingLayer(sortingLayerID, sortingOrder);
 	}
 
 	// Waits, frame by frame (also while the game is paused), until the animator has played the state to its end.

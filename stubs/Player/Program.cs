@@ -2,13 +2,13 @@
 // lines: click Type.Method [args], key KeyCode, drag x1 y1 x2 y2, wait seconds, show, quit (end of input quits too).
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace Player
 {
@@ -25,7 +25,7 @@ namespace Player
 
 			Scenes.Register();
 			Application.LoadLevel(Constant.kSceneLogin);
-			Stopwatch clock = Stopwatch.StartNew();
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			double waitUntil = 0;
 			for (long frame = 1; ; frame++)
 			{
@@ -73,8 +73,10 @@ namespace Player
 		public static void Click(string typeAndMethod, string[] args)
 		{
 			string[] parts = typeAndMethod.Split('.');
-			MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().First(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled);
-			MethodInfo method = target.GetType().GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+			MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled);
+			if (target == null) throw new Exception("no active " + parts[0] + " in the scene");
+			MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+			if (method == null) throw new Exception(parts[0] + " has no public method " + parts[1] + " taking " + args.Length + " argument(s)");
 			object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i], true)
 				: Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 			try

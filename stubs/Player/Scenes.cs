@@ -1,7 +1,10 @@
 // Stand-in for the game's scenes (Unity scene files, not in the repository): each builder makes the scene's root
 // objects with their real components as placeholders (missing serialized parts come as blanks), plus the references
 // between the game's own components that the scene holds and the code needs. Tests call Register() too.
+using System;
+using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Player
 {
@@ -32,13 +35,28 @@ namespace Player
 			coinPanel.gameObject.SetActive(false);
 			diamondPanel.gameObject.SetActive(false);
 			HomeScreenController home = Make("HomeScreen", canvas.transform).AddComponent<HomeScreenController>();
+			Prefab<NoticeBadgeController>("NoticeBadge"); // the UI prefab that the scene's NoticeBadge pool holds
 
-			GameObject achievementListPanel = Prefab<AchievementListController>("PanelAchievementList").gameObject;
-			HomePanelController homePanel = Prefab<HomePanelController>("PanelHome");
-			homePanel.dronesPanelPrefab = Set(homePanel.dronesPanelPrefab, Prefab<DronePanelController>("PanelDrones").gameObject);
-			homePanel.abilityPanelPrefab = Set(homePanel.abilityPanelPrefab, Prefab<AbilitiesUpgradeController>("PanelAbilities").gameObject);
+			GameObject achievementListPanel = Prefab<AchievementListController>("Scenes/PanelAchievementList").gameObject;
+			HomePanelController homePanel = Prefab<HomePanelController>("Scenes/PanelHome");
+			BulletControler bullet = Resources.Load<BulletControler>("Bullet"); // the ships' bullet lists: one for each upgrade level
+			foreach (IDPlayer id in Enum.GetValues(typeof(IDPlayer)))
+				homePanel.listBullets.Add(new DataBulletList { idPlayer = id, listBullet = Enumerable.Repeat(bullet, 50).ToList() });
+			homePanel.btnPowerUps = Children<UnityEngine.UI.Button>(homePanel.transform, "ButtonPowerUp", 8);
+			homePanel.txtPowerUpQuantities = Children<UnityEngine.UI.Text>(homePanel.transform, "TextPowerUpQuantity", 8);
+			DronePanelController dronePanel = Prefab<DronePanelController>("Scenes/PanelDrones");
+			dronePanel.dataPlayerList = DataPlayerList.Instance; // the ship and pet data assets it shows
+			dronePanel.dataPetList = DataPetList.Instance;
+			homePanel.dronesPanelPrefab = Set(homePanel.dronesPanelPrefab, dronePanel.gameObject);
+			AbilitiesUpgradeController abilityPanel = Prefab<AbilitiesUpgradeController>("Scenes/PanelAbilities");
+			abilityPanel.rowControllers = Children<AbilitiesUpgradeRowController>(abilityPanel.transform, "Row", 5).ToList();
+			homePanel.abilityPanelPrefab = Set(homePanel.abilityPanelPrefab, abilityPanel.gameObject);
 
 			content.rootPanelController = Set(content.rootPanelController, leaderboard);
+			// each list of rows lies inside its leaderboard's area, shown or hidden with it
+			leaderboard.scrollRectOptimizer.transform.SetParent(leaderboard.rectWeeklyLeaderboard, false);
+			leaderboard.friendsLeaderboardscrollRectOptimizer.transform.SetParent(leaderboard.rectFriendsLeaderboard, false);
+			leaderboard.topLeaderboardScrollRectOptimizer.transform.SetParent(leaderboard.rectTopLeaderboard, false);
 			leaderboard.homePanelPrefab = Set(leaderboard.homePanelPrefab, homePanel.gameObject);
 			leaderboard.achievementListPanelPrefab = Set(leaderboard.achievementListPanelPrefab, achievementListPanel);
 			leaderboard.dailyRewardPanelPrefab = Set(leaderboard.dailyRewardPanelPrefab, DailyRewardPanel().gameObject);
@@ -52,18 +70,12 @@ namespace Player
 		// The daily reward panel holds a week of rewards, each with its Get button and its done mark.
 		static DailyRewardPanelController DailyRewardPanel()
 		{
-			DailyRewardPanelController panel = Prefab<DailyRewardPanelController>("PanelDailyReward");
+			DailyRewardPanelController panel = Prefab<DailyRewardPanelController>("Scenes/PanelDailyReward");
 			int[] gold = { 500, 1000, 1500, 2000, 3000, 4000 };
-			panel.dailyRewards = new DailyReward[7];
-			panel.btnGets = new UnityEngine.UI.Button[7];
-			panel.imgCompleteds = new GameObject[7];
-			for (int i = 0; i < 7; i++)
-			{
-				panel.dailyRewards[i] = i < 6 ? new DailyReward { type = DailyReward.DailyRewardType.gold, value = gold[i] }
-					: new DailyReward { type = DailyReward.DailyRewardType.diamond, value = 10 };
-				panel.btnGets[i] = Make("ButtonGet" + (i + 1), panel.transform).AddComponent<UnityEngine.UI.Button>();
-				panel.imgCompleteds[i] = Make("ImageCompleted" + (i + 1), panel.transform);
-			}
+			panel.dailyRewards = gold.Select(value => new DailyReward { type = DailyReward.DailyRewardType.gold, value = value })
+				.Concat(new[] { new DailyReward { type = DailyReward.DailyRewardType.diamond, value = 10 } }).ToArray();
+			panel.btnGets = Children<UnityEngine.UI.Button>(panel.transform, "ButtonGet", 7);
+			panel.imgCompleteds = Children<RectTransform>(panel.transform, "ImageCompleted", 7).Select(t => t.gameObject).ToArray();
 			return panel;
 		}
 
@@ -77,11 +89,17 @@ namespace Player
 			return go;
 		}
 
-		// A prefab built in code (a Resources asset, outside the scene) with its panel component.
-		static T Prefab<T>(string name) where T : Component
+		// n objects under the parent, each with a T: the rows, buttons and texts that the panel lays out.
+		static T[] Children<T>(Transform parent, string name, int n) where T : Component
 		{
-			GameObject go = Make(name, null);
-			Resources.Add("Scenes/" + name, go);
+			return Enumerable.Range(1, n).Select(i => Make(name + i, parent).AddComponent<T>()).ToArray();
+		}
+
+		// A prefab built in code (a Resources asset, outside the scene) with its component.
+		static T Prefab<T>(string path) where T : Component
+		{
+			GameObject go = Make(path.Substring(path.LastIndexOf('/') + 1), null);
+			Resources.Add(path, go);
 			return go.AddComponent<T>();
 		}
 

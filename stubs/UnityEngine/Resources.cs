@@ -62,13 +62,14 @@ namespace UnityEngine
 				{
 					a = (Object)Engine.New(type);
 					a._name = name;
+					Fill(a, null);
 				}
 				placeholders[key] = a;
 			}
 			return a is GameObject && type != typeof(Object) && type != typeof(GameObject) ? ((GameObject)a).GetComponent(type) : a;
 		}
 
-		// A component added to a placeholder: its null serialized fields get what Unity's serializer would leave there
+		// A component added to a placeholder, or a placeholder asset: its null serialized fields get what Unity's serializer would leave there
 		// for a missing asset: blank placeholders for engine objects (components on a child named after the field),
 		// empty strings, lists and arrays, and new [Serializable] objects filled the same way.
 		internal static void Fill(Component c)
@@ -80,7 +81,7 @@ namespace UnityEngine
 
 		static void Fill(object target, GameObject go)
 		{
-			for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+			for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(target) != null) continue;
@@ -111,8 +112,12 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type) && (filling.Contains(type) || filling.Count >= 4)) return null;
 			var child = new GameObject(name);
 			child.isPlaceholder = true;
-			if (go.transform is RectTransform) child.AddComponent<RectTransform>();
-			child.transform.SetParent(go.transform, false);
+			if (go == null) child.asset = true;
+			else
+			{
+				if (go.transform is RectTransform) child.AddComponent<RectTransform>();
+				child.transform.SetParent(go.transform, false);
+			}
 			if (type == typeof(GameObject)) return child;
 			return child.GetComponent(type);
 		}

@@ -23,6 +23,9 @@ public class BossManagerControler : MonoBehaviour {
 
 	public int levelUpPerStage = 20;
 	public float timeDelayToShowBoss = 3f;
+	//so lan dat SSS trong 1 game (thanh tich get5SSSRatingInAGame)
+	[HideInInspector]
+	public int countSSSRatingInGame = 0;
 
 	private static BossManagerControler ins;
 

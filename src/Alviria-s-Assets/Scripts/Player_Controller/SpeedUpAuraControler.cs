@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 // Aura of the ship while it uses hyper dash (speed up item or super hyper dash)
+[RequireComponent(typeof(Animator))]
 public class SpeedUpAuraControler : MonoBehaviour
 {
 	public enum State

@@ -48,7 +48,10 @@ public class BulletInfo : MonoBehaviour
 		if (Random.Range(0f, 100f) < criticalChance)
 		{
 			damage *= 2f;
-			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.critical, 1f);
+			if (GamePlayManager.GetInstance() != null)
+			{
+				AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.critical, 1f);
+			}
 			if (effCritical != null && EffectManager.GetInstance() != null)
 			{
 				EffectManager.GetInstance().CreateEffect(effCritical, transform.position, null, 0f, transform.position);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 // The first run's hint (drag to fly); when the player drags it goes away and the run really starts
+[RequireComponent(typeof(Animator))]
 public class TutorialController : MonoBehaviour
 {
 	public enum State

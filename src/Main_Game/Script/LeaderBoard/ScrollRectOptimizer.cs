@@ -12,7 +12,7 @@ public class ScrollRectOptimizer : MonoBehaviour
 	public int listSize;
 	public bool isAutoUpdate;
 	public float spacing;
-	public float height;
+	public float height = 100f;
 	public GameObject itemTemplate;
 
 	RectTransform content;

@@ -80,6 +80,10 @@ public class BossLeaderController : MonoBehaviour {
 		_info.scoreOtherBonus = _info.scoreKillBoss * _info.percentScoreOtherBonus;
 		_info.totalScoreKillBoss = _info.scoreKillBoss + _info.scoreRatingBonus + _info.scoreOtherBonus;
 		GamePlayManager.GetInstance().collectionInfo.killingScore += (long)_info.totalScoreKillBoss;
+		if (_info.rate == 0 && ++BossManagerControler.GetInstance().countSSSRatingInGame == 5) {
+			PlayerSetting.Instance.achievementValueDetail.countTimeGet5SSSRatingInAGame++;
+			TempDataManager.Instance.SetValueToAchivement(AchievementValueInfo.AchivementValueType.get5SSSRatingInAGame, PlayerSetting.Instance.achievementValueDetail.countTimeGet5SSSRatingInAGame);
+		}
 
 		GamePlayManager.GetInstance().SetUpEndGame(GamePlayManager.StatusEndGame.win, timeDelayToEndGame);
 		StartCoroutine(DoActionDestroyWave(timeDelayToEndGame));

@@ -1,6 +1,7 @@
 using UnityEngine;
 using PathologicalGames;
 
+[RequireComponent(typeof(BulletInfo))]
 public class BulletControler : MonoBehaviour
 {
 	public enum State
