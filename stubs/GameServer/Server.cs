@@ -83,9 +83,13 @@ namespace GameServer
 				{
 					body = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(Answer(context.Request, path)));
 				}
-				context.Response.ContentType = contentType;
-				context.Response.OutputStream.Write(body, 0, body.Length);
-				context.Response.Close();
+				try
+				{
+					context.Response.ContentType = contentType;
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+				catch (Exception) { } // the caller hung up, or Stop closed the listener meanwhile
 			}
 		}
 

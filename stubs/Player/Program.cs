@@ -27,18 +27,20 @@ namespace Player
 			Application.LoadLevel(Constant.kSceneLogin);
 			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			double waitUntil = 0;
+			long readFrame = 0; // after a key or a drag, the next line waits for the frames that take its input
 			for (long frame = 1; ; frame++)
 			{
 				string command;
-				while (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out command))
+				while (clock.Elapsed.TotalSeconds >= waitUntil && frame > readFrame && lines.TryTake(out command))
 				{
 					string[] words = command.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 0) continue;
 					if (words[0] == "quit") return;
 					if (words[0] == "wait") waitUntil = clock.Elapsed.TotalSeconds + Number(words[1]);
 					else Run(words);
+					if (words[0] == "key" || words[0] == "drag") readFrame = frame + (words[0] == "drag" ? 10 : 0); // a drag takes 11 frames
 				}
-				if (lines.IsCompleted && clock.Elapsed.TotalSeconds >= waitUntil) return;
+				if (lines.IsCompleted && clock.Elapsed.TotalSeconds >= waitUntil && frame > readFrame) return;
 				Engine.Step();
 				double ahead = frame * Engine.frameTime - clock.Elapsed.TotalSeconds;
 				if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));

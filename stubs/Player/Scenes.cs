@@ -14,7 +14,7 @@ namespace Player
 		{
 			Engine.RegisterScene("Login", BuildLogin);
 			Engine.RegisterScene("Home", BuildHome);
-			// GamePlay: its builder comes with the game-play issue: Engine.RegisterScene("GamePlay", BuildGamePlay);
+			Engine.RegisterScene("GamePlay", GamePlayScene.Build);
 		}
 
 		static void BuildLogin()
@@ -25,6 +25,10 @@ namespace Player
 
 		static void BuildHome()
 		{
+			GamePlayScene.ShipAndPets(); // the ship and pets that the home panel shows
+			GameObject camera = Make("Main Camera", null);
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
 			GameObject canvas = Make("Canvas", null);
 			canvas.SetActive(false);
 			canvas.AddComponent<Canvas>();
@@ -37,7 +41,10 @@ namespace Player
 			HomeScreenController home = Make("HomeScreen", canvas.transform).AddComponent<HomeScreenController>();
 			Prefab<NoticeBadgeController>("NoticeBadge"); // the UI prefab that the scene's NoticeBadge pool holds
 
-			GameObject achievementListPanel = Prefab<AchievementListController>("Scenes/PanelAchievementList").gameObject;
+			AchievementListController achievementList = Prefab<AchievementListController>("Scenes/PanelAchievementList");
+			AchievementListItemController achievementRow = achievementList.scrollRectOptimizer.itemTemplate.GetComponent<AchievementListItemController>();
+			achievementRow.listController = Set(achievementRow.listController, achievementList); // the row template's list
+			GameObject achievementListPanel = achievementList.gameObject;
 			HomePanelController homePanel = Prefab<HomePanelController>("Scenes/PanelHome");
 			BulletControler bullet = Resources.Load<BulletControler>("Bullet"); // the ships' bullet lists: one for each upgrade level
 			foreach (IDPlayer id in Enum.GetValues(typeof(IDPlayer)))
@@ -50,6 +57,11 @@ namespace Player
 			homePanel.dronesPanelPrefab = Set(homePanel.dronesPanelPrefab, dronePanel.gameObject);
 			AbilitiesUpgradeController abilityPanel = Prefab<AbilitiesUpgradeController>("Scenes/PanelAbilities");
 			abilityPanel.rowControllers = Children<AbilitiesUpgradeRowController>(abilityPanel.transform, "Row", 5).ToList();
+			foreach (AbilitiesUpgradeRowController row in abilityPanel.rowControllers)
+				row.imgLevels = Children<UnityEngine.UI.Image>(row.transform, "ImageLevel", 10); // levels 1 to 10
+			ElementChangeController elementPanel = Prefab<ElementChangeController>("Scenes/PanelElementChange");
+			elementPanel.btnChanges = Children<UnityEngine.UI.Button>(elementPanel.transform, "ButtonChange", 5); // normal, fire, ice, lightning, dark
+			abilityPanel.elementChangePanelPrefab = Set(abilityPanel.elementChangePanelPrefab, elementPanel.gameObject);
 			homePanel.abilityPanelPrefab = Set(homePanel.abilityPanelPrefab, abilityPanel.gameObject);
 
 			content.rootPanelController = Set(content.rootPanelController, leaderboard);

@@ -384,7 +384,7 @@ public class LeaderboardController : PanelController
         LeaderboardCharacter player = Leaderboard.listCharacters.Find(x => x.isUser == true);
         int oldRank = PlayerSetting.Instance.lastLeagueRank;
         PlayerSetting.Instance.lastLeagueRank = player.rank;
-        if (oldRank > player.rank && player.rank < Leaderboard.listCharacters.Count - 1)
+        if (oldRank > player.rank && player.rank < Leaderboard.listCharacters.Count)
         {
             int playerIndex = Leaderboard.listCharacters.LastIndexOf(player);
             yield return RankChangedManager.DoShow(Leaderboard.listCharacters[playerIndex+1], player);

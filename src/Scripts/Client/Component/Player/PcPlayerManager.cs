@@ -133,7 +133,7 @@ public class PcPlayerManager : MonoBehaviour
                     {
                         this.save_PetInLeftPrefab = pet;
                         this.pets[0] = (GameObject)Instantiate(pet, slotsContainer.transform.GetChild(0).transform.position, slotsContainer.transform.GetChild(0).transform.rotation);
-                        this.pets[0].GetComponent<PetControler>().Install(pi.level);
+                        this.pets[0].GetComponent<PetControler>().Install(pi.level, pi.specialSkill);
                         this.pets[0].GetComponent<PetControler>().SetFollow(slotsContainer.transform.GetChild(0).gameObject);
                         this.pets[0].transform.parent = this.transform;
 #if UNITY_EDITOR
@@ -183,7 +183,7 @@ public class PcPlayerManager : MonoBehaviour
                     {
                         this.save_PetInRightPrefab = pet;
                         this.pets[1] = (GameObject)Instantiate(pet, slotsContainer.transform.GetChild(1).transform.position, slotsContainer.transform.GetChild(1).transform.rotation);
-                        this.pets[1].GetComponent<PetControler>().Install(pi.level);
+                        this.pets[1].GetComponent<PetControler>().Install(pi.level, pi.specialSkill);
                         this.pets[1].GetComponent<PetControler>().SetFollow(slotsContainer.transform.GetChild(1).gameObject);
                         this.pets[1].transform.parent = this.transform;
 #if UNITY_EDITOR

@@ -1,0 +1,190 @@
+using System;
+using System.Linq;
+using NOVAStrikers;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Jobs 6-9: the Home landing leaderboards, league results, league information and pilots, with the scores that the
+// game server stand-in (a loopback port of each test's own) ranks.
+public class LeaderboardTests : GameTest
+{
+	readonly GameServer.Server server;
+
+	public LeaderboardTests()
+	{
+		Player.Scenes.Register();
+		PlayerSetting.ResetToDefault();
+		FacebookAPI.LogOut();
+		int port = LoginTests.FreePort();
+		server = GameServer.Server.Start(port);
+		LoginTests.PointAt(port);
+	}
+
+	public override void Dispose()
+	{
+		server.Stop();
+		base.Dispose();
+	}
+
+	// Another pilot logs in and plays a run this week.
+	static void Rival(string accessToken, int score, int shipId = 0, int bulletLevel = 0, int droneId = 0, int droneLevel = 0)
+	{
+		string token = null;
+		bool done = false;
+		WebserviceHelper.Instance.Login(accessToken, (ok, error, response) => token = response.token);
+		Assert.True(Engine.RunUntil(() => token != null, 30f));
+		WebserviceHelper.Instance.SubmitScore(token, score.ToString(), "0", "0", shipId.ToString(), bulletLevel.ToString(),
+			droneId.ToString(), droneLevel.ToString(), "0", "0", (ok, error, response) => done = true);
+		Assert.True(Engine.RunUntil(() => done, 30f));
+	}
+
+	// The player logs in from the Login screen; Home's weekly leaderboard is shown.
+	internal static LeaderboardController LogInToHome()
+	{
+		Application.LoadLevel("Login");
+		Engine.Step();
+		Player.Program.Click("LoginManager.OnButtonLoginClicked", new string[0]);
+		Assert.True(Engine.RunUntil(() => Rows().Length > 0, 30f));
+		return Object.FindObjectOfType<LeaderboardController>();
+	}
+
+	static void SubmitMyScore(int score)
+	{
+		bool done = false;
+		WebserviceHelper.Instance.SubmitScore(TempDataManager.Instance.loginResponse.token, score.ToString(), "0", "0", "0", "0",
+			"0", "0", "0", "0", (ok, error, response) => done = true);
+		Assert.True(Engine.RunUntil(() => done, 30f));
+	}
+
+	// The rows shown: "rank. name score Pts".
+	static string[] Rows()
+	{
+		return Object.FindObjectsOfType<LeaderboardItemController>().Select(row => row.textName.text + " " + row.textScore.text).ToArray();
+	}
+
+	// Job 6: weekly league rows with the league name and the time left, then friends, then global.
+	[Fact]
+	public void ChangeLeagueGoesFromWeeklyToFriendsToGlobal()
+	{
+		Rival("rival", 5000);
+		LeaderboardController board = LogInToHome();
+		Assert.Equal(new[] { "1. Pilot 1 5000 Pts", "2. Pilot 2 0 Pts" }, Rows());
+		Assert.Equal("BEGINNERS", board.textLeague.text);
+		TimeSpan left = TempDataManager.Instance.weeklyLeaderboardEndDate - DateTime.Now;
+		Assert.InRange(left, TimeSpan.Zero, TimeSpan.FromDays(7));
+		Assert.True(Engine.RunUntil(() => board.textTime.text != ""));
+		Assert.Matches(@"^\d Day\(s\) \d\dh \d\dm \d\ds$", board.textTime.text);
+		Assert.StartsWith(left.Days + " Day(s) ", board.textTime.text);
+
+		board.OnClickButtonChangeLeague();
+		Assert.True(Engine.RunUntil(() => board.textLeague.text == "FRIENDS", 30f));
+		Assert.Equal(new[] { "1. Pilot 2 0 Pts" }, Rows());
+
+		board.OnClickButtonChangeLeague();
+		Assert.True(Engine.RunUntil(() => board.textLeague.text == "GLOBAL", 30f));
+		Assert.Equal(new[] { "1. Pilot 1 5000 Pts" }, Rows());
+	}
+
+	// Job 7: in a new week, last week's result shows the player's prize; claiming adds it.
+	[Fact]
+	public void LastWeekResultShowsThePrizeAndClaimAddsIt()
+	{
+		Rival("a", 4000);
+		Rival("b", 1500);
+		Rival("c", 1000);
+		LogInToHome();
+		SubmitMyScore(3000);
+
+		server.clockShift = TimeSpan.FromDays(7);
+		Application.LoadLevel("Home");
+		LeagueResultController result = null;
+		Assert.True(Engine.RunUntil(() => (result = Object.FindObjectOfType<LeagueResultController>()) != null, 30f));
+		Assert.Equal("BEGINNERS", result.textLeague.text);
+		Assert.Equal("Your Reward: 20 Diamonds", result.textReward.text);
+		Assert.Equal(2, result.listPlayers[1].rank);
+		Assert.True(result.listPlayers[1].isUser);
+
+		result.OnClickButtonClaim();
+		Assert.Equal(20, PlayerSetting.Instance.diamond);
+		Assert.Equal("20", HomeScreenController.Instance.txtCrystal.text);
+	}
+
+	// Job 7: a better rank than at the last visit shows the pilot just overtaken; the first visit shows nothing.
+	[Fact]
+	public void BetterRankShowsThePilotOvertaken()
+	{
+		Rival("a", 3000);
+		Rival("b", 2000);
+		LogInToHome();
+		Assert.True(Engine.RunUntil(() => PlayerSetting.Instance.lastLeagueRank == 3));
+		Assert.Null(Object.FindObjectOfType<RankChangedController>());
+
+		SubmitMyScore(2500);
+		Application.LoadLevel("Home");
+		RankChangedController shown = null;
+		Assert.True(Engine.RunUntil(() => (shown = Object.FindObjectOfType<RankChangedController>()) != null, 30f));
+		Assert.Equal("2", shown.playerItem.textRank.text);
+		Assert.Equal("2500 Pts", shown.playerItem.textScore.text);
+		Assert.Equal("Pilot 2", shown.characterItem.textName.text);
+		Assert.Equal("3", shown.characterItem.textRank.text);
+		Assert.Equal(2, PlayerSetting.Instance.lastLeagueRank);
+	}
+
+	// Job 8: the league button lists the leagues (the ListLeague data); a league's view opens its prize table.
+	[Fact]
+	public void LeagueInformationOpensThePrizeTable()
+	{
+		LeaderboardController board = LogInToHome();
+		League hunters = new League { typeLeague = League.LeagueType.Hunters, pointMin = 3000, pointMax = 5999 };
+		int[,] prizes = { { 1, 90 }, { 1, 60 }, { 1, 30 }, { 0, 15000 }, { 0, 9000 }, { 0, 3000 } };
+		hunters.listPrizes = Enumerable.Range(0, 6).Select(i => new League.Prize(new WSReward { type = prizes[i, 0], value = prizes[i, 1] })).ToList();
+		LeagueInformationController information = LeagueInformationManager.Controller;
+		information.dataLeagueList = Resources.Load<DataLeagueList>("ListLeague");
+		information.dataLeagueList.list.Add(hunters);
+		Transform prizeRows = LeaguePrizeManager.Controller.panelItems.transform;
+		for (int i = 0; i < 6; i++)
+			new GameObject("Prize" + i) { isPlaceholder = true }.transform.SetParent(prizeRows, false);
+
+		board.OnClickButtonLeague();
+		LeagueInformationItemController row = null;
+		Assert.True(Engine.RunUntil(() => (row = Object.FindObjectOfType<LeagueInformationItemController>()) != null));
+		Assert.Equal("Hunters", row.textName.text);
+		Assert.Equal("3000 ~ 5999 Pts", row.textPoints.text);
+
+		row.OnClickButtonView();
+		LeaguePrizeController table = LeaguePrizeManager.Controller;
+		Assert.True(Engine.RunUntil(() => table.gameObject.activeSelf));
+		Assert.Equal("HUNTERS", table.textName.text);
+		LeaguePrizeItemController[] items = prizeRows.GetComponentsInChildren<LeaguePrizeItemController>();
+		Assert.Equal(new[] { "1", "2", "3", "4 ~ 10", "11 ~ 30", "31 ~ 100" }, items.Select(item => item.textPosition.text));
+		Assert.Equal(new[] { "90", "60", "30", "15000", "9000", "3000" }, items.Select(item => item.textPrize.text));
+		Assert.True(items[0].imageDiamond.gameObject.activeSelf && !items[0].imageCoin.gameObject.activeSelf);
+		Assert.True(items[5].imageCoin.gameObject.activeSelf && !items[5].imageDiamond.gameObject.activeSelf);
+	}
+
+	// Job 9: a row's view button shows that pilot's ship, bullet level and drones (the ListPlayers/ListPet data).
+	[Fact]
+	public void ViewShowsThePilotsShipAndDrones()
+	{
+		Rival("rival", 5000, (int)IDPlayer.pc02, 7, (int)NameOfPet.pet005, 4);
+		LogInToHome();
+		ViewCharacterController view = ViewCharacterManager.Controller;
+		PcPlayerControler ship = Resources.Load<PcPlayerControler>("Ships/pc02");
+		ship.idPlayer = IDPlayer.pc02;
+		view.dataPlayerList = Resources.Load<DataPlayerList>("ListPlayers");
+		view.dataPlayerList.listPlayer.Add(ship);
+		PetControler drone = Resources.Load<PetControler>("Pets/pet005");
+		drone.nameOfPet = NameOfPet.pet005;
+		view.dataPetList = Resources.Load<DataPetList>("ListPet");
+		view.dataPetList.listPetController.Add(drone);
+
+		Object.FindObjectsOfType<LeaderboardItemController>().First(row => !row.player.isUser).OnClickButtonView();
+		Assert.True(view.gameObject.activeSelf);
+		Assert.Equal(new[] { "Pilot 1", "5000", "Beginners", "7", "4", null },
+			new[] { view.textName.text, view.textScore.text, view.textLeague.text, view.textLevelCharacter.text, view.textLevelPetA.text, view.textLevelPetB.text });
+		Assert.Equal(1, view.panelCharacter.childCount);
+		Assert.Equal(1, view.panelPetA.childCount);
+		Assert.Equal(0, view.panelPetB.childCount);
+	}
+}
