@@ -4,19 +4,6 @@ using Xunit;
 
 public class AchievementTests : GameTest
 {
-	public AchievementTests()
-	{
-		PlayerSetting.ResetToDefault();
-	}
-
-	static HomeScreenController LoadHome()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
-		return HomeScreenController.Instance;
-	}
-
 	static AchievementDetailInfo Achievement(string id)
 	{
 		return PlayerSetting.Instance.GetAchievementWithId(id);
@@ -26,8 +13,6 @@ public class AchievementTests : GameTest
 	public void ClaimFromTheListPaysTheRewardOnce()
 	{
 		HomeScreenController home = LoadHome();
-		AchievementListController prefab = Resources.Load<AchievementListController>("Scenes/PanelAchievementList");
-		prefab.scrollRectOptimizer.itemTemplate.GetComponent<AchievementListItemController>().listController = prefab; // the row template's list
 		Achievement("2").valueInfo.currentValue = 3; // "Welcome to the game": play 3 times, +3000 Mineral
 		Object.FindObjectOfType<LeaderboardController>().OnClickButtonAchievement();
 		Engine.RunFrames(2);

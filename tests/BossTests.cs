@@ -1,19 +1,8 @@
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class BossTests : GameTest
+public class BossTests : RunTest
 {
-	public BossTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 27: the first stage's boss is announced, comes in and starts the clock; killed 20 s later it gives its
 	// points with the "SS" rating bonus (+40%), shown by the boss result and the win screen; then the next stage
 	// starts with monster waves again.
@@ -21,7 +10,7 @@ public class BossTests : GameTest
 	public void BossKilledWinsWithTheRatingOfTheFightTimeThenNextStage()
 	{
 		PlayerSetting.Instance.GetCurrentPcInfo().lvBullet = 20; // 200 damage: one shot kills the level-20 boss
-		GamePlayManager game = LoadGamePlay();
+		GamePlayManager game = LoadGamePlay(0);
 		BossPrefab(60f);
 		Ranks("SSS", "SS", "S", "A", "B", "C");
 		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<BossWarningController>() != null));
@@ -30,7 +19,7 @@ public class BossTests : GameTest
 		Boss00Controler boss = Object.FindObjectOfType<Boss00Controler>();
 		Engine.RunSeconds(1f + 20.5f); // its way in, then the fight
 
-		boss.SetUpHit(ShipBullet()); // what its collider would pass on
+		boss.SetUpHit(ShipBullet().body.GetComponent<Collider2D>()); // what its collider would pass on
 		Assert.Equal(1, game.killBossInfo.rate);
 		Assert.Equal(1000 + 400, game.collectionInfo.killingScore);
 		Engine.RunSeconds(2.1f);
@@ -52,7 +41,7 @@ public class BossTests : GameTest
 	[Fact]
 	public void BossThatLeavesIsADrawThenNextStage()
 	{
-		GamePlayManager game = LoadGamePlay();
+		GamePlayManager game = LoadGamePlay(0);
 		BossPrefab(0.5f);
 		Assert.True(Engine.RunUntil(() => WaveManagerControler.GetInstance().IndexStage == 1, 20f));
 		Assert.True(BossResultManager.Instance.Controller.gameObject.activeSelf);
@@ -104,15 +93,6 @@ public class BossTests : GameTest
 		Assert.True(panel.gameObject.activeSelf);
 	}
 
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes at the first wave.
-	static GamePlayManager LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		return GamePlayManager.GetInstance();
-	}
-
 	// What the scene's first boss prefab holds: its points, its guns' bullet, its attack plan (come in, then leave
 	// after a while); the ship's bullet has the place where hits show.
 	static void BossPrefab(float timeBeforeLeaving)
@@ -129,7 +109,7 @@ public class BossTests : GameTest
 			new Boss00Action { state = Boss00AttackControler.State.intro, timeDelayToNextAction = timeBeforeLeaving },
 			new Boss00Action { state = Boss00AttackControler.State.leave } };
 		GameObject place = new GameObject("PosOfEffectHit");
-		GunControler shipGun = DataPlayerList.Instance.listPlayer.Last(p => p != null).gun.GetComponent<GunControler>();
+		GunControler shipGun = ShipPrefab().gun.GetComponent<GunControler>();
 		place.transform.SetParent(shipGun.bulletType[0].bulletElementSprite.normal.GetComponent<BulletControler>().body.transform, false);
 	}
 
@@ -138,11 +118,6 @@ public class BossTests : GameTest
 	{
 		Transform ranks = Resources.Load<BossResultController>("Prefabs/BossResult/PanelBossResult").GroupRanks;
 		foreach (string rank in names) new GameObject(rank).transform.SetParent(ranks, false);
-	}
-
-	static Collider2D ShipBullet()
-	{
-		return Object.FindObjectsOfType<BulletControler>().OrderBy(b => b.transform.position.y).First().body.GetComponent<Collider2D>();
 	}
 
 	static bool[] ActiveRanks(BossResultController panel)

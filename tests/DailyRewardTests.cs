@@ -14,8 +14,6 @@ public class DailyRewardTests : GameTest
 
 	public DailyRewardTests()
 	{
-		Player.Scenes.Register();
-		PlayerSetting.ResetToDefault();
 		FacebookAPI.LogOut();
 		server = GameServer.Server.Start(port);
 		LoginTests.PointAt(port);

@@ -12,7 +12,6 @@ public class DroneTests : GameTest
 
 	public DroneTests()
 	{
-		PlayerSetting.ResetToDefault();
 		typeof(DataPetList).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(DataPlayerList).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
@@ -36,9 +35,7 @@ public class DroneTests : GameTest
 		ships.listPlayer.Add(ship.AddComponent<PcPlayerControler>());
 		Resources.Add("ListPlayers", ships);
 
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
+		LoadHome();
 		DronePanelController prefab = Resources.Load<DronePanelController>("Scenes/PanelDrones");
 		prefab.buyPanelPrefabs = Blank<DroneBuyPanelController>("Scenes/PanelDroneBuy", null).gameObject;
 		prefab.buyPanelPrefabs.GetComponent<DroneBuyPanelController>().dataPetList = pets;

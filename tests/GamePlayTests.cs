@@ -1,4 +1,3 @@
-using System.Reflection;
 using NOVAStrikers;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,16 +6,9 @@ using Object = UnityEngine.Object;
 
 // Jobs 23, 24, 28 and 33: a run in the GamePlay scene as the Player builds it: its start, flying, the ship's end
 // (score sent to the game server stand-in on a loopback port of the test's own) and the pause panel.
-public class GamePlayTests : GameTest
+public class GamePlayTests : RunTest
 {
 	GameServer.Server server;
-
-	public GamePlayTests()
-	{
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-		Player.Scenes.Register();
-	}
 
 	public override void Dispose()
 	{
@@ -27,7 +19,7 @@ public class GamePlayTests : GameTest
 	// The run starts; the ship's intro (half a second) is over.
 	static PcPlayerControler LoadGamePlay()
 	{
-		Application.LoadLevel("GamePlay");
+		RunTest.LoadGamePlay();
 		Engine.RunSeconds(1f);
 		return PcPlayerManager.GetInstance().GetControlerOfPlayer();
 	}
@@ -45,8 +37,8 @@ public class GamePlayTests : GameTest
 	{
 		GameObject other = new GameObject(tag);
 		other.tag = tag;
-		PcPlayerCheckCollider check = ship.GetComponentsInChildren<PcPlayerCheckCollider>()[0];
-		check.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(check, new object[] { other.AddComponent<Collider2D>() });
+		other.AddComponent<Collider2D>();
+		Hit(ship, other);
 	}
 
 	static void EquipLeftPet(int level, string exp)

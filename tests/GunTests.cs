@@ -1,19 +1,9 @@
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class GunTests : GameTest
+public class GunTests : RunTest
 {
-	public GunTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 26: once the ship flies, its gun fires bullets from the "Bullets" pool carrying the damage of the ship's
 	// bullet level; they fly up off the screen and go back to the pool; a double-bullet item fires two side by side
 	// for its time; paused (as a hyper dash does) the gun holds its fire until resumed.
@@ -86,21 +76,6 @@ public class GunTests : GameTest
 			Assert.True(fired.Length > 0, kind.Name);
 			Assert.All(fired, b => Assert.Equal(7f, b.GetComponent<BulletInfo>().damageBasic));
 		}
-	}
-
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after 5 waves.
-	static void LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = 5;
-	}
-
-	static PcPlayerControler ShipPrefab()
-	{
-		return DataPlayerList.Instance.listPlayer.Last(p => p != null);
 	}
 
 	// The bullets in flight, newest (lowest) first.

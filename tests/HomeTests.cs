@@ -5,19 +5,6 @@ using Object = UnityEngine.Object;
 
 public class HomeTests : GameTest
 {
-	public HomeTests()
-	{
-		PlayerSetting.ResetToDefault();
-	}
-
-	static HomeScreenController LoadHome()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
-		return HomeScreenController.Instance;
-	}
-
 	static double Now()
 	{
 		return (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;

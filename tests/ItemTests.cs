@@ -1,20 +1,9 @@
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class ItemTests : GameTest
+public class ItemTests : RunTest
 {
-	public ItemTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 29: a dropped gold item is collected by the ship (not before it can be collected): gold up, item gone;
 	// a double-score item turns double score on for its time.
 	[Fact]
@@ -66,10 +55,10 @@ public class ItemTests : GameTest
 		Assert.Equal(1, PlayerSetting.Instance.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot).quantity);
 		Assert.Equal("1", items.btn_PowerShot.GetComponent<Btn_PowerShotController>().txt_CountItem.GetComponent<Text>().text);
 		Engine.RunSeconds(0.3f);
-		Assert.Equal(50f, NewestBullet().GetComponent<BulletInfo>().damageBasic);
+		Assert.Equal(50f, ShipBullet().GetComponent<BulletInfo>().damageBasic);
 		Engine.RunSeconds(1f);
 		Assert.False(ship.isUsingPowerShot);
-		Assert.Equal(10f, NewestBullet().GetComponent<BulletInfo>().damageBasic);
+		Assert.Equal(10f, ShipBullet().GetComponent<BulletInfo>().damageBasic);
 
 		float speed = game.waveManagerInfo.speedOfWave;
 		Assert.True(speed > 9f);
@@ -137,23 +126,6 @@ public class ItemTests : GameTest
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
 	}
 
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after 5 waves.
-	static GamePlayManager LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = 5;
-		return game;
-	}
-
-	// The ship prefab that the scene's data holds (installed on the next frame).
-	static PcPlayerControler ShipPrefab()
-	{
-		return DataPlayerList.Instance.listPlayer.Last(p => p != null);
-	}
-
 	// An item prefab (its collider tagged Item) dropped at the ship by the item manager, as a dying monster drops it.
 	static ItemControler Drop(ItemControler.ItemID id, int goldBonus)
 	{
@@ -172,12 +144,6 @@ public class ItemTests : GameTest
 	// What the physics engine would do when the item's collider enters the ship's trigger.
 	static void Collect(PcPlayerControler ship, ItemControler item)
 	{
-		Component check = ship.transform.FindChild("CheckCollider").GetComponent<MonoBehaviour>();
-		check.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { item.transform.FindChild("Collider").GetComponent<Collider2D>() });
-	}
-
-	static BulletControler NewestBullet()
-	{
-		return Object.FindObjectsOfType<BulletControler>().OrderBy(b => b.transform.position.y).First();
+		Hit(ship, item.transform.FindChild("Collider").gameObject);
 	}
 }

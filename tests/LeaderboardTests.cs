@@ -13,8 +13,6 @@ public class LeaderboardTests : GameTest
 
 	public LeaderboardTests()
 	{
-		Player.Scenes.Register();
-		PlayerSetting.ResetToDefault();
 		FacebookAPI.LogOut();
 		int port = LoginTests.FreePort();
 		server = GameServer.Server.Start(port);

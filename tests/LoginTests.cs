@@ -14,8 +14,6 @@ public class LoginTests : GameTest
 
 	public LoginTests()
 	{
-		Player.Scenes.Register();
-		PlayerSetting.ResetToDefault();
 		FacebookAPI.LogOut();
 		server = GameServer.Server.Start(port);
 		PointAt(port);

@@ -1,19 +1,9 @@
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class MonsterTests : GameTest
+public class MonsterTests : RunTest
 {
-	public MonsterTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 25: a wave of three comes down from the top; the ship's bullets kill them at three heights, each kill
 	// scoring its points times the height factor (popup "2x\n200") and dropping its item; the whole row adds half
 	// the wave's points.
@@ -54,35 +44,21 @@ public class MonsterTests : GameTest
 		GunControler gun = PcPlayerManager.GetInstance().GetControlerOfPlayer().GetGunControler();
 
 		BulletControler bullet = ShipBullet(); // normal, 10 damage at bullet level 1
-		Hit(row[0], bullet);
+		Hit(row[0], bullet.body);
 		Assert.Equal(90f, row[0].GetInfo().hp);
 		Assert.False(bullet.gameObject.activeSelf);
 		gun.elementOfBullet = BulletInfo.Element.fire;
 		Engine.RunSeconds(0.25f);
-		Hit(row[0], ShipBullet());
+		Hit(row[0], ShipBullet().body);
 		Assert.Equal(70f, row[0].GetInfo().hp);
 		gun.elementOfBullet = BulletInfo.Element.dark;
 		Engine.RunSeconds(0.25f);
-		Hit(row[1], ShipBullet());
+		Hit(row[1], ShipBullet().body);
 		Assert.Equal(85f, row[1].GetInfo().hp);
 
 		row[2].GetInfo().hasArmor = true; // an armoured one
-		Hit(row[2], ShipBullet());
+		Hit(row[2], ShipBullet().body);
 		Assert.Equal(99f, row[2].GetInfo().hp);
-	}
-
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after 5 waves; the ship's
-	// bullet prefab is tagged as the ship's.
-	static GamePlayManager LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = 5;
-		GunControler shipGun = DataPlayerList.Instance.listPlayer.Last(p => p != null).gun.GetComponent<GunControler>();
-		shipGun.bulletType[0].bulletElementSprite.normal.GetComponent<BulletControler>().body.tag = "BulletOfPlayer";
-		return game;
 	}
 
 	// A monster prefab: the controller, its character info and a check collider (tag Enemy); no hp bar.
@@ -123,7 +99,7 @@ public class MonsterTests : GameTest
 	static void Kill(MonsterControler monster, float y)
 	{
 		Assert.True(Engine.RunUntil(() => monster.transform.position.y < y));
-		Hit(monster, ShipBullet());
+		Hit(monster, ShipBullet().body);
 		Assert.False(monster.gameObject.activeSelf);
 	}
 
@@ -132,21 +108,8 @@ public class MonsterTests : GameTest
 		return Object.FindObjectsOfType<MonsterControler>().OrderBy(m => m.transform.position.x).ToArray();
 	}
 
-	// The newest bullet that the ship's gun has fired.
-	static BulletControler ShipBullet()
-	{
-		return Object.FindObjectsOfType<BulletControler>().Where(b => b.gameObject.activeSelf).OrderBy(b => b.transform.position.y).First();
-	}
-
 	static Transform Canvas()
 	{
 		return GameObject.Find("Canvas").transform;
-	}
-
-	// What the physics engine would do when the bullet's collider enters the monster's trigger.
-	static void Hit(MonsterControler monster, BulletControler bullet)
-	{
-		MonsterCheckCollider check = monster.transform.FindChild("CheckCollider").GetComponent<MonsterCheckCollider>();
-		typeof(MonsterCheckCollider).GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { bullet.body.GetComponent<Collider2D>() });
 	}
 }

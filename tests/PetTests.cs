@@ -1,19 +1,9 @@
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class PetTests : GameTest
+public class PetTests : RunTest
 {
-	public PetTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 30: the drone equipped on the left flies at its slot beside the ship; with the ship it fires its gun and
 	// its missiles at the drone's level, its combined special skill (attack +50%) raises its gun's damage, and its
 	// level's bonus raises the ship's damage and the run's gold bonus.
@@ -39,17 +29,6 @@ public class PetTests : GameTest
 		Assert.All(missiles, m => Assert.Equal(30f, m.GetComponent<BulletInfo>().damageBasic));
 		Assert.Equal(15f, PcPlayerManager.GetInstance().GetControlerOfPlayer().GetGunControler().GetDamageBasicOfBullet());
 		Assert.Equal(0.2, game.collectionInfo.percentGoldBonus, 3);
-	}
-
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after 5 waves.
-	static GamePlayManager LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = 5;
-		return game;
 	}
 
 	// What the drone's prefab holds: a bonus to the ship for each level, a gun and a missile launcher with their

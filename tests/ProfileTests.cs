@@ -7,13 +7,9 @@ using Object = UnityEngine.Object;
 
 public class ProfileTests : GameTest
 {
-	readonly string saveFile;
-
 	public ProfileTests()
 	{
-		// PlayerSetting keeps its save path from the first launch: point it at this test's data folder
-		saveFile = Path.Combine(Application.persistentDataPath, "PlayerInfo" + SaveData.extension);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, saveFile);
+		File.Delete(saveFile); // a first launch: no profile saved yet
 		Forget();
 	}
 
@@ -34,9 +30,7 @@ public class ProfileTests : GameTest
 		Assert.Equal(GameInformationManager.Instance.listAchievementDetailInfo.Count, first.achievementDetailInfo.Count);
 		Assert.True(File.Exists(saveFile));
 
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
+		LoadHome();
 		HomePanelController homePanel = (HomePanelController)Object.FindObjectOfType<LeaderboardController>().homePanel;
 		first.gold = 5000;
 		first.diamond = 40;

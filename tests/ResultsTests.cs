@@ -1,18 +1,11 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-public class ResultsTests : GameTest
+public class ResultsTests : RunTest
 {
 	public ResultsTests()
 	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
 		PlayerSetting.Instance.highScore = 1000;
 	}
 
@@ -70,10 +63,8 @@ public class ResultsTests : GameTest
 	// A run in the GamePlay scene as the Player builds it, ended (lost) with these scores, 12 gold and this exp.
 	static ResultsController EndRun(long killingScore, long travelScore, long exp)
 	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
+		CollectionInfo collection = LoadGamePlay().collectionInfo;
 		Engine.RunSeconds(1f);
-		CollectionInfo collection = GamePlayManager.GetInstance().collectionInfo;
 		WaveManagerControler.GetInstance().StopAllWave();
 		collection.killingScore = killingScore;
 		collection.travelScore = travelScore;

@@ -6,10 +6,7 @@ public class ShopTests : GameTest
 {
 	public ShopTests()
 	{
-		PlayerSetting.ResetToDefault();
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
+		LoadHome();
 	}
 
 	[Fact]

@@ -1,19 +1,8 @@
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class StageTests : GameTest
+public class StageTests : RunTest
 {
-	public StageTests()
-	{
-		Directory.CreateDirectory(dataPath);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(dataPath, "PlayerInfo" + SaveData.extension));
-		PlayerSetting.ResetToDefault();
-		PlayerSetting.Instance.playFirstTime = false;
-	}
-
 	// Job 31: a meteor comes down to just above the screen, its warning shows where it will fall, then it falls
 	// through the screen; the ship's bullet does not break it, a bullet that can destroy meteors does.
 	[Fact]
@@ -40,11 +29,11 @@ public class StageTests : GameTest
 		Assert.True(Engine.RunUntil(() => !meteor.alertNotice.activeSelf));
 		Assert.True(Engine.RunUntil(() => meteor.transform.position.y < 0f));
 
-		BulletControler bullet = Object.FindObjectsOfType<BulletControler>().First();
-		Hit(meteor, bullet);
+		BulletControler bullet = ShipBullet();
+		Hit(meteor, bullet.body);
 		Assert.True(meteor.gameObject.activeSelf);
 		bullet.GetComponent<BulletInfo>().canDestroyMeteor = true;
-		Hit(meteor, bullet);
+		Hit(meteor, bullet.body);
 		Assert.False(meteor.gameObject.activeSelf);
 		Assert.Equal(1, PlayerSetting.Instance.achievementValueDetail.countMeteorDestroyed);
 	}
@@ -86,23 +75,5 @@ public class StageTests : GameTest
 		Assert.Equal(10f, info.speed, 3);
 		for (int i = 0; i < 5; i++) info.CheckToUpSpeed();
 		Assert.Equal(11f, info.speed, 3);
-	}
-
-	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after 5 waves.
-	static GamePlayManager LoadGamePlay()
-	{
-		Player.Scenes.Register();
-		Application.LoadLevel("GamePlay");
-		Engine.Step();
-		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = 5;
-		return game;
-	}
-
-	// What the physics engine would do when the bullet's collider (tagged as the ship's) enters the meteor's trigger.
-	static void Hit(MeteorControler meteor, BulletControler bullet)
-	{
-		bullet.body.tag = "BulletOfPlayer";
-		typeof(MeteorControler).GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(meteor, new object[] { bullet.body.GetComponent<Collider2D>() });
 	}
 }

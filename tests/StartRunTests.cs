@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,30 +10,19 @@ public class StartRunTests : GameTest
 	[Fact]
 	public void StartSavesClearsTheImageCacheAndAsksForGamePlay()
 	{
-		string file = Path.Combine(dataPath, "PlayerInfo" + SaveData.extension);
-		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, file);
-		PlayerSetting.ResetToDefault();
 		object loader = typeof(WebserviceHelper).GetField("imageLoader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(WebserviceHelper.Instance);
 		var images = (Dictionary<string, Texture2D>)typeof(WebserviceImageLoader).GetField("store", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader);
 		images["http://example.com/avatar.png"] = new Texture2D(1, 1);
-		Player.Scenes.Register();
 		bool gamePlayBuilt = false;
 		Engine.RegisterScene("GamePlay", () => gamePlayBuilt = true);
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
+		LoadHome();
 
 		PlayerSetting.Instance.gold = 1234;
 		((HomePanelController)Object.FindObjectOfType<LeaderboardController>().homePanel).OnButtonStartClicked();
-		Assert.Equal(1234, SaveData.LoadFromFile<PlayerSetting>(file).gold);
+		Assert.Equal(1234, SaveData.LoadFromFile<PlayerSetting>(saveFile).gold);
 		Assert.Empty(images);
 		Engine.Step();
 		Assert.True(gamePlayBuilt);
 		Assert.True(HomeScreenController.Instance == null);
-	}
-
-	public override void Dispose()
-	{
-		Player.Scenes.Register(); // the Player's own GamePlay builder back, if it has one
-		base.Dispose();
 	}
 }

@@ -8,17 +8,13 @@ public class UpgradeTests : GameTest
 
 	public UpgradeTests()
 	{
-		PlayerSetting.ResetToDefault();
 		player = PlayerSetting.Instance;
 	}
 
 	// Home, then its Start button: the upgrade panel (HomePanelController) with the bullet selected.
 	HomePanelController OpenUpgrades()
 	{
-		Player.Scenes.Register();
-		Application.LoadLevel("Home");
-		Engine.RunFrames(2);
-		home = HomeScreenController.Instance;
+		home = LoadHome();
 		Object.FindObjectOfType<LeaderboardController>().OnClickButtonStart();
 		Engine.RunFrames(1);
 		return Object.FindObjectOfType<HomePanelController>();

@@ -32,9 +32,9 @@ namespace Player
 			GameObject canvas = Make("Canvas", null, roots);
 			canvas.AddComponent<Canvas>();
 			ScreenManager screens = Make("ScreenManager", null, roots).AddComponent<ScreenManager>();
-			screens.tutorialScreen = Set(screens.tutorialScreen, Hidden<TutorialController>("TutorialScreen", canvas).gameObject);
-			screens.winScreen = Set(screens.winScreen, Hidden<WinScreenControler>("WinScreen", canvas));
-			screens.loseScreen = Set(screens.loseScreen, Hidden<LoseScreenControler>("LoseScreen", canvas));
+			screens.tutorialScreen = Scenes.Set(screens.tutorialScreen, Hidden<TutorialController>("TutorialScreen", canvas).gameObject);
+			screens.winScreen = Scenes.Set(screens.winScreen, Hidden<WinScreenControler>("WinScreen", canvas));
+			screens.loseScreen = Scenes.Set(screens.loseScreen, Hidden<LoseScreenControler>("LoseScreen", canvas));
 			// the pause panel (PauseManager loads it): its sound and music buttons show "on" or "off"
 			PauseController pause = Prefab("Prefabs/PauseScreen/PanelPause").AddComponent<PauseController>();
 			foreach (Transform buttons in new[] { pause.PanelButtonSound, pause.PanelButtonMusic })
@@ -50,10 +50,10 @@ namespace Player
 			screens.winScreen.imageRating = rateNames.Select(rateName => Resources.Load<Sprite>("Ratings/" + rateName)).ToArray();
 
 			WaveManagerControler waves = Make("WaveManager", null, roots).AddComponent<WaveManagerControler>();
-			waves.monsterManagerControler = Set(waves.monsterManagerControler, Make("MonsterManager", waves.transform).AddComponent<MonsterManagerControler>());
-			waves.meteorManagerControler = Set(waves.meteorManagerControler, Make("MeteorManager", waves.transform).AddComponent<MeteorManagerControler>());
+			waves.monsterManagerControler = Scenes.Set(waves.monsterManagerControler, Make("MonsterManager", waves.transform).AddComponent<MonsterManagerControler>());
+			waves.meteorManagerControler = Scenes.Set(waves.meteorManagerControler, Make("MeteorManager", waves.transform).AddComponent<MeteorManagerControler>());
 			BossManagerControler bosses = Make("BossManager", waves.transform).AddComponent<BossManagerControler>();
-			waves.bossManagerControler = Set(waves.bossManagerControler, bosses);
+			waves.bossManagerControler = Scenes.Set(waves.bossManagerControler, bosses);
 			Type[] bossTypes = { typeof(Boss00Controler), typeof(Boss01Controller), typeof(Boss02Controller), typeof(Boss03Controller),
 				typeof(Boss04Controller), typeof(Boss05Controller), typeof(Boss06Controller), typeof(Boss07Controller) };
 			bosses.bossPrefabs = bossTypes.Select((type, i) => {
@@ -61,8 +61,8 @@ namespace Player
 				boss.id = (BossControler.IDBoss)i;
 				return boss.gameObject;
 			}).ToArray();
-			bosses.waveOfBossPrefab = Set(bosses.waveOfBossPrefab, Prefab("Prefabs/Waves/WaveOfBoss").AddComponent<BossLeaderController>().gameObject);
-			bosses.waveOfBoss04Prefab = Set(bosses.waveOfBoss04Prefab, Prefab("Prefabs/Waves/WaveOfBoss04").AddComponent<BossLeaderController04>().gameObject);
+			bosses.waveOfBossPrefab = Scenes.Set(bosses.waveOfBossPrefab, Prefab("Prefabs/Waves/WaveOfBoss").AddComponent<BossLeaderController>().gameObject);
+			bosses.waveOfBoss04Prefab = Scenes.Set(bosses.waveOfBoss04Prefab, Prefab("Prefabs/Waves/WaveOfBoss04").AddComponent<BossLeaderController04>().gameObject);
 
 			GameObject player = Make("PcPlayerManager", null, roots);
 			player.transform.position = new Vector3(0f, -6f, 0f); // where the ship flies
@@ -159,13 +159,6 @@ namespace Player
 			GameObject go = Make(path.Substring(path.LastIndexOf('/') + 1), null);
 			Resources.Add(path, go);
 			return go;
-		}
-
-		// A reference the scene holds, in place of the blank that the placeholder put there.
-		static T Set<T>(T blank, T value) where T : Object
-		{
-			Object.DestroyImmediate(blank is Component ? ((Component)(Object)blank).gameObject : (Object)blank);
-			return value;
 		}
 	}
 }

@@ -116,7 +116,7 @@ namespace Player
 		}
 
 		// A reference the scene holds, in place of the blank that the placeholder put there.
-		static T Set<T>(T blank, T value) where T : Object
+		internal static T Set<T>(T blank, T value) where T : Object
 		{
 			Object.DestroyImmediate(blank is Component ? ((Component)(Object)blank).gameObject : (Object)blank);
 			return value;
