@@ -27,7 +27,7 @@ namespace Player
 			Application.LoadLevel(Constant.kSceneLogin);
 			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 			double waitUntil = 0;
-			long readFrame = 0; // after a key or a drag, the next line waits for the frames that take its input
+			long readFrame = 1; // the first frame builds the Login scene; after a key or a drag, the next line waits for the frames that take its input
 			for (long frame = 1; ; frame++)
 			{
 				string command;

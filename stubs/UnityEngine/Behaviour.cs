@@ -1,28 +1,12 @@
-// Stand-in for UnityEngine.Behaviour (Unity engine): a component that can be enabled or disabled.
+// Stand-in for UnityEngine.Behaviour (Unity engine): a component that is enabled while its object is active (the game
+// never disables one by itself).
 namespace UnityEngine
 {
 	public class Behaviour : Component
 	{
-		bool _enabled = true;
-
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value) return;
-				_enabled = value;
-				if (this is MonoBehaviour)
-				{
-					if (value) Engine.Activate((MonoBehaviour)this);
-					else Engine.Disable((MonoBehaviour)this);
-				}
-			}
-		}
-
 		public bool isActiveAndEnabled
 		{
-			get { return _enabled && gameObject.activeInHierarchy; }
+			get { return gameObject.activeInHierarchy; }
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 		// Half the view height in world units (9.6: a 720 x 1280 screen shows 10.8 x 19.2 units).
 		public float orthographicSize = 9.6f;
 
-		// The first enabled camera on an active object tagged "MainCamera", as Unity finds it.
+		// The first camera on an active object tagged "MainCamera", as Unity finds it.
 		public static Camera main
 		{
 			get
@@ -15,7 +15,7 @@ namespace UnityEngine
 				foreach (GameObject go in Engine.objects)
 					if (go.live && go.tag == "MainCamera")
 						foreach (Component c in go.components)
-							if (c is Camera && !c.destroyed && ((Camera)c).enabled) return (Camera)c;
+							if (c is Camera && !c.destroyed) return (Camera)c;
 				return null;
 			}
 		}

@@ -18,12 +18,6 @@ namespace UnityEngine
 			get { return _gameObject.transform; }
 		}
 
-		public string tag
-		{
-			get { return _gameObject.tag; }
-			set { _gameObject.tag = value; }
-		}
-
 		public bool CompareTag(string tag)
 		{
 			return _gameObject.tag == tag;

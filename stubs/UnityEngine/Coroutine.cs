@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal enum Wait { Frame, Seconds, EndOfFrame, Fixed, Other }
 
@@ -42,7 +42,7 @@ namespace UnityEngine
 				return;
 			}
 			object y = routine.Current;
-			frame = Time.frameCount;
+			frame = Engine.frames;
 			fixedStep = Engine.fixedSteps;
 			wait = Wait.Frame;
 			if (y is WaitForSeconds)
@@ -77,8 +77,8 @@ namespace UnityEngine
 			if (done) return;
 			switch (wait)
 			{
-				case Wait.Frame: if (phase != Wait.Frame || frame == Time.frameCount) return; break;
-				case Wait.Seconds: if (phase != Wait.Frame || frame == Time.frameCount || Engine.time + 1e-5 < until) return; break;
+				case Wait.Frame: if (phase != Wait.Frame || frame == Engine.frames) return; break;
+				case Wait.Seconds: if (phase != Wait.Frame || frame == Engine.frames || Engine.time + 1e-5 < until) return; break;
 				case Wait.Fixed: if (phase != Wait.Fixed || fixedStep == Engine.fixedSteps) return; break;
 				case Wait.EndOfFrame: if (phase != Wait.EndOfFrame) return; break;
 				default: return;

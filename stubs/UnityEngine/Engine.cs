@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 		internal static double time, fixedTime, unscaledTime;
 		internal static float deltaTime;
-		internal static int fixedSteps;
+		internal static int fixedSteps, frames;
 		internal static bool inFixed;
 		internal static List<string> sceneNames = new List<string>();
 		internal static string sceneName;
@@ -53,7 +53,7 @@ namespace UnityEngine
 			time = fixedTime = unscaledTime = 0;
 			deltaTime = 0f;
 			fixedSteps = 0;
-			Time.frameCount = 0;
+			frames = 0;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			sceneName = pendingScene = null;
@@ -103,7 +103,7 @@ namespace UnityEngine
 		// destroys, then a scene load asked for during the frame.
 		public static void Step()
 		{
-			Time.frameCount++;
+			frames++;
 			deltaTime = frameTime * Time.timeScale;
 			time += deltaTime;
 			unscaledTime += frameTime;
@@ -114,7 +114,7 @@ namespace UnityEngine
 			{
 				again = false;
 				foreach (MonoBehaviour b in behaviours.ToArray())
-					if (!b.started && b.awoken && b.enabled && !b.destroyed && b.gameObject.live)
+					if (!b.started && b.awoken && !b.destroyed && b.gameObject.live)
 					{
 						b.started = true;
 						again = true;
@@ -160,7 +160,7 @@ namespace UnityEngine
 		static void SendAll(string message)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.started && b.enabled && !b.destroyed && b.gameObject.live) Send(b, message);
+				if (b.started && !b.destroyed && b.gameObject.live) Send(b, message);
 		}
 
 		static void Poll(Coroutine.Wait phase)
@@ -181,11 +181,10 @@ namespace UnityEngine
 		}
 
 		// A message by name: a method without parameters, public or private, declared on the script or a base class.
-		internal static bool Send(MonoBehaviour b, string message)
+		internal static void Send(MonoBehaviour b, string message)
 		{
 			MethodInfo m = Method(b.GetType(), message);
 			if (m != null) Call(b, m);
-			return m != null;
 		}
 
 		static void Call(MonoBehaviour b, string method)
@@ -239,7 +238,7 @@ namespace UnityEngine
 				b.awoken = true;
 				Send(b, "Awake");
 			}
-			if (b.enabled && !b.onEnabled && !b.destroyed && b.gameObject.live)
+			if (!b.onEnabled && !b.destroyed && b.gameObject.live)
 			{
 				b.onEnabled = true;
 				Send(b, "OnEnable");
@@ -256,16 +255,13 @@ namespace UnityEngine
 						if (c is MonoBehaviour) Activate((MonoBehaviour)c);
 		}
 
-		internal static void Disable(MonoBehaviour b)
-		{
-			if (!b.onEnabled) return;
-			b.onEnabled = false;
-			Send(b, "OnDisable");
-		}
-
 		static void Deactivate(MonoBehaviour b)
 		{
-			Disable(b);
+			if (b.onEnabled)
+			{
+				b.onEnabled = false;
+				Send(b, "OnDisable");
+			}
 			foreach (Coroutine c in coroutines)
 				if (c.owner == b) c.Stop();
 		}

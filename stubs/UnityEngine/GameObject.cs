@@ -12,7 +12,6 @@ namespace UnityEngine
 		bool _active = true;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		// Stand-in member: a placeholder (a missing prefab or scene object) adds a concrete component that
 		// GetComponent asks for and it lacks, and fills the null serialized references of components added to it.
@@ -154,11 +153,9 @@ namespace UnityEngine
 		// Calls the method (public or private, no parameters) on every script of the object, if it is active.
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
 			if (live)
 				foreach (Component c in components.ToArray())
-					if (c is MonoBehaviour) received |= Engine.Send((MonoBehaviour)c, methodName);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+					if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, methodName);
 		}
 
 		public static GameObject Find(string name)

@@ -43,10 +43,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode k) { return key == k; }
 		public static Touch GetTouch(int index) { return touch.Value; }
 
-		// The touch is the left button: held from Began until its Ended/Canceled frame.
+		// The touch is the left button: held from Began until its Ended frame.
 		public static bool GetMouseButton(int button)
 		{
-			return button == 0 && touch.HasValue && touch.Value.phase != TouchPhase.Ended && touch.Value.phase != TouchPhase.Canceled;
+			return button == 0 && touch.HasValue && touch.Value.phase != TouchPhase.Ended;
 		}
 	}
 }

@@ -21,11 +21,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.owner == this) routine.Stop();
-		}
-
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine c in Engine.coroutines)

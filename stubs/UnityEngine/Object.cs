@@ -20,11 +20,6 @@ namespace UnityEngine
 
 		public HideFlags hideFlags { get; set; }
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		static bool IsNull(Object o)
 		{
 			return (object)o == null || o.destroyed;
@@ -74,12 +69,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			if (obj) Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
+			if (obj) Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Engine.time));
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -149,7 +139,6 @@ namespace UnityEngine
 			var go = new GameObject(src._name);
 			go.activeSelf = src.activeSelf;
 			go.tag = src.tag;
-			go.layer = src.layer;
 			go.isPlaceholder = src.isPlaceholder;
 			go.hideFlags = src.hideFlags;
 			map[src] = go;
@@ -174,7 +163,6 @@ namespace UnityEngine
 		static void CopyFields(object from, object to, Dictionary<object, object> map)
 		{
 			if (from is Object) ((Object)to).hideFlags = ((Object)from).hideFlags;
-			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
 			for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Transform) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					f.SetValue(to, CopyValue(f.GetValue(from), map));

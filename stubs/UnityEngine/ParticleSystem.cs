@@ -4,8 +4,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float playbackSpeed = 1f;
-		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 }

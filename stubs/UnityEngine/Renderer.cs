@@ -7,9 +7,9 @@ namespace UnityEngine
 		public int sortingLayerID, sortingOrder;
 		Material mat;
 
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 
-		// The world box: a point at the object's position (subclasses with a size override it).
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		// The world box: a point (subclasses with a size override it).
+		public virtual Bounds bounds { get { return new Bounds(); } }
 	}
 }

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.SendMessageOptions (Unity engine): whether SendMessage needs a receiver.
+// Stand-in for UnityEngine.SendMessageOptions (Unity engine): the option the pool messages use (no receiver needed).
 namespace UnityEngine
 {
 	public enum SendMessageOptions
 	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
+		DontRequireReceiver
 	}
 }

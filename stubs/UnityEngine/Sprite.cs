@@ -3,6 +3,6 @@ namespace UnityEngine
 {
 	public class Sprite : Object
 	{
-		public Bounds bounds = new Bounds(Vector3.zero, new Vector3(1f, 1f, 0f));
+		public Bounds bounds = new Bounds { size = new Vector3(1f, 1f, 0f) };
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.SpriteRenderer (Unity engine): draws nothing; its bounds are the sprite's, scaled and placed.
+// Stand-in for UnityEngine.SpriteRenderer (Unity engine): draws nothing; its bounds are the sprite's, scaled.
 namespace UnityEngine
 {
 	public class SpriteRenderer : Renderer
@@ -12,10 +12,8 @@ namespace UnityEngine
 			{
 				if (sprite == null)
 					return base.bounds;
-				Vector3 scale = transform.lossyScale;
-				Bounds b = sprite.bounds;
-				Vector3 size = Vector3.Scale(b.size, scale);
-				return new Bounds(transform.position + Vector3.Scale(b.center, scale), new Vector3(System.Math.Abs(size.x), System.Math.Abs(size.y), System.Math.Abs(size.z)));
+				Vector3 size = Vector3.Scale(sprite.bounds.size, transform.lossyScale);
+				return new Bounds { size = new Vector3(System.Math.Abs(size.x), System.Math.Abs(size.y), System.Math.Abs(size.z)) };
 			}
 		}
 	}

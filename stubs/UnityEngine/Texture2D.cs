@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.Texture2D (Unity engine): an image; pixels are not decoded here.
 namespace UnityEngine
 {
-	public class Texture2D : Texture
+	public class Texture2D : Object
 	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 
 		// Takes PNG/JPG bytes; true when there were some.
 		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }

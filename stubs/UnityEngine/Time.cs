@@ -27,7 +27,5 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 
 		public static float timeScale = 1f;
-
-		public static int frameCount { get; internal set; }
 	}
 }

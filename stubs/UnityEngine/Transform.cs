@@ -28,7 +28,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
 		internal Vector3 lossyScale
@@ -106,7 +106,7 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		public Transform Find(string name)
+		public Transform FindChild(string name)
 		{
 			Transform t = this;
 			foreach (string part in name.Split('/'))
@@ -122,11 +122,6 @@ namespace UnityEngine
 				t = found;
 			}
 			return t;
-		}
-
-		public Transform FindChild(string name)
-		{
-			return Find(name);
 		}
 
 		public int GetSiblingIndex()

@@ -3,13 +3,9 @@ namespace UnityEngine
 {
 	public static class Vector3Extensions
 	{
-		public static Vector3 Set(this Vector3 v, float? x = null, float? y = null, float? z = null)
-		{
-			return new Vector3(x ?? v.x, y ?? v.y, z ?? v.z);
-		}
-
+		public static Vector3 Set(this Vector3 v, float x) { v.x = x; return v; }
 		public static Vector3 SetX(this Vector3 v, float x) { v.x = x; return v; }
 		public static Vector3 MoveX(this Vector3 v, float dx) { v.x += dx; return v; }
-		public static Vector3 ScaleBy(this Vector3 v, float x, float y, float z = 1f) { return new Vector3(v.x * x, v.y * y, v.z * z); }
+		public static Vector3 ScaleBy(this Vector3 v, float x, float y) { return new Vector3(v.x * x, v.y * y, v.z); }
 	}
 }

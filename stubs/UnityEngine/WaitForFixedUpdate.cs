@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.WaitForFixedUpdate (Unity engine): a coroutine waits until after the next FixedUpdate.
 namespace UnityEngine
 {
-	public sealed class WaitForFixedUpdate : YieldInstruction
+	public sealed class WaitForFixedUpdate
 	{
 	}
 }

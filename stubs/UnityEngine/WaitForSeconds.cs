@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.WaitForSeconds (Unity engine): a coroutine waits this many seconds of scaled time.
 namespace UnityEngine
 {
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 

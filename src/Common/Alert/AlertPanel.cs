@@ -54,9 +54,7 @@ public class AlertPanel : MonoBehaviour
 	public void OnButtonClicked(int index)
 	{
 		gameObject.SetActive(false);
-		Action<AlertPanel, int> callback = onClick;
-		onClick = null;
-		if (callback != null)
-			callback(this, index);
+		if (onClick != null)
+			onClick(this, index);
 	}
 }

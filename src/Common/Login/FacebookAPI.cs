@@ -6,7 +6,7 @@ public static class FacebookAPI
 {
     public static void LogIn(Action<ILoginResult> onFinished)
     {
-        FB.LogInWithReadPermissions(new List<string>() { "public_profile", "email", "user_friends" }, (ILoginResult result) => onFinished(result));
+        FB.LogInWithReadPermissions(new List<string>() { "public_profile", "email", "user_friends" }, result => onFinished(result));
     }
 
     public static void LogOut()

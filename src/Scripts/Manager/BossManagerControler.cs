@@ -29,18 +29,12 @@ public class BossManagerControler : MonoBehaviour {
 
 	private static BossManagerControler ins;
 
-	private State state = State.none;
-	private bool isInstalled = false;
+	private State state;
+	private bool isInstalled;
 	private IEnumerator createWaveAction;
 
 	void Awake() {
 		ins = this;
-		Reset();
-	}
-
-	void Reset() {
-		state = State.none;
-		isInstalled = false;
 	}
 
 	public static BossManagerControler GetInstance() {
@@ -48,9 +42,7 @@ public class BossManagerControler : MonoBehaviour {
 	}
 
 	public void Install() {
-		if (!isInstalled) {
-			isInstalled = true;
-		}
+		isInstalled = true;
 	}
 
 	public State GetState() {
@@ -165,9 +157,7 @@ public class BossManagerControler : MonoBehaviour {
 			Vector3 _posOfEffect = _pos;
 			_posOfEffect.x += _viTriNo.x + Random.Range(-_phamViNo.x, _phamViNo.x) / 2f;
 			_posOfEffect.y += _viTriNo.y + Random.Range(-_phamViNo.y, _phamViNo.y) / 2f;
-			if (EffectManager.GetInstance() != null) {
-				EffectManager.GetInstance().CreateEffect(_effDie, _posOfEffect, null, 0, Vector2.zero);
-			}
+			EffectManager.GetInstance().CreateEffect(_effDie, _posOfEffect, null, 0, Vector2.zero);
 			yield return new WaitForSeconds(0.15f);
 		}
 	}

@@ -4,6 +4,5 @@ namespace Facebook.Unity
 	internal class Result : ILoginResult, IAppInviteResult
 	{
 		public string Error { get { return null; } }
-		public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
 	}
 }

@@ -4,6 +4,6 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class RawImage : MonoBehaviour
 	{
-		public Texture texture;
+		public Texture2D texture;
 	}
 }

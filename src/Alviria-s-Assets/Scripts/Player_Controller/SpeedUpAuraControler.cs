@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 // Aura of the ship while it uses hyper dash (speed up item or super hyper dash)
-[RequireComponent(typeof(Animator))]
 public class SpeedUpAuraControler : MonoBehaviour
 {
 	public enum State
@@ -18,7 +17,6 @@ public class SpeedUpAuraControler : MonoBehaviour
 	void Awake ()
 	{
 		animator = GetComponent<Animator> ();
-		state = State.none;
 	}
 
 	public State GetCurrentState ()
@@ -36,10 +34,8 @@ public class SpeedUpAuraControler : MonoBehaviour
 	// aura no tung, khi no xong thi tau het dash
 	public void SetUpOver ()
 	{
-		if (state != State.over) {
-			state = State.over;
-			StartCoroutine (DoActionOver ());
-		}
+		state = State.over;
+		StartCoroutine (DoActionOver ());
 	}
 
 	IEnumerator DoActionOver ()
@@ -57,10 +53,5 @@ public class SpeedUpAuraControler : MonoBehaviour
 	public void Stop ()
 	{
 		SetUpActive ();
-	}
-
-	void OnDisable ()
-	{
-		state = State.none;
 	}
 }

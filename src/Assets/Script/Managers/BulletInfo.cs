@@ -48,14 +48,8 @@ public class BulletInfo : MonoBehaviour
 		if (Random.Range(0f, 100f) < criticalChance)
 		{
 			damage *= 2f;
-			if (GamePlayManager.GetInstance() != null)
-			{
-				AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.critical, 1f);
-			}
-			if (effCritical != null && EffectManager.GetInstance() != null)
-			{
-				EffectManager.GetInstance().CreateEffect(effCritical, transform.position, null, 0f, transform.position);
-			}
+			AudioManager.PlaySound(DataAudioList.Instance.listAudioInGamePlay.critical, 1f);
+			EffectManager.GetInstance().CreateEffect(effCritical, transform.position, null, 0f, transform.position);
 		}
 		return damage;
 	}

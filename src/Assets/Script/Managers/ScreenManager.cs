@@ -69,7 +69,7 @@ public class ScreenManager : MonoBehaviour
 	private ResultsManager.PetInformation AddExpToPet (string _idPet, GameObject _petPrefab, long _exp)
 	{
 		PetInfo pet = PlayerSetting.Instance.GetPetInfoByID (_idPet);
-		if (pet == null || _petPrefab == null) {
+		if (pet == null) {
 			return null;
 		}
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 // The first run's hint (drag to fly); when the player drags it goes away and the run really starts
-[RequireComponent(typeof(Animator))]
 public class TutorialController : MonoBehaviour
 {
 	public enum State
@@ -21,16 +20,12 @@ public class TutorialController : MonoBehaviour
 	{
 		Instance = this;
 		animator = GetComponent<Animator> ();
-		state = State.none;
 	}
 
 	public void SetUpShow ()
 	{
-		if (state == State.none) {
-			state = State.show;
-			gameObject.SetActive (true);
-			animator.SetTrigger ("Show");
-		}
+		state = State.show;
+		animator.SetTrigger ("Show");
 	}
 
 	// goi moi lan keo tau khi con choi lan dau
@@ -56,7 +51,6 @@ public class TutorialController : MonoBehaviour
 		// tau bay tu SetUpFlyTutorial chua ban
 		PcPlayerManager.GetInstance ().StartShotAll ();
 
-		state = State.none;
 		gameObject.SetActive (false);
 	}
 

@@ -115,7 +115,7 @@ public class BossLeaderController : MonoBehaviour {
 			if (_enemies[i] is BossControler) {
 				continue;
 			}
-			if (_showEffectDie && _enemies[i].effDie != null && EffectManager.GetInstance() != null) {
+			if (_showEffectDie) {
 				EffectManager.GetInstance().CreateEffect(_enemies[i].effDie, _enemies[i].transform.position, null, 0, Vector2.zero);
 			}
 			PoolManager.Pools[_enemies[i] is MonsterControler ? "Monsters" : "Bosses"].Despawn(_enemies[i].transform);

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[RequireComponent(typeof(RectTransform))]
 public class PanelController : MonoBehaviour
 {
 	[System.NonSerialized]

@@ -5,19 +5,9 @@ public class Boss00AnimationController : MonoBehaviour
 {
     public Boss00Controler bossController;
 
-    private Animator animator;
-
     public Animator currentAnimator
     {
-        get
-        {
-            if (animator == null)
-            {
-                animator = GetComponent<Animator>();
-            }
-
-            return animator;
-        }
+        get { return GetComponent<Animator>(); }
     }
 
     // Animation events of "AttackLeft", "AttackRight", "Attack2Hand", "SpawnMinion"

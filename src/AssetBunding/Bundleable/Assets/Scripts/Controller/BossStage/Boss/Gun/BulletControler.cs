@@ -1,7 +1,6 @@
 using UnityEngine;
 using PathologicalGames;
 
-[RequireComponent(typeof(BulletInfo))]
 public class BulletControler : MonoBehaviour
 {
 	public enum State
@@ -33,9 +32,7 @@ public class BulletControler : MonoBehaviour
 		state = State.none;
 		target = null;
 		transform.localScale = scaleDefault;
-		if (LeanTween.isTweening (gameObject)) {
-			LeanTween.cancel (gameObject);
-		}
+		LeanTween.cancel (gameObject);
 	}
 
 	public void Install (

@@ -7,7 +7,6 @@ public class LaserBulletController : MonoBehaviour {
 	public LineRenderer laser;
 
 	public void SetUpFire(Vector3 _posStart, GameObject _target, float _time) {
-		StopAllCoroutines();
 		StartCoroutine(DoActionFire(_posStart, _target, _time));
 	}
 
