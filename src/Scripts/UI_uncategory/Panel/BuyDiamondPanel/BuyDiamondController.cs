@@ -56,7 +56,7 @@ public class BuyDiamondController : PanelController
 		AlertPanel.instance.show(string.Empty, "You want to buy " + diamondEarned + " Diamonds?", "OK", "Cancel", (AlertPanel alertPanel, int selectedButtonIndex) => {
 			if (selectedButtonIndex == 0)
 			{
-				if(true) // was GamePlayMode.OfflineMode (no such enum): no store in this build, so every purchase is offline
+				if(true) // GamePlayMode.OfflineMode: no store in this build, every purchase is offline
 				{
 					AlertPanel.instance.show(string.Empty, "Sorry! You can't purchase this package now", "OK", false);
 					GoogleAnalyticsV3.getInstance().LogEvent("CashIn", "IAP" + lastProductId, "Diamond", diamondEarned);
