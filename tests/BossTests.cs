@@ -55,7 +55,7 @@ public class BossTests : RunTest
 	[Fact]
 	public void BossWarningShowsNameAndLevelThenHides()
 	{
-		new GameObject("Canvas").AddComponent<Canvas>();
+		LoadGamePlay();
 
 		BossWarningManager.Show("Boss02", 60, "fire");
 		BossWarningController panel = BossWarningManager.Controller;

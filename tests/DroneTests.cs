@@ -43,10 +43,14 @@ public class DroneTests : GameTest
 		prefab.detailPanelPrefabs.GetComponent<DroneDetailController>().dataPetList = pets;
 		CombinePetController combine = Blank<CombinePetController>("CombinePet/PanelCombine", null);
 		Blank<CombinePetItemController>("Item", combine.PanelPets).dataPetList = pets;
-		Blank<CombinePetConfirmController>("CombinePetConfirm/PanelCombineConfirm", null).dataPetList = pets;
+		CombinePetConfirmController combineConfirm = Blank<CombinePetConfirmController>("CombinePetConfirm/PanelCombineConfirm", null);
+		combineConfirm.dataPetList = pets;
+		combineConfirm.Anim.stateAfterTrigger["LevelUp"] = "Hide";
 		FusePetController fuse = Blank<FusePetController>("FusePet/PanelFuse", null);
 		Blank<FusePetItemController>("Item", fuse.PanelPets).dataPetList = pets;
-		Blank<FusePetConfirmController>("FusePetConfirm/PanelFuseConfirm", null).dataPetList = pets;
+		FusePetConfirmController fuseConfirm = Blank<FusePetConfirmController>("FusePetConfirm/PanelFuseConfirm", null);
+		fuseConfirm.dataPetList = pets;
+		fuseConfirm.Anim.stateAfterTrigger["LevelUp"] = "Hide";
 
 		HomePanelController home = (HomePanelController)Object.FindObjectOfType<LeaderboardController>().homePanel;
 		Object.FindObjectOfType<PanelNavigationController>().pushPanelController(home.dronesPanel);

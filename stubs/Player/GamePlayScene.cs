@@ -43,6 +43,10 @@ namespace Player
 				Make("ButtonOff", buttons);
 			}
 
+			// the boss warning and the results panel, with the states that their animator controllers reach by themselves
+			Prefab("Prefabs/BossWarning/PanelWarning").AddComponent<BossWarningController>().AnimForeground.stateAfterTrigger["Show"] = "Foreground Hide";
+			Prefab("Prefabs/Results/PanelResult").AddComponent<ResultsController>().AnimResult.stateAfterTrigger["Show"] = "Pet Show";
+
 			GamePlayManager game = Make("GamePlayManager", null, roots).AddComponent<GamePlayManager>();
 			// the boss ratings, best first (BossLeaderController, WinScreenControler and BossResultManager index them)
 			string[] rateNames = { "SSS", "SS", "S", "A", "B", "C" };

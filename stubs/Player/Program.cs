@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: starts the game at the Login scene, runs frames in real time and passes on typed
-// lines: click Type.Method [args], key KeyCode, drag x1 y1 x2 y2, wait seconds, show, quit (end of input quits too).
+// lines: click Type.Method [args], key KeyCode, drag x1 y1 x2 y2, type TEXT, wait seconds, show, quit (end of input
+// quits too).
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -61,6 +62,7 @@ namespace Player
 					case "click": Click(words[1], words.Skip(2).ToArray()); break;
 					case "key": Input.PushKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
 					case "drag": Drag(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4]))); break;
+					case "type": Type(string.Join(" ", words.Skip(1))); break;
 					case "show": Show(); break;
 					default: Console.WriteLine("Unknown command: " + string.Join(" ", words)); break;
 				}
@@ -81,6 +83,11 @@ namespace Player
 			if (method == null) throw new Exception(parts[0] + " has no public method " + parts[1] + " taking " + args.Length + " argument(s)");
 			object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i], true)
 				: Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+			Call(target, method, values);
+		}
+
+		static void Call(MonoBehaviour target, MethodInfo method, object[] values)
+		{
 			try
 			{
 				method.Invoke(target, values);
@@ -97,6 +104,17 @@ namespace Player
 			Input.PushTouch(from, TouchPhase.Began);
 			for (int i = 1; i < 10; i++) Input.PushTouch(from + (to - from) * (i / 10f), TouchPhase.Moved);
 			Input.PushTouch(to, TouchPhase.Ended);
+		}
+
+		// As a player's keyboard would: the active input field's text set, then its value-changed and end-edit handlers.
+		public static void Type(string text)
+		{
+			InputField field = Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.isActiveAndEnabled);
+			if (field == null) throw new Exception("no active input field in the scene");
+			field.text = text;
+			foreach (string handler in new[] { field.onValueChangedMethod, field.onEndEditMethod })
+				if (!string.IsNullOrEmpty(handler))
+					Call(field.eventTarget, field.eventTarget.GetType().GetMethod(handler), new object[] { field.text });
 		}
 
 		// The screen: the active UI texts with their object names.

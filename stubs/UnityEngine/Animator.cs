@@ -1,5 +1,9 @@
-// Stand-in for UnityEngine.Animator (Unity engine): no state machine or clips here. It keeps the parameters and
-// triggers it is given, and any state asked after counts as entered and played to its end.
+// Stand-in for UnityEngine.Animator (Unity engine): no state machine or clips here. It keeps its parameters; a state
+// counts as entered and played to its end once a trigger whose name ends the state's name (case aside: "Hide" ends
+// "Details Hide") has been set since it was enabled. What the animator controller (content, not in the repository)
+// adds is given by the builder that makes the prefab, as plain tables: the state reached by itself after a trigger,
+// and the methods that a trigger's clip calls on the animator's object as animation events (on the next frame).
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,8 +12,24 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		internal List<string> triggered = new List<string>();
 
-		public void SetTrigger(string name) { parameters[name] = true; }
+		// Stand-in members: the animator controller's content, set by the builders.
+		public Dictionary<string, string> stateAfterTrigger = new Dictionary<string, string>();
+		public Dictionary<string, string[]> eventsOfTrigger = new Dictionary<string, string[]>();
+
+		public void SetTrigger(string name)
+		{
+			parameters[name] = true;
+			triggered.Add(name);
+			string[] methods;
+			if (eventsOfTrigger.TryGetValue(name, out methods))
+				Engine.Post(() => {
+					foreach (string method in methods)
+						gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+				});
+		}
+
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
@@ -17,6 +37,15 @@ namespace UnityEngine
 		public void Play(string stateName) { }
 		public void Update(float deltaTime) { }
 
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(this); }
+
+		internal bool Reached(string stateName)
+		{
+			string state;
+			foreach (string trigger in triggered)
+				if (stateName.EndsWith(trigger, StringComparison.OrdinalIgnoreCase)
+					|| stateAfterTrigger.TryGetValue(trigger, out state) && state == stateName) return true;
+			return false;
+		}
 	}
 }

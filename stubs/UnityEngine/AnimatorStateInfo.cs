@@ -1,11 +1,18 @@
-// Stand-in for UnityEngine.AnimatorStateInfo (Unity engine): with no state machine, whatever state is asked for
-// is the current one and has played to its end (normalizedTime 1).
+// Stand-in for UnityEngine.AnimatorStateInfo (Unity engine): a state that the animator has reached (see Animator) is
+// the current one and has played to its end (normalizedTime 1).
 namespace UnityEngine
 {
 	public struct AnimatorStateInfo
 	{
+		readonly Animator animator;
+
+		internal AnimatorStateInfo(Animator animator)
+		{
+			this.animator = animator;
+		}
+
 		public float normalizedTime { get { return 1f; } }
 
-		public bool IsName(string name) { return true; }
+		public bool IsName(string name) { return animator.Reached(name); }
 	}
 }

@@ -127,6 +127,7 @@ namespace UnityEngine
 				fixedTime += Time.fixedDeltaTime;
 				fixedSteps++;
 				SendAll("FixedUpdate");
+				Physics2D.Step();
 				Poll(Coroutine.Wait.Fixed);
 			}
 			inFixed = false;
@@ -180,11 +181,12 @@ namespace UnityEngine
 			}
 		}
 
-		// A message by name: a method without parameters, public or private, declared on the script or a base class.
-		internal static void Send(MonoBehaviour b, string message)
+		// A message by name: a method without parameters (or with the one given), public or private, declared on the
+		// script or a base class.
+		internal static void Send(MonoBehaviour b, string message, object arg = null)
 		{
-			MethodInfo m = Method(b.GetType(), message);
-			if (m != null) Call(b, m);
+			MethodInfo m = Method(b.GetType(), message, arg == null ? 0 : 1);
+			if (m != null) Call(b, m, arg == null ? null : new[] { arg });
 		}
 
 		static void Call(MonoBehaviour b, string method)
@@ -194,11 +196,11 @@ namespace UnityEngine
 			else Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + method + " couldn't be called.");
 		}
 
-		static void Call(MonoBehaviour b, MethodInfo m)
+		static void Call(MonoBehaviour b, MethodInfo m, object[] args = null)
 		{
 			try
 			{
-				object r = m.Invoke(b, null);
+				object r = m.Invoke(b, args);
 				if (r is IEnumerator) b.StartCoroutine((IEnumerator)r);
 			}
 			catch (TargetInvocationException e)
@@ -207,14 +209,14 @@ namespace UnityEngine
 			}
 		}
 
-		static MethodInfo Method(Type type, string name)
+		static MethodInfo Method(Type type, string name, int parameters = 0)
 		{
-			var key = (type, name);
+			var key = (type, name + "/" + parameters);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length == 0)
+					if (mi.Name == name && mi.GetParameters().Length == parameters)
 					{
 						m = mi;
 						break;
@@ -297,6 +299,7 @@ namespace UnityEngine
 				if (!was[i] && tree[i].live)
 					foreach (Component c in tree[i].components.ToArray())
 						if (c is MonoBehaviour) Activate((MonoBehaviour)c);
+						else if (c is Animator) ((Animator)c).triggered.Clear();
 		}
 
 		internal static void DestroyTree(GameObject root)

@@ -158,6 +158,14 @@ namespace UnityEngine
 					if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, methodName);
 		}
 
+		// SendMessage to the object and every object below it (the PoolManager plug-in broadcasts its messages).
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
+		{
+			SendMessage(methodName, options);
+			foreach (Transform child in _transform.children.ToArray())
+				child._gameObject.BroadcastMessage(methodName, options);
+		}
+
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in Engine.objects)

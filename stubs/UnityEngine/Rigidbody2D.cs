@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rigidbody2D (Unity engine): no physics here; the body keeps its values.
+// Stand-in for UnityEngine.Rigidbody2D (Unity engine): moved by its velocity and gravity on physics steps (Physics2D).
 namespace UnityEngine
 {
 	public class Rigidbody2D : Component

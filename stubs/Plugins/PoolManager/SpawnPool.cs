@@ -1,5 +1,5 @@
 // Stand-in for PathologicalGames.SpawnPool (PoolManager plug-in): Spawn reuses a despawned copy of the same prefab
-// (or instantiates one) and sends it OnSpawned; Despawn sends OnDespawned and deactivates it.
+// (or instantiates one) and sends OnSpawned to its whole tree; Despawn sends OnDespawned to the tree and deactivates it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,7 +36,7 @@ namespace PathologicalGames
 			}
 			instance.parent = parent != null ? parent : transform;
 			spawned.Add(instance);
-			instance.gameObject.SendMessage("OnSpawned", SendMessageOptions.DontRequireReceiver);
+			instance.gameObject.BroadcastMessage("OnSpawned", SendMessageOptions.DontRequireReceiver);
 			return instance;
 		}
 
@@ -60,7 +60,7 @@ namespace PathologicalGames
 				return;
 			}
 			despawned.Add(instance);
-			instance.gameObject.SendMessage("OnDespawned", SendMessageOptions.DontRequireReceiver);
+			instance.gameObject.BroadcastMessage("OnDespawned", SendMessageOptions.DontRequireReceiver);
 			instance.gameObject.SetActive(false);
 		}
 	}
