@@ -48,7 +48,9 @@ public class GunTests : RunTest
 		PlayerSetting.Instance.idPetInLeft = "7";
 		LoadGamePlay();
 		Transform guns = new GameObject("Guns").transform;
-		guns.SetParent(DataPetList.Instance.listPetController.Last(p => p != null).transform, false);
+		PetControler pet = DataPetList.Instance.listPetController.First(p => p != null && p.nameOfPet == NameOfPet.pet007);
+		Object.DestroyImmediate(pet.transform.FindChild("Guns").gameObject);
+		guns.SetParent(pet.transform, false);
 		System.Type[] kinds = { typeof(GunPursueControler), typeof(GunSpreadControler), typeof(GunMachineController),
 			typeof(GunSpreadRandomController), typeof(GunSpiralControler), typeof(GunSpreadAndPursueControler) };
 		foreach (System.Type kind in kinds)

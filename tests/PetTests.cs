@@ -14,7 +14,7 @@ public class PetTests : RunTest
 			specialSkill = new SpecialSkill(SpecialSkillType.increaseAttack, 50f) });
 		PlayerSetting.Instance.idPetInLeft = "7";
 		GamePlayManager game = LoadGamePlay();
-		DronePrefab(DataPetList.Instance.listPetController.Last(p => p != null));
+		DronePrefab(DataPetList.Instance.listPetController.First(p => p != null && p.nameOfPet == NameOfPet.pet007));
 		Engine.RunSeconds(1.5f);
 
 		PetControler pet = PcPlayerManager.GetInstance().GetControlerOfPet(0);
@@ -35,6 +35,7 @@ public class PetTests : RunTest
 	// damage for each level.
 	static void DronePrefab(PetControler prefab)
 	{
+		Object.DestroyImmediate(prefab.transform.FindChild("Guns").gameObject);
 		prefab.bonusToPc = new[] { new PetBonusToPc { damageBonus = 10f }, new PetBonusToPc { damageBonus = 50f, goldBonus = 20f } };
 		GunNormalControler gun = Part(Part(prefab.transform, "Guns").transform, "Gun").AddComponent<GunNormalControler>();
 		GameObject bullet = Resources.Load<BulletControler>("Bullets/PetBullet").gameObject;

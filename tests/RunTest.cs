@@ -25,7 +25,7 @@ public abstract class RunTest : GameTest
 	// The ship prefab that the scene's data holds (installed on the next frame).
 	protected static PcPlayerControler ShipPrefab()
 	{
-		return DataPlayerList.Instance.listPlayer.Last(p => p != null);
+		return DataPlayerList.Instance.listPlayer.First(p => p != null && p.idPlayer == PlayerSetting.Instance.GetCurrentPcInfo().id);
 	}
 
 	// The newest bullet that the ship's gun has fired.

@@ -85,17 +85,16 @@ namespace Player
 				root.SetActive(true);
 		}
 
-		// The selected ship and the equipped pets in the data assets "ListPlayers" and "ListPet", which are not in the
-		// repository: their prefabs are built when missing. (Home shows the same ship.)
+		// The ships and pets of the data assets "ListPlayers" and "ListPet", which are not in the repository: their
+		// prefabs are built when missing. (Home shows the same ships and pets.)
 		public static void ShipAndPets()
 		{
-			PlayerSetting setting = PlayerSetting.Instance;
-			IDPlayer ship = setting.GetCurrentPcInfo().id;
-			if (!DataPlayerList.Instance.listPlayer.Exists(p => p != null && p.idPlayer == ship))
-				DataPlayerList.Instance.listPlayer.Add(Ship(ship));
-			foreach (PetInfo pet in new[] { setting.idPetInLeft, setting.idPetInRight }.Select(setting.GetPetInfoByID).Where(p => p != null))
-				if (!DataPetList.Instance.listPetController.Exists(p => p != null && p.nameOfPet == pet.nameOfPet))
-					DataPetList.Instance.listPetController.Add(Pet(pet.nameOfPet));
+			foreach (IDPlayer ship in Enum.GetValues(typeof(IDPlayer)))
+				if (!DataPlayerList.Instance.listPlayer.Exists(p => p != null && p.idPlayer == ship))
+					DataPlayerList.Instance.listPlayer.Add(Ship(ship));
+			foreach (NameOfPet pet in Enum.GetValues(typeof(NameOfPet)))
+				if (pet != NameOfPet.none && !DataPetList.Instance.listPetController.Exists(p => p != null && p.nameOfPet == pet))
+					DataPetList.Instance.listPetController.Add(Pet(pet));
 		}
 
 		// The ship prefab: its controller, a gun with a bullet for each upgrade level, the check collider, the pet slots.
@@ -111,10 +110,7 @@ namespace Player
 			Make("SlotRight", slots).transform.localPosition = new Vector3(1.5f, -0.5f, 0f);
 
 			GunNormalControler gun = ship.gun.AddComponent<GunNormalControler>();
-			GameObject bullet = Resources.Load<BulletControler>("Bullet").gameObject;
-			gun.bulletType = Enumerable.Range(1, 50).Select(level => new BulletType {
-				bulletElementSprite = new ElementSprite { normal = bullet, fire = bullet, ice = bullet, lightning = bullet, dark = bullet },
-				damage = 10f * level, armorPierceDamage = 1f }).ToArray();
+			gun.bulletType = BulletTypes(Resources.Load<BulletControler>("Bullet").gameObject);
 			gun.speedOfBullet = 20f;
 			gun.timeDelayToShot = 0.2f;
 			gun.rangeShot = 20f;
@@ -122,10 +118,21 @@ namespace Player
 			return ship;
 		}
 
+		// A gun's bullet for each upgrade level (1 to 50), the same bullet in every element.
+		static BulletType[] BulletTypes(GameObject bullet)
+		{
+			return Enumerable.Range(1, 50).Select(level => new BulletType {
+				bulletElementSprite = new ElementSprite { normal = bullet, fire = bullet, ice = bullet, lightning = bullet, dark = bullet },
+				damage = 10f * level, armorPierceDamage = 1f }).ToArray();
+		}
+
+		// The pet prefab: its controller and a gun under "Guns".
 		static PetControler Pet(NameOfPet name)
 		{
 			Type type = typeof(PetControler).Assembly.GetTypes().First(t => t.BaseType == typeof(PetControler) && t.Name.StartsWith("Pet" + name.ToString().Substring(3)));
-			var pet = (PetControler)Prefab("Prefabs/Pets/Pet" + name.ToString().Substring(3)).AddComponent(type);
+			GameObject go = Prefab("Prefabs/Pets/Pet" + name.ToString().Substring(3));
+			Make("Gun", Make("Guns", go.transform).transform).AddComponent<GunNormalControler>().bulletType = BulletTypes(Resources.Load<BulletControler>("Bullet").gameObject);
+			var pet = (PetControler)go.AddComponent(type);
 			pet.nameOfPet = name;
 			return pet;
 		}
