@@ -11,14 +11,13 @@ public abstract class RunTest : GameTest
 	}
 
 	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after that many waves (0:
-	// at the first, as the scene's own setting has it); the ship's bullet prefab is tagged as the ship's.
+	// at the first, as the scene's own setting has it).
 	protected static GamePlayManager LoadGamePlay(int wavesBeforeBoss = 5)
 	{
 		Application.LoadLevel("GamePlay");
 		Engine.Step();
 		GamePlayManager game = GamePlayManager.GetInstance();
 		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = wavesBeforeBoss;
-		ShipPrefab().gun.GetComponent<GunControler>().bulletType[0].bulletElementSprite.normal.GetComponent<BulletControler>().body.tag = "BulletOfPlayer";
 		return game;
 	}
 

@@ -110,12 +110,25 @@ namespace Player
 			Make("SlotRight", slots).transform.localPosition = new Vector3(1.5f, -0.5f, 0f);
 
 			GunNormalControler gun = ship.gun.AddComponent<GunNormalControler>();
-			gun.bulletType = BulletTypes(Resources.Load<BulletControler>("Bullet").gameObject);
+			gun.bulletType = BulletTypes(Bullet("Bullet", "BulletOfPlayer"));
 			gun.speedOfBullet = 20f;
 			gun.timeDelayToShot = 0.2f;
 			gun.rangeShot = 20f;
 			gun.numBulletPerShot = 1;
 			return ship;
+		}
+
+		// A bullet prefab: its body tagged as whose bullet it is, with its collider and the point where a hit shows.
+		static GameObject Bullet(string path, string tag)
+		{
+			BulletControler bullet = Resources.Load<BulletControler>(path);
+			if (bullet.body.tag != tag)
+			{
+				bullet.body.tag = tag;
+				bullet.body.AddComponent<Collider2D>();
+				Make("PosOfEffectHit", bullet.body.transform);
+			}
+			return bullet.gameObject;
 		}
 
 		// A gun's bullet for each upgrade level (1 to 50), the same bullet in every element.
@@ -131,7 +144,7 @@ namespace Player
 		{
 			Type type = typeof(PetControler).Assembly.GetTypes().First(t => t.BaseType == typeof(PetControler) && t.Name.StartsWith("Pet" + name.ToString().Substring(3)));
 			GameObject go = Prefab("Prefabs/Pets/Pet" + name.ToString().Substring(3));
-			Make("Gun", Make("Guns", go.transform).transform).AddComponent<GunNormalControler>().bulletType = BulletTypes(Resources.Load<BulletControler>("Bullet").gameObject);
+			Make("Gun", Make("Guns", go.transform).transform).AddComponent<GunNormalControler>().bulletType = BulletTypes(Bullet("Bullets/PetBullet", "BulletOfPet"));
 			var pet = (PetControler)go.AddComponent(type);
 			pet.nameOfPet = name;
 			return pet;
