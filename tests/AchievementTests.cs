@@ -21,7 +21,8 @@ public class AchievementTests : GameTest
 		Assert.True(row.ButtonReceive.gameObject.activeSelf);
 		row.OnClickButtonReceive();
 		AchievementDetailsController details = AchievementDetailsManager.Controller;
-		Assert.True(details.gameObject.activeInHierarchy);
+		Engine.RunSeconds(1f);
+		Assert.True(details.gameObject.activeInHierarchy); // until Receive or close
 		Assert.Equal("100%", details.TextProgress.text);
 		Assert.True(details.ButtonReceive.interactable);
 		details.OnClickButtonReceve();

@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -8,68 +5,13 @@ using Object = UnityEngine.Object;
 // Jobs 16-19: the drone hangar, a drone's detail, combining and fusing drones.
 public class DroneTests : GameTest
 {
-	DataPetList pets;
-
-	public DroneTests()
+	// Home, then the drones panel pushed as HomePanelController.OnButtonDronesClicked pushes it.
+	static DronePanelController OpenDrones()
 	{
-		typeof(DataPetList).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		typeof(DataPlayerList).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
-	// Home, then the drones panel pushed as HomePanelController.OnButtonDronesClicked pushes it. Missing assets: the
-	// pet and ship lists ("ListPet", "ListPlayers") and the panels that the drone prefabs name.
-	DronePanelController OpenDrones()
-	{
-		pets = new DataPetList { listPetController = new List<PetControler>() };
-		foreach (NameOfPet name in Enum.GetValues(typeof(NameOfPet)))
-		{
-			GameObject pet = new GameObject(name.ToString());
-			Resources.Add("Pets/" + name, pet);
-			pets.listPetController.Add(pet.AddComponent<PetControler>());
-			pet.GetComponent<PetControler>().nameOfPet = name;
-		}
-		Resources.Add("ListPet", pets);
-		var ships = new DataPlayerList { listPlayer = new List<PcPlayerControler>() };
-		GameObject ship = new GameObject("PcPlayer00");
-		Resources.Add("Ships/PcPlayer00", ship);
-		ships.listPlayer.Add(ship.AddComponent<PcPlayerControler>());
-		Resources.Add("ListPlayers", ships);
-
 		LoadHome();
-		DronePanelController prefab = Resources.Load<DronePanelController>("Scenes/PanelDrones");
-		prefab.buyPanelPrefabs = Blank<DroneBuyPanelController>("Scenes/PanelDroneBuy", null).gameObject;
-		prefab.buyPanelPrefabs.GetComponent<DroneBuyPanelController>().dataPetList = pets;
-		prefab.detailPanelPrefabs = Blank<DroneDetailController>("Scenes/PanelDroneDetail", null).gameObject;
-		prefab.detailPanelPrefabs.GetComponent<DroneDetailController>().dataPetList = pets;
-		CombinePetController combine = Blank<CombinePetController>("CombinePet/PanelCombine", null);
-		Blank<CombinePetItemController>("Item", combine.PanelPets).dataPetList = pets;
-		CombinePetConfirmController combineConfirm = Blank<CombinePetConfirmController>("CombinePetConfirm/PanelCombineConfirm", null);
-		combineConfirm.dataPetList = pets;
-		combineConfirm.Anim.stateAfterTrigger["LevelUp"] = "Hide";
-		FusePetController fuse = Blank<FusePetController>("FusePet/PanelFuse", null);
-		Blank<FusePetItemController>("Item", fuse.PanelPets).dataPetList = pets;
-		FusePetConfirmController fuseConfirm = Blank<FusePetConfirmController>("FusePetConfirm/PanelFuseConfirm", null);
-		fuseConfirm.dataPetList = pets;
-		fuseConfirm.Anim.stateAfterTrigger["LevelUp"] = "Hide";
-
 		HomePanelController home = (HomePanelController)Object.FindObjectOfType<LeaderboardController>().homePanel;
 		Object.FindObjectOfType<PanelNavigationController>().pushPanelController(home.dronesPanel);
 		return (DronePanelController)home.dronesPanel;
-	}
-
-	// A prefab (a Resources asset at that path) or, under a list, its hidden template row.
-	static T Blank<T>(string path, Transform list) where T : Component
-	{
-		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-		go.isPlaceholder = true;
-		go.AddComponent<RectTransform>();
-		if (list == null) Resources.Add(path, go);
-		else
-		{
-			go.transform.SetParent(list, false);
-			go.SetActive(false);
-		}
-		return go.AddComponent<T>();
 	}
 
 	static PetInfo AddPet(string id, NameOfPet name, int level)

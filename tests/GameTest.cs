@@ -22,6 +22,9 @@ public abstract class GameTest : IDisposable
 		saveFile = Path.Combine(Application.persistentDataPath, "PlayerInfo" + SaveData.extension);
 		typeof(PlayerSetting).GetField("filePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, saveFile);
 		PlayerSetting.ResetToDefault();
+		// a new launch loads the data assets again
+		foreach (Type data in new[] { typeof(DataPlayerList), typeof(DataPetList), typeof(DataLeagueList) })
+			data.GetField("instance", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly).SetValue(null, null);
 		Player.Scenes.Register();
 	}
 

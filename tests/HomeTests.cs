@@ -61,38 +61,13 @@ public class HomeTests : GameTest
 		Assert.False(NoticeBadgeController.IsShowingBadgeForPanel(achievementButton)); // PanelDidAppear again
 	}
 
+	// The name panel's field, as the player types into it, keeps 25 letters.
 	[Fact]
-	public void ChangeNameSetsTheNameOnOk()
+	public void TypedNameIsCutTo25Letters()
 	{
 		LoadHome();
 		ChangeNameManager.DoShow();
-		ChangeNameController panel = ChangeNameManager.Controller;
-		Assert.True(panel.gameObject.activeInHierarchy);
-		Assert.Equal("", panel.inputName.text);
-
-		panel.inputName.text = "Ace";
-		panel.OnValueChange("Ace");
-		Assert.True(panel.buttonOk.interactable);
-		panel.OnClickButtonOk();
-
-		Assert.Equal("Ace", PlayerSetting.Instance.playerName);
-		Assert.True(PlayerSetting.Instance.isNameChanged);
-	}
-
-	[Fact]
-	public void ChangeNameRefusesEmptyAndCutsLongNames()
-	{
-		LoadHome();
-		ChangeNameManager.DoShow();
-		ChangeNameController panel = ChangeNameManager.Controller;
-		panel.OnValueChange("");
-		Assert.False(panel.buttonOk.interactable);
-		panel.OnClickButtonOk();
-		Assert.Equal("You", PlayerSetting.Instance.playerName);
-		Assert.False(PlayerSetting.Instance.isNameChanged);
-
-		panel.inputName.text = new string('x', 30);
-		panel.OnValueChange(panel.inputName.text);
-		Assert.Equal(25, panel.inputName.text.Length);
+		Player.Program.Type(new string('x', 30));
+		Assert.Equal(25, ChangeNameManager.Controller.inputName.text.Length);
 	}
 }

@@ -1,12 +1,11 @@
 using System;
 using System.Linq;
-using NOVAStrikers;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 6-9: the Home landing leaderboards, league results, league information and pilots, with the scores that the
-// game server stand-in (a loopback port of each test's own) ranks.
+// Jobs 6-10: the Home landing leaderboards, league results, league information, pilots and the player's name, with the
+// scores that the game server stand-in (a loopback port of each test's own) ranks.
 public class LeaderboardTests : GameTest
 {
 	readonly GameServer.Server server;
@@ -84,13 +83,25 @@ public class LeaderboardTests : GameTest
 		Assert.Equal(new[] { "1. Pilot 1 5000 Pts" }, Rows());
 	}
 
+	// Job 6: the weekly list shows a few rows at a time; it is scrolled to the player's own row.
+	[Fact]
+	public void WeeklyBoardScrollsToThePlayersRow()
+	{
+		foreach (int score in new[] { 900, 800, 700, 500, 400 })
+			Rival("rival" + score, score);
+		LogInToHome();
+		SubmitMyScore(600);
+		Application.LoadLevel("Home");
+		Assert.True(Engine.RunUntil(() => Rows().Contains("4. Pilot 6 600 Pts"), 30f));
+		Assert.DoesNotContain("1. Pilot 1 900 Pts", Rows());
+	}
+
 	// Job 7: in a new week, last week's result shows the player's prize; claiming adds it.
 	[Fact]
 	public void LastWeekResultShowsThePrizeAndClaimAddsIt()
 	{
 		Rival("a", 4000);
 		Rival("b", 1500);
-		Rival("c", 1000);
 		LogInToHome();
 		SubmitMyScore(3000);
 
@@ -100,8 +111,9 @@ public class LeaderboardTests : GameTest
 		Assert.True(Engine.RunUntil(() => (result = Object.FindObjectOfType<LeagueResultController>()) != null, 30f));
 		Assert.Equal("BEGINNERS", result.textLeague.text);
 		Assert.Equal("Your Reward: 20 Diamonds", result.textReward.text);
-		Assert.Equal(2, result.listPlayers[1].rank);
-		Assert.True(result.listPlayers[1].isUser);
+		// the top three, then the player's own row again
+		Assert.Equal(new[] { "1 Pilot 1 4000 Pts", "2 Pilot 3 3000 Pts", "3 Pilot 2 1500 Pts", "2 Pilot 3 3000 Pts" },
+			result.listItems.Select(row => row.textRank.text + " " + row.textName.text + " " + row.textScore.text));
 
 		result.OnClickButtonClaim();
 		Assert.Equal(20, PlayerSetting.Instance.diamond);
@@ -127,36 +139,28 @@ public class LeaderboardTests : GameTest
 		Assert.Equal("Pilot 2", shown.characterItem.textName.text);
 		Assert.Equal("3", shown.characterItem.textRank.text);
 		Assert.Equal(2, PlayerSetting.Instance.lastLeagueRank);
+		Engine.RunSeconds(2f);
+		Assert.NotNull(shown); // until closed
+		shown.OnClickButtonClose();
+		Assert.True(Engine.RunUntil(() => shown == null));
 	}
 
-	// Job 8: the league button lists the leagues (the ListLeague data); a league's view opens its prize table.
+	// Job 8: the league button lists the leagues; a league's view opens its prize table, as the server pays it.
 	[Fact]
 	public void LeagueInformationOpensThePrizeTable()
 	{
-		LeaderboardController board = LogInToHome();
-		League hunters = new League { typeLeague = League.LeagueType.Hunters, pointMin = 3000, pointMax = 5999 };
-		int[,] prizes = { { 1, 90 }, { 1, 60 }, { 1, 30 }, { 0, 15000 }, { 0, 9000 }, { 0, 3000 } };
-		hunters.listPrizes = Enumerable.Range(0, 6).Select(i => new League.Prize(new WSReward { type = prizes[i, 0], value = prizes[i, 1] })).ToList();
-		LeagueInformationController information = LeagueInformationManager.Controller;
-		information.dataLeagueList = Resources.Load<DataLeagueList>("ListLeague");
-		information.dataLeagueList.list.Add(hunters);
-		Transform prizeRows = LeaguePrizeManager.Controller.panelItems.transform;
-		for (int i = 0; i < 6; i++)
-			new GameObject("Prize" + i) { isPlaceholder = true }.transform.SetParent(prizeRows, false);
-
-		board.OnClickButtonLeague();
+		LogInToHome().OnClickButtonLeague();
 		LeagueInformationItemController row = null;
-		Assert.True(Engine.RunUntil(() => (row = Object.FindObjectOfType<LeagueInformationItemController>()) != null));
-		Assert.Equal("Hunters", row.textName.text);
-		Assert.Equal("3000 ~ 5999 Pts", row.textPoints.text);
+		Assert.True(Engine.RunUntil(() => (row = Object.FindObjectsOfType<LeagueInformationItemController>().FirstOrDefault(r => r.textName.text == "Apprentices")) != null));
+		Assert.Equal("1000 ~ 2999 Pts", row.textPoints.text);
 
 		row.OnClickButtonView();
 		LeaguePrizeController table = LeaguePrizeManager.Controller;
 		Assert.True(Engine.RunUntil(() => table.gameObject.activeSelf));
-		Assert.Equal("HUNTERS", table.textName.text);
-		LeaguePrizeItemController[] items = prizeRows.GetComponentsInChildren<LeaguePrizeItemController>();
+		Assert.Equal("APPRENTICES", table.textName.text);
+		LeaguePrizeItemController[] items = table.panelItems.transform.GetComponentsInChildren<LeaguePrizeItemController>();
 		Assert.Equal(new[] { "1", "2", "3", "4 ~ 10", "11 ~ 30", "31 ~ 100" }, items.Select(item => item.textPosition.text));
-		Assert.Equal(new[] { "90", "60", "30", "15000", "9000", "3000" }, items.Select(item => item.textPrize.text));
+		Assert.Equal(new[] { "60", "40", "20", "10000", "6000", "2000" }, items.Select(item => item.textPrize.text));
 		Assert.True(items[0].imageDiamond.gameObject.activeSelf && !items[0].imageCoin.gameObject.activeSelf);
 		Assert.True(items[5].imageCoin.gameObject.activeSelf && !items[5].imageDiamond.gameObject.activeSelf);
 	}
@@ -168,15 +172,6 @@ public class LeaderboardTests : GameTest
 		Rival("rival", 5000, (int)IDPlayer.pc02, 7, (int)NameOfPet.pet005, 4);
 		LogInToHome();
 		ViewCharacterController view = ViewCharacterManager.Controller;
-		PcPlayerControler ship = Resources.Load<PcPlayerControler>("Ships/pc02");
-		ship.idPlayer = IDPlayer.pc02;
-		view.dataPlayerList = Resources.Load<DataPlayerList>("ListPlayers");
-		view.dataPlayerList.listPlayer.Add(ship);
-		PetControler drone = Resources.Load<PetControler>("Pets/pet005");
-		drone.nameOfPet = NameOfPet.pet005;
-		view.dataPetList = Resources.Load<DataPetList>("ListPet");
-		view.dataPetList.listPetController.Add(drone);
-
 		Object.FindObjectsOfType<LeaderboardItemController>().First(row => !row.player.isUser).OnClickButtonView();
 		Assert.True(view.gameObject.activeSelf);
 		Assert.Equal(new[] { "Pilot 1", "5000", "Beginners", "7", "4", null },
@@ -184,5 +179,26 @@ public class LeaderboardTests : GameTest
 		Assert.Equal(1, view.panelCharacter.childCount);
 		Assert.Equal(1, view.panelPetA.childCount);
 		Assert.Equal(0, view.panelPetB.childCount);
+	}
+
+	// Job 10: the row's Edit opens the name panel; a typed name and OK set it and the row shows it; empty changes nothing.
+	[Fact]
+	public void EditSetsATypedNameAndTheRowShowsIt()
+	{
+		LogInToHome();
+		LeaderboardItemController mine = Object.FindObjectsOfType<LeaderboardItemController>().First(row => row.player.isUser);
+		mine.OnClickButtonEdit();
+		ChangeNameController panel = ChangeNameManager.Controller;
+		Assert.True(panel.gameObject.activeInHierarchy);
+		Player.Program.Type("");
+		Assert.False(panel.buttonOk.interactable);
+		panel.OnClickButtonOk();
+		Assert.False(PlayerSetting.Instance.isNameChanged);
+
+		Player.Program.Type("Ace");
+		Assert.True(panel.buttonOk.interactable);
+		panel.OnClickButtonOk();
+		Assert.True(Engine.RunUntil(() => mine.textName.text == "1. Ace"));
+		Assert.Equal("Ace", PlayerSetting.Instance.playerName);
 	}
 }

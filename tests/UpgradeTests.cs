@@ -29,6 +29,8 @@ public class UpgradeTests : GameTest
 	[Fact]
 	public void UpgradeBulletForGold()
 	{
+		player.AddPetInfo(new PetInfo { id = "100", nameOfPet = NameOfPet.pet007, level = 1, exp = "0" });
+		player.idPetInLeft = "100"; // the home panel's ship flies with its drone
 		HomePanelController panel = OpenUpgrades();
 		player.gold = 1000;
 		panel.OnButtonUpgradeClicked(); // level 1 → 2 costs 300
@@ -95,6 +97,7 @@ public class UpgradeTests : GameTest
 		AbilitiesUpgradeController abilities = OpenAbilities();
 		PcAbilitiesDetail ability = GameInformationManager.Instance.GetPcDetailWithId(IDPlayer.pc00).pcAbilityDetails[0];
 		Assert.True(abilities.gameObject.activeInHierarchy);
+		Assert.False(abilities.abilityUpgradeDetailPanel.gameObject.activeInHierarchy); // until a row presents it
 		Assert.Equal(ability.name, abilities.rowControllers[0].txtName.text);
 		Assert.Equal("2000", abilities.rowControllers[0].txtCoin.text);
 		player.gold = 2500;

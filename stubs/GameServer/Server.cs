@@ -156,14 +156,16 @@ namespace GameServer
 			object lastWeekResult = null;
 			List<User> lastRows = Ranked(week - 1, League(me, week - 1));
 			int rank = lastRows.IndexOf(me) + 1;
-			if (rank > 0 && me.resultShownWeek != week - 1)
+			// last week's board as the game reads it: the top three, then the player's own row (again when among them);
+			// four rows, so a result needs three pilots in the league
+			if (rank > 0 && lastRows.Count >= 3 && me.resultShownWeek != week - 1)
 			{
 				me.resultShownWeek = week - 1;
 				int group = rank <= 3 ? rank - 1 : rank <= 10 ? 3 : rank <= 30 ? 4 : 5;
 				lastWeekResult = new
 				{
 					rank = rank,
-					leaderboard = lastRows.Take(3).Concat(rank > 3 ? new[] { me } : lastRows.Skip(3).Take(1)).Select(u => Row(u, week - 1, me)),
+					leaderboard = lastRows.Take(3).Concat(new[] { me }).Select(u => Row(u, week - 1, me)),
 					reward = new { type = group < 3 ? 1 : 0, value = new[] { 30, 20, 10, 5000, 3000, 1000 }[group] * League(me, week - 1) }
 				};
 			}
