@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.Animator (Unity engine): no state machine or clips here. It keeps its parameters; a state
 // counts as entered and played to its end once a trigger whose name ends the state's name (case aside: "Hide" ends
-// "Details Hide") has been set since it was enabled. What the animator controller (content, not in the repository)
-// adds is given by the builder that makes the prefab, as plain tables: the state reached by itself after a trigger,
-// and the methods that a trigger's clip calls on the animator's object as animation events (on the next frame).
+// "Details Hide") is the last one set since it was enabled (a panel shown again waits for its "Hide" again). What the
+// animator controller (content, not in the repository) adds is given by the builder that makes the prefab, as plain
+// tables: the state reached by itself after a trigger, and the methods that a trigger's clip calls on the animator's
+// object as animation events (on the next frame).
 using System;
 using System.Collections.Generic;
 
@@ -12,7 +13,7 @@ namespace UnityEngine
 	{
 		public float speed = 1f;
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		internal List<string> triggered = new List<string>();
+		internal string lastTrigger; // since it was enabled
 
 		// Stand-in members: the animator controller's content, set by the builders.
 		public Dictionary<string, string> stateAfterTrigger = new Dictionary<string, string>();
@@ -21,7 +22,7 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			parameters[name] = true;
-			triggered.Add(name);
+			lastTrigger = name;
 			string[] methods;
 			if (eventsOfTrigger.TryGetValue(name, out methods))
 				Engine.Post(() => {
@@ -42,10 +43,8 @@ namespace UnityEngine
 		internal bool Reached(string stateName)
 		{
 			string state;
-			foreach (string trigger in triggered)
-				if (stateName.EndsWith(trigger, StringComparison.OrdinalIgnoreCase)
-					|| stateAfterTrigger.TryGetValue(trigger, out state) && state == stateName) return true;
-			return false;
+			return lastTrigger != null && (stateName.EndsWith(lastTrigger, StringComparison.OrdinalIgnoreCase)
+				|| stateAfterTrigger.TryGetValue(lastTrigger, out state) && state == stateName);
 		}
 	}
 }

@@ -299,7 +299,7 @@ namespace UnityEngine
 				if (!was[i] && tree[i].live)
 					foreach (Component c in tree[i].components.ToArray())
 						if (c is MonoBehaviour) Activate((MonoBehaviour)c);
-						else if (c is Animator) ((Animator)c).triggered.Clear();
+						else if (c is Animator) ((Animator)c).lastTrigger = null;
 		}
 
 		internal static void DestroyTree(GameObject root)
