@@ -1,32 +1,37 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BossTests : RunTest
 {
-	// Job 27: the first stage's boss is announced, comes in and starts the clock; killed 20 s later it gives its
-	// points with the "SS" rating bonus (+40%), shown by the boss result and the win screen; then the next stage
-	// starts with monster waves again.
+	// Job 27: the first stage's boss is announced, comes in and starts the clock, attacks (its animation events fire
+	// its guns); the ship's bullets shoot it down 20 s into the fight: its points with the "SS" rating bonus (+40%),
+	// shown by the boss result (its SS mark) and the win screen; then the next stage starts with monster waves again.
 	[Fact]
-	public void BossKilledWinsWithTheRatingOfTheFightTimeThenNextStage()
+	public void BossComesAttacksAndIsShotDownWithTheRatingOfItsFightTimeThenNextStage()
 	{
-		PlayerSetting.Instance.GetCurrentPcInfo().lvBullet = 20; // 200 damage: one shot kills the level-20 boss
+		PlayerSetting.Instance.GetCurrentPcInfo().lvBullet = 20; // 200 damage: one hit shoots the level-20 boss down
 		GamePlayManager game = LoadGamePlay(0);
-		BossPrefab(60f);
-		Ranks("SSS", "SS", "S", "A", "B", "C");
 		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<BossWarningController>() != null));
 		Assert.Equal("Level 20", Object.FindObjectOfType<BossWarningController>().TextBossLevel.text);
 		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<Boss00Controler>() != null));
 		Boss00Controler boss = Object.FindObjectOfType<Boss00Controler>();
-		Engine.RunSeconds(1f + 20.5f); // its way in, then the fight
+		GameObject ship = ShipAside();
+		Assert.True(Engine.RunUntil(() => game.killBossInfo.timeStartKillBoss > 0f));
+		Assert.True(Engine.RunUntil(() => EnemyBullets() > 0));
+		Assert.Equal(200f, boss.GetInfo().hp);
 
-		boss.SetUpHit(ShipBullet().body.GetComponent<Collider2D>()); // what its collider would pass on
+		Engine.RunSeconds(20.5f - (Time.time - game.killBossInfo.timeStartKillBoss));
+		ship.transform.position = new Vector3(1f, -6f, 0f); // under the boss, between its mini monsters' lanes
+		Assert.True(Engine.RunUntil(() => game.killBossInfo.totalScoreKillBoss > 0f, 2f));
 		Assert.Equal(1, game.killBossInfo.rate);
 		Assert.Equal(1000 + 400, game.collectionInfo.killingScore);
 		Engine.RunSeconds(2.1f);
 		BossResultController result = BossResultManager.Instance.Controller;
 		Assert.True(result.gameObject.activeSelf);
+		Assert.Equal(new[] { false, true, false, false, false, false }, ActiveRanks(result));
 		Assert.Equal(StaticObj.convertMoneyToLocalLocale(1400), result.TextScore.text);
-		Assert.Equal("20s (SS)", result.TextFightTime.text);
+		Assert.Equal((int)game.killBossInfo.timeKillBoss + "s (SS)", result.TextFightTime.text);
 		Assert.Equal("Total: 1400", ScreenManager.GetInstance().winScreen.tfTotalScore.GetComponent<UnityEngine.UI.Text>().text);
 		Assert.False(boss.gameObject.activeSelf);
 
@@ -36,19 +41,41 @@ public class BossTests : RunTest
 		Assert.Equal(MonsterManagerControler.State.createWave, MonsterManagerControler.GetInstance().GetState());
 	}
 
-	// Job 27: a boss that leaves the screen is a draw: "missed", no points, one more time the first boss got away;
-	// then the next stage.
+	// Job 27: a boss that is never hit leaves the screen at the end of its attack plan: a draw, "missed", no points,
+	// one more time the first boss got away; then the next stage.
 	[Fact]
 	public void BossThatLeavesIsADrawThenNextStage()
 	{
 		GamePlayManager game = LoadGamePlay(0);
-		BossPrefab(0.5f);
-		Assert.True(Engine.RunUntil(() => WaveManagerControler.GetInstance().IndexStage == 1, 20f));
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<Boss00Controler>() != null));
+		ShipAside();
+		Assert.True(Engine.RunUntil(() => WaveManagerControler.GetInstance().IndexStage == 1, 60f));
 		Assert.True(BossResultManager.Instance.Controller.gameObject.activeSelf);
 		Assert.Equal(0, game.collectionInfo.killingScore);
 		Assert.Equal(1, PlayerSetting.Instance.achievementValueDetail.countTimeCantKillFirstBoss);
 		Assert.Equal(GamePlayManager.State.play, game.state);
 		Assert.Null(Object.FindObjectOfType<Boss00Controler>());
+	}
+
+	// Companions: the second stage's boss comes with three mini meteors circling it; when it gathers energy (its
+	// "ChargeAndFire" clip calls GetEnergy, then ShotSpreadAll) they burst into rings of bullets.
+	[Fact]
+	public void Boss01sMiniMeteorsCircleItThenBurstIntoBullets()
+	{
+		LoadGamePlay(0);
+		Engine.Step();
+		WaveManagerControler.GetInstance().IndexStage = 1;
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<Boss01Controller>() != null));
+		ShipAside();
+		Boss01Controller boss = Object.FindObjectOfType<Boss01Controller>();
+		MiniMeteorController[] meteors = Object.FindObjectsOfType<MiniMeteorController>();
+		Assert.Equal(3, meteors.Length);
+		Engine.RunSeconds(3f);
+		Assert.All(meteors, m => Assert.InRange(Vector3.Distance(m.transform.position, boss.transform.position), 3.9f, 4.1f));
+
+		Assert.True(Engine.RunUntil(() => meteors.All(m => !m.gameObject.activeSelf), 20f));
+		Assert.True(EnemyBullets() >= 3 * 8);
+		Assert.True(boss.gameObject.activeSelf);
 	}
 
 	// Job 35: the warning shows the boss's name and level, then goes away once its animations are over.
@@ -74,50 +101,37 @@ public class BossTests : RunTest
 	[Fact]
 	public void BossResultShowsRatingAndScoresOrMissed()
 	{
-		new GameObject("Canvas").AddComponent<Canvas>();
-		Ranks("SSS", "SS", "S", "A");
+		LoadGamePlay();
 
 		BossResultManager.DoShowRating(1, 12500, "25s (SS)", "10,000", "2,000(+20%)", "500(+5%)");
 		BossResultController panel = BossResultManager.Instance.Controller;
 		Assert.True(panel.gameObject.activeSelf);
-		Assert.Equal(new[] { false, true, false, false }, ActiveRanks(panel));
+		Assert.Equal(new[] { false, true, false, false, false, false }, ActiveRanks(panel));
 		Assert.Equal(StaticObj.convertMoneyToLocalLocale(12500), panel.TextScore.text);
 		Assert.Equal("25s (SS)", panel.TextFightTime.text);
 		Assert.Equal("2,000(+20%)", panel.TextRatingBonus.text);
 
 		BossResultManager.DoShowRating(60, 100, "300s (A)", "100", "0(+0%)", "0(+0%)");
-		Assert.Equal(new[] { false, false, false, true }, ActiveRanks(panel));
+		Assert.Equal(new[] { false, false, false, false, false, true }, ActiveRanks(panel));
 
 		panel.OnFinishAnimation();
 		BossResultManager.DoShowMissed();
 		Assert.True(panel.gameObject.activeSelf);
 	}
 
-	// What the scene's first boss prefab holds: its points, its guns' bullet, its attack plan (come in, then leave
-	// after a while); the ship's bullet has the place where hits show.
-	static void BossPrefab(float timeBeforeLeaving)
+	// The ship, moved to the side out of the boss's and its companions' way (and kept from being shot down meanwhile).
+	static GameObject ShipAside()
 	{
-		Boss00Controler boss = BossManagerControler.GetInstance().bossPrefabs[0].GetComponent<Boss00Controler>();
-		GameObject bullet = Resources.Load<BulletControler>("BossBullet").gameObject;
-		foreach (GunControler gun in new[] { boss.gunOnLeftControler, boss.gunOnRightControler, boss.gunOnMiddleControler })
-			gun.bulletType = new[] { new BulletType { damage = 1f, bulletElementSprite = new ElementSprite { normal = bullet } } };
-		boss.scoreBonus = 1000;
-		boss.speedToLeft = 10f;
-		boss.hpBarPrefab = null;
-		boss.attackControler.controller = boss;
-		boss.attackControler.actions = new[] {
-			new Boss00Action { state = Boss00AttackControler.State.intro, timeDelayToNextAction = timeBeforeLeaving },
-			new Boss00Action { state = Boss00AttackControler.State.leave } };
-		GameObject place = new GameObject("PosOfEffectHit");
-		GunControler shipGun = ShipPrefab().gun.GetComponent<GunControler>();
-		place.transform.SetParent(shipGun.bulletType[0].bulletElementSprite.normal.GetComponent<BulletControler>().body.transform, false);
+		PcPlayerManager.GetInstance().GetControlerOfPlayer().isImmortal = true;
+		GameObject ship = PcPlayerManager.GetInstance().GetPlayer();
+		ship.transform.position = new Vector3(5.2f, -6f, 0f);
+		return ship;
 	}
 
-	// The boss result prefab's marks, one for each rating.
-	static void Ranks(params string[] names)
+	// The enemies' bullets in flight.
+	static int EnemyBullets()
 	{
-		Transform ranks = Resources.Load<BossResultController>("Prefabs/BossResult/PanelBossResult").GroupRanks;
-		foreach (string rank in names) new GameObject(rank).transform.SetParent(ranks, false);
+		return Object.FindObjectsOfType<BulletControler>().Count(b => b.body.CompareTag("BulletOfEnemy"));
 	}
 
 	static bool[] ActiveRanks(BossResultController panel)

@@ -58,15 +58,7 @@ namespace Player
 			waves.meteorManagerControler = Scenes.Set(waves.meteorManagerControler, Make("MeteorManager", waves.transform).AddComponent<MeteorManagerControler>());
 			BossManagerControler bosses = Make("BossManager", waves.transform).AddComponent<BossManagerControler>();
 			waves.bossManagerControler = Scenes.Set(waves.bossManagerControler, bosses);
-			Type[] bossTypes = { typeof(Boss00Controler), typeof(Boss01Controller), typeof(Boss02Controller), typeof(Boss03Controller),
-				typeof(Boss04Controller), typeof(Boss05Controller), typeof(Boss06Controller), typeof(Boss07Controller) };
-			bosses.bossPrefabs = bossTypes.Select((type, i) => {
-				var boss = (BossControler)Prefab("Prefabs/Bosses/Boss0" + i).AddComponent(type);
-				boss.id = (BossControler.IDBoss)i;
-				return boss.gameObject;
-			}).ToArray();
-			bosses.waveOfBossPrefab = Scenes.Set(bosses.waveOfBossPrefab, Prefab("Prefabs/Waves/WaveOfBoss").AddComponent<BossLeaderController>().gameObject);
-			bosses.waveOfBoss04Prefab = Scenes.Set(bosses.waveOfBoss04Prefab, Prefab("Prefabs/Waves/WaveOfBoss04").AddComponent<BossLeaderController04>().gameObject);
+			BossPrefabs.Build(bosses);
 
 			GameObject player = Make("PcPlayerManager", null, roots);
 			player.transform.position = new Vector3(0f, -6f, 0f); // where the ship flies
