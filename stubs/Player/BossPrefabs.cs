@@ -118,7 +118,8 @@ namespace Player
 		}
 
 		// Boss05: spreads from each side, a spiral, changes its element, a ring of bullets, three kamehameha beams down
-		// at the ship.
+		// at the ship. (Its spread-and-pursue attack never hands back to the plan, and the plan has no state for its
+		// centre gun: the plan leaves both out.)
 		static GameObject Boss05()
 		{
 			Boss05Controller boss = Boss<Boss05Controller>(5, 5000, 4f);
