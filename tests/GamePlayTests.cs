@@ -32,13 +32,11 @@ public class GamePlayTests : RunTest
 		Engine.RunFrames(2);
 	}
 
-	// A collision with something tagged so, as the physics engine reports it to the ship's check collider.
-	static void Hit(PcPlayerControler ship, string tag)
+	// The first wave's leftmost monster, on the screen.
+	static MonsterControler FirstMonster()
 	{
-		GameObject other = new GameObject(tag);
-		other.tag = tag;
-		other.AddComponent<Collider2D>();
-		Hit(ship, other);
+		Assert.True(Engine.RunUntil(() => Monsters().Length > 0 && Monsters()[0].transform.position.y < 9f));
+		return Monsters()[0];
 	}
 
 	static void EquipLeftPet(int level, string exp)
@@ -128,7 +126,7 @@ public class GamePlayTests : RunTest
 		Assert.Equal(ship.limRight, ship.transform.position.x, 3);
 	}
 
-	// Job 28: an enemy hits the ship: the run ends lost, the score goes to the server (whose week score becomes the high
+	// Job 28: a monster hits the ship: the run ends lost, the score goes to the server (whose week score becomes the high
 	// score), the lose screen shows it, the pet gets the run's exp (levels by the exp table) and the gold is paid.
 	[Fact]
 	public void ShipHitEndsTheRunSendsTheScoreAndPaysGold()
@@ -137,22 +135,23 @@ public class GamePlayTests : RunTest
 		EquipLeftPet(1, "0");
 		PlayerSetting.Instance.gold = 100;
 		PcPlayerControler ship = LoadGamePlay();
+		MonsterControler monster = FirstMonster();
 		CollectionInfo run = GamePlayManager.GetInstance().collectionInfo;
 		run.killingScore = 250000;
 		run.gold = 700;
-		long total = run.killingScore + run.travelScore;
 
-		Hit(ship, "Enemy");
+		Hit(monster, ship);
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
 		Assert.Equal(MonsterManagerControler.State.none, MonsterManagerControler.GetInstance().GetState());
 		LoseScreenControler lose = ScreenManager.GetInstance().loseScreen;
 		Assert.True(Engine.RunUntil(() => lose.gameObject.activeSelf, 30f));
 		Assert.True(ship == null);
-		Assert.Equal(total, PlayerSetting.Instance.highScore);
+		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel before
+		Assert.InRange(PlayerSetting.Instance.highScore, total - 1, total);
 		Assert.Equal("Killing Score: 250000", lose.tfKillingScore.GetComponent<Text>().text);
 		Assert.Equal(800, PlayerSetting.Instance.gold);
 		PetInfo pet = PlayerSetting.Instance.GetPetInfoByID("100");
-		Assert.Equal((total / 100).ToString(), pet.exp);
+		Assert.Equal((PlayerSetting.Instance.highScore / 100).ToString(), pet.exp);
 		Assert.Equal(3, pet.level); // 2000 exp or more: level 3; 4000 for level 4
 	}
 
@@ -187,11 +186,12 @@ public class GamePlayTests : RunTest
 	{
 		LogIn();
 		PcPlayerControler ship = LoadGamePlay();
+		MonsterControler monster = FirstMonster();
 		GamePlayManager.GetInstance().collectionInfo.gold = 50;
 		string url = WebserviceHelper.Instance.serviceBaseURL;
 		WebserviceHelper.Instance.serviceBaseURL = "http://127.0.0.1:" + LoginTests.FreePort() + "/api";
 
-		Hit(ship, "BulletOfEnemy");
+		Hit(monster, ship);
 		Assert.True(Engine.RunUntil(() => AlertPanel.instance.gameObject.activeSelf, 30f));
 		Assert.Equal("Can't connect to server", AlertPanel.instance.txtMessage.text);
 		Engine.RunSeconds(3f);

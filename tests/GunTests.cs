@@ -39,45 +39,29 @@ public class GunTests : RunTest
 		Assert.NotEmpty(Bullets());
 	}
 
-	// The gun kinds (here on a pet, started with the ship's gun) each fire their own bullets with the damage of
-	// the pet's level.
+	// The drones' kinds of gun, at level 2: Carcara's bullets (10 damage) turn to the nearest monster; Entecho's
+	// exploding fire bullets do no damage themselves, their explosion hurts what it touches (10, fire: 150% to a
+	// normal monster).
 	[Fact]
-	public void EveryGunKindFiresBulletsOfItsLevel()
+	public void DroneGunsPursueAndExplode()
 	{
-		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = "7", nameOfPet = NameOfPet.pet007, level = 2, exp = "0" });
-		PlayerSetting.Instance.idPetInLeft = "7";
-		LoadGamePlay();
-		Transform guns = new GameObject("Guns").transform;
-		PetControler pet = DataPetList.Instance.listPetController.First(p => p != null && p.nameOfPet == NameOfPet.pet007);
-		Object.DestroyImmediate(pet.transform.FindChild("Guns").gameObject);
-		guns.SetParent(pet.transform, false);
-		System.Type[] kinds = { typeof(GunPursueControler), typeof(GunSpreadControler), typeof(GunMachineController),
-			typeof(GunSpreadRandomController), typeof(GunSpiralControler), typeof(GunSpreadAndPursueControler) };
-		foreach (System.Type kind in kinds)
-		{
-			GameObject go = new GameObject(kind.Name);
-			go.isPlaceholder = true;
-			go.transform.SetParent(guns, false);
-			var gun = (GunControler)go.AddComponent(kind);
-			GameObject bullet = Resources.Load<BulletControler>("Bullets/" + kind.Name).gameObject;
-			gun.bulletType = new[] { 5f, 7f }.Select(damage => new BulletType { damage = damage, bulletElementSprite = new ElementSprite { normal = bullet } }).ToArray();
-			gun.speedOfBullet = 10f;
-			gun.timeDelayToShot = 0.2f;
-			gun.rangeShot = 20f;
-			gun.numBulletPerShot = 1;
-		}
-		GunSpreadRandomController random = guns.GetChild(3).GetComponent<GunSpreadRandomController>();
-		random.randomBullet = new RandomValue { min = 1, max = 2 };
-		random.randomSpeed = new RandomValue { min = 10, max = 10 };
-		guns.GetChild(5).GetComponent<GunSpreadAndPursueControler>().anchorPoints.Add(new AnchorPointToStartPursue { r = 1f });
-		Engine.RunSeconds(1.5f);
+		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = "16", nameOfPet = NameOfPet.pet016, level = 2, exp = "0" });
+		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = "9", nameOfPet = NameOfPet.pet009, level = 2, exp = "0" });
+		PlayerSetting.Instance.idPetInLeft = "16";
+		PlayerSetting.Instance.idPetInRight = "9";
+		GamePlayManager game = LoadGamePlay();
+		game.waveManagerInfo.tyLeRaChimBom = game.waveManagerInfo.tyLeRaRuongVang = 0f;
+		Assert.True(Engine.RunUntil(() => Monsters().Length == 5)); // the first wave, above the screen
+		MonsterControler monster = Monsters()[0]; // far left: out of the ship's and the drones' lines
+		Assert.True(Engine.RunUntil(() => monster.transform.position.y < 10f && Bullets().Any(b => b.name == "PetBomb(Clone)")));
+		BulletControler bomb = Bullets().First(b => b.name == "PetBomb(Clone)");
+		Hit(monster, bomb);
+		Engine.RunFrames(2); // the explosion's contact
+		Assert.False(bomb.gameObject.activeSelf);
+		Assert.Equal(20f - 15f, monster.GetInfo().hp); // the explosion's 15 only
 
-		foreach (System.Type kind in kinds)
-		{
-			BulletControler[] fired = Bullets().Where(b => b.name == kind.Name + "(Clone)").ToArray();
-			Assert.True(fired.Length > 0, kind.Name);
-			Assert.All(fired, b => Assert.Equal(7f, b.GetComponent<BulletInfo>().damageBasic));
-		}
+		Assert.True(Engine.RunUntil(() => Bullets().Any(b => b.name == "PetBullet(Clone)" && b.transform.eulerAngles.z != 0f), 1f));
+		Assert.All(Bullets().Where(b => b.name == "PetBullet(Clone)"), b => Assert.Equal(10f, b.GetComponent<BulletInfo>().damageBasic));
 	}
 
 	// The bullets in flight, newest (lowest) first.

@@ -9,8 +9,9 @@ public class ResultsTests : RunTest
 		PlayerSetting.Instance.highScore = 1000;
 	}
 
-	// Job 34: at the end of a run the results show the scores; the run's exp takes the left drone from level 1 to 3
-	// (1000 and 2000 exp for the levels), its bar filled level by level to a quarter of level 3; a new best can be shared.
+	// Job 34: at the end of a run the results show the scores and the left drone's panel; the run's exp takes the drone
+	// from level 1 to 3 (1000 and 2000 exp for the levels), its bar filled level by level to a quarter of level 3; a
+	// new best can be shared.
 	[Fact]
 	public void EndOfRunShowsScoresFillsDroneExpLevelByLevelAndSharesANewBest()
 	{
@@ -29,6 +30,8 @@ public class ResultsTests : RunTest
 		Assert.Equal("2500", pet.exp);
 		Assert.Equal(new List<string> { "1", "2", "3" }, levelsShown);
 		Assert.InRange(panel.ImageExpPetA.fillAmount, 0.245f, 0.26f);
+		Assert.True(panel.PanelPetA.activeSelf);
+		Assert.False(panel.PanelPetB.activeSelf);
 		Assert.Equal(1, panel.ImagePetA.transform.childCount);
 		Assert.True(panel.ButtonShare.gameObject.activeSelf);
 		Assert.True(ScreenManager.GetInstance().loseScreen.gameObject.activeSelf);

@@ -1,6 +1,5 @@
 // Base class of the tests of a run in the GamePlay scene: the player is past the first run's tutorial.
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public abstract class RunTest : GameTest
@@ -11,13 +10,14 @@ public abstract class RunTest : GameTest
 	}
 
 	// The GamePlay scene as the Player builds it (Start on the next frame); the boss comes after that many waves (0:
-	// at the first, as the scene's own setting has it).
-	protected static GamePlayManager LoadGamePlay(int wavesBeforeBoss = 5)
+	// at the first; by default as many as the scene says).
+	protected static GamePlayManager LoadGamePlay(int wavesBeforeBoss = -1)
 	{
 		Application.LoadLevel("GamePlay");
 		Engine.Step();
 		GamePlayManager game = GamePlayManager.GetInstance();
-		game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = wavesBeforeBoss;
+		if (wavesBeforeBoss >= 0)
+			game.waveManagerInfo.minRdWaveToFightBoss = game.waveManagerInfo.maxRdWaveToFightBoss = wavesBeforeBoss;
 		return game;
 	}
 
@@ -33,12 +33,19 @@ public abstract class RunTest : GameTest
 		return Object.FindObjectsOfType<BulletControler>().OrderBy(b => b.transform.position.y).First();
 	}
 
-	// What the physics engine does when the other's collider enters the target's trigger (on its check collider part
-	// if it has one, as ships and monsters do).
-	protected static void Hit(Component target, GameObject other)
+	// The monsters on the screen, left to right.
+	protected static MonsterControler[] Monsters()
+	{
+		return Object.FindObjectsOfType<MonsterControler>().OrderBy(m => m.transform.position.x).ToArray();
+	}
+
+	// The other (a bullet, an item, the ship) is put on the target's check collider, or on the target, its flight
+	// stopped: the physics step reports the contact.
+	protected static void Hit(Component target, Component other)
 	{
 		Transform check = target.transform.FindChild("CheckCollider");
-		Component trigger = check != null ? check.GetComponent<MonoBehaviour>() : target;
-		trigger.GetType().GetMethod("OnTriggerEnter2D", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(trigger, new object[] { other.GetComponent<Collider2D>() });
+		LeanTween.cancel(other.gameObject);
+		other.transform.position = (check != null ? check : target.transform).position;
+		Engine.RunFrames(2);
 	}
 }

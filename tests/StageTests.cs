@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,45 +9,39 @@ public class StageTests : RunTest
 	[Fact]
 	public void MeteorWarnsFallsAndBreaks()
 	{
-		GamePlayManager game = LoadGamePlay();
-		game.meteorManagerInfo.minTimeDelayToSpawnMeteor = game.meteorManagerInfo.maxTimeDelayToSpawnMeteor = 1f;
-		game.meteorManagerInfo.timeToMeteorActive = 1f;
+		LoadGamePlay(10); // meteors come in all but a stage's last three waves
 		MeteorManagerControler manager = MeteorManagerControler.GetInstance();
-		manager.meteorPrefab = Resources.Load<MeteorControler>("Meteors/Meteor").gameObject;
-		manager.meteorPrefab.tag = "Meteor";
-		GameObject pattern = Resources.Load<GameObject>("Meteors/Pattern");
-		GameObject slot = new GameObject("Slot");
-		slot.transform.SetParent(pattern.transform, false);
-		slot.transform.localPosition = new Vector3(1.5f, 0f, 0f);
-		slot.AddComponent<MeteorPlaceHolder>();
-		manager.meteorPatterns = new[] { new MeteorPatterns { pattern = pattern, rateAppearInfo = new RateAppearInfo { rateAppear = 1f } } };
-
-		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<MeteorControler>() != null));
+		manager.meteorPatterns = manager.meteorPatterns.Take(1).ToArray(); // the one that falls where the ship is
+		Engine.RunSeconds(1f);
+		PcPlayerManager.GetInstance().GetPlayer().transform.position = new Vector3(5.23f, -6f, 0f); // beside the waves
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<MeteorControler>() != null, 12f));
 		MeteorControler meteor = Object.FindObjectOfType<MeteorControler>();
 		Assert.True(Engine.RunUntil(() => meteor.alertNotice.activeSelf));
 		Assert.Equal(11.6f, meteor.transform.position.y, 1); // just above the screen
-		Assert.Equal(new Vector3(1.5f, 0f, 0f), meteor.alertNotice.transform.position);
+		Assert.Equal(new Vector3(meteor.transform.position.x, 0f, 0f), meteor.alertNotice.transform.position);
 		Assert.True(Engine.RunUntil(() => !meteor.alertNotice.activeSelf));
 		Assert.True(Engine.RunUntil(() => meteor.transform.position.y < 0f));
 
-		BulletControler bullet = ShipBullet();
-		Hit(meteor, bullet.body);
+		Hit(meteor, BulletAbove(meteor));
 		Assert.True(meteor.gameObject.activeSelf);
+		BulletControler bullet = BulletAbove(meteor);
 		bullet.GetComponent<BulletInfo>().canDestroyMeteor = true;
-		Hit(meteor, bullet.body);
+		Hit(meteor, bullet);
 		Assert.False(meteor.gameObject.activeSelf);
 		Assert.Equal(1, PlayerSetting.Instance.achievementValueDetail.countMeteorDestroyed);
 	}
 
 	// Job 32: the travel score grows with the distance flown at the wave's speed; the next stage counts the stage,
-	// starts the monster and meteor waves again, speeds the wave up and makes super meteor waves likelier.
+	// starts the monster and meteor waves again, speeds the wave up, makes super meteor waves likelier and turns the
+	// background to another look.
 	[Fact]
 	public void TravelScoreAndNextStage()
 	{
 		GamePlayManager game = LoadGamePlay();
-		game.meteorManagerInfo.rateAppearSuperMeteorWaveInfo = new RateAppearInfo { dRate = 5f, rateMax = 50f };
 		Engine.RunSeconds(3f);
 		Assert.InRange(game.collectionInfo.travelScore, 26, 27); // 9 units a second for 3 s
+		Transform background = BackgroundController.Instance.transform;
+		Sprite look = background.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().sprite;
 
 		WaveManagerControler waves = WaveManagerControler.GetInstance();
 		waves.StopAllWave(); // as the boss fight's end does
@@ -57,6 +52,10 @@ public class StageTests : RunTest
 		Assert.Equal(MeteorManagerControler.State.createWave, MeteorManagerControler.GetInstance().GetState());
 		Assert.Equal(speed + 0.2f, game.waveManagerInfo.speedOfWave, 3);
 		Assert.Equal(5f, game.meteorManagerInfo.rateAppearSuperMeteorWaveInfo.rateAppear);
+		Engine.RunSeconds(8f);
+		Sprite[] looks = Children(background).SelectMany(Children).Select(piece => piece.GetComponent<SpriteRenderer>().sprite).Distinct().ToArray();
+		Assert.Single(looks);
+		Assert.NotSame(look, looks[0]);
 	}
 
 	// Wave speed: each step adds delta/limit, the limit grows by one every limit steps; the slow item keeps only a
@@ -75,5 +74,16 @@ public class StageTests : RunTest
 		Assert.Equal(10f, info.speed, 3);
 		for (int i = 0; i < 5; i++) info.CheckToUpSpeed();
 		Assert.Equal(11f, info.speed, 3);
+	}
+
+	// One of the ship's bullets that has flown past the meteor: not touching it, nor on the last physics step.
+	static BulletControler BulletAbove(MeteorControler meteor)
+	{
+		return Object.FindObjectsOfType<BulletControler>().Where(b => b.transform.position.y > meteor.transform.position.y + 3f).OrderBy(b => b.transform.position.y).First();
+	}
+
+	static Transform[] Children(Transform parent)
+	{
+		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
 	}
 }

@@ -13,8 +13,6 @@ public class StartRunTests : GameTest
 		object loader = typeof(WebserviceHelper).GetField("imageLoader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(WebserviceHelper.Instance);
 		var images = (Dictionary<string, Texture2D>)typeof(WebserviceImageLoader).GetField("store", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader);
 		images["http://example.com/avatar.png"] = new Texture2D(1, 1);
-		bool gamePlayBuilt = false;
-		Engine.RegisterScene("GamePlay", () => gamePlayBuilt = true);
 		LoadHome();
 
 		PlayerSetting.Instance.gold = 1234;
@@ -22,7 +20,7 @@ public class StartRunTests : GameTest
 		Assert.Equal(1234, SaveData.LoadFromFile<PlayerSetting>(saveFile).gold);
 		Assert.Empty(images);
 		Engine.Step();
-		Assert.True(gamePlayBuilt);
+		Assert.True(GamePlayManager.GetInstance() != null);
 		Assert.True(HomeScreenController.Instance == null);
 	}
 }

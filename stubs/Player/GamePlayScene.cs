@@ -1,7 +1,9 @@
 // Stand-in for the GamePlay scene (a Unity scene file, not in the repository): its root objects with their real
 // components as placeholders (missing serialized parts come as blanks), the references between the game's own
-// components that the scene holds and the code needs, the prefabs it holds (bosses, boss waves) and the pause panel.
-// The ship and the equipped pets that the data assets "ListPlayers" and "ListPet" would hold are built when missing.
+// components that the scene holds and the code needs, the values that the scene's components hold (waves, meteors,
+// consumable buttons), the prefabs it holds (monsters: MonsterPrefabs; bosses, boss waves; items, meteors, effects)
+// and the pause and results panels. The ships and the pets that the data assets "ListPlayers" and "ListPet" would
+// hold are built when missing (pets: PetPrefabs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +30,14 @@ namespace Player
 			background.listBgNormal = Backgrounds("Normal");
 			background.listBgAdvance = Backgrounds("Advance");
 			background.listBgHell = Backgrounds("Hell");
+			// the templates of a row of pieces and of a piece (prefabs, outside the Background that holds the rows), the
+			// times of the changes of look
+			background.rowPrefab = Scenes.Set(background.rowPrefab, Prefab("Prefabs/Background/Row"));
+			background.piecePrefab = Scenes.Set(background.piecePrefab, Prefab("Prefabs/Background/Piece"));
+			background.piecePrefab.AddComponent<SpriteRenderer>();
+			background.styleChangeTopToBottom = new StyleChangeBg_TopToBottom_Info { timeDelayToChangeNextPiece = 0.01f, timeToChangeStyleBg = 0.3f };
+			background.styleChangeCenterToBothSide = new StyleChangeBg_CenterToBothSides_Info { timeDelayToChangeNextPiece = 0.1f, timeToChangeStyleBg = 0.3f };
+			background.styleChangeBothSidesToCenter = new StyleChangeBg_BothSidesToCenter_Info { timeDelayToChangeNextPiece = 0.1f, timeToChangeStyleBg = 0.3f };
 
 			GameObject canvas = Make("Canvas", null, roots);
 			canvas.AddComponent<Canvas>();
@@ -43,9 +53,19 @@ namespace Player
 				Make("ButtonOff", buttons);
 			}
 
-			// the boss warning and the results panel, with the states that their animator controllers reach by themselves
+			// the score popup, a text on the Canvas: its "Show" clip ends by putting it back in its pool
+			GameObject popup = Prefab("Prefabs/ScorePopup/ScorePopup");
+			popup.AddComponent<RectTransform>();
+			popup.AddComponent<UnityEngine.UI.Text>();
+			popup.AddComponent<ScorePopupController>().GetComponent<Animator>().eventsOfTrigger["Show"] = new[] { "DestroyScorePopup" };
+
+			// the boss warning and the results panel, with the states that their animator controllers reach by themselves;
+			// the results' "Show" clip shows the drones' panels
 			Prefab("Prefabs/BossWarning/PanelWarning").AddComponent<BossWarningController>().AnimForeground.stateAfterTrigger["Show"] = "Foreground Hide";
-			Prefab("Prefabs/Results/PanelResult").AddComponent<ResultsController>().AnimResult.stateAfterTrigger["Show"] = "Pet Show";
+			ResultsController results = Prefab("Prefabs/Results/PanelResult").AddComponent<ResultsController>();
+			results.AnimResult = Scenes.Set(results.AnimResult, results.GetComponent<Animator>()); // on the panel, whose clips call it
+			results.AnimResult.stateAfterTrigger["Show"] = "Pet Show";
+			results.AnimResult.eventsOfTrigger["Show"] = new[] { "OnPlaySoundShowPlayer", "OnShowPet" };
 
 			GamePlayManager game = Make("GamePlayManager", null, roots).AddComponent<GamePlayManager>();
 			// the boss ratings, best first (BossLeaderController, WinScreenControler and BossResultManager index them)
@@ -53,9 +73,30 @@ namespace Player
 			game.killBossInfo.ratingKillBossInfo = rateNames.Select((rateName, i) => new RatingKillBossInfo { rateName = rateName, scorePercentBonus = 0.5f - 0.1f * i }).ToArray();
 			screens.winScreen.imageRating = rateNames.Select(rateName => Resources.Load<Sprite>("Ratings/" + rateName)).ToArray();
 
+			// the waves: 6 to 9 monster waves before each stage's boss, each kind of wave 2 or 3 times before the next
+			// level, now and then a bomb monster (10%) or a treasure (5%)
+			WaveManagerInfo waveInfo = game.waveManagerInfo;
+			waveInfo.minRdWaveToFightBoss = 6;
+			waveInfo.maxRdWaveToFightBoss = 10;
+			waveInfo.minRdWaveLoop = 2;
+			waveInfo.maxRdWaveLoop = 4;
+			waveInfo.tyLeRaChimBom = 10f;
+			waveInfo.tyLeRaRuongVang = 5f;
+			// a meteor every 5 to 8 s (not in a stage's last three waves), 1.5 s of warning; super meteor waves from the
+			// second stage on, 5% likelier each stage
+			MeteorManagerInfo meteorInfo = game.meteorManagerInfo;
+			meteorInfo.xMinOfMeteor = -4.5f;
+			meteorInfo.xMaxOfMeteor = 4.5f;
+			meteorInfo.minTimeDelayToSpawnMeteor = 5f;
+			meteorInfo.maxTimeDelayToSpawnMeteor = 8f;
+			meteorInfo.timeToMeteorActive = 1.5f;
+			meteorInfo.rateAppearSuperMeteorWaveInfo = new RateAppearInfo { dRate = 5f, rateMax = 30f };
+
 			WaveManagerControler waves = Make("WaveManager", null, roots).AddComponent<WaveManagerControler>();
 			waves.monsterManagerControler = Scenes.Set(waves.monsterManagerControler, Make("MonsterManager", waves.transform).AddComponent<MonsterManagerControler>());
+			MonsterPrefabs.Build(waves.monsterManagerControler);
 			waves.meteorManagerControler = Scenes.Set(waves.meteorManagerControler, Make("MeteorManager", waves.transform).AddComponent<MeteorManagerControler>());
+			Meteors(waves.meteorManagerControler);
 			BossManagerControler bosses = Make("BossManager", waves.transform).AddComponent<BossManagerControler>();
 			waves.bossManagerControler = Scenes.Set(waves.bossManagerControler, bosses);
 			Type[] bossTypes = { typeof(Boss00Controler), typeof(Boss01Controller), typeof(Boss02Controller), typeof(Boss03Controller),
@@ -71,8 +112,16 @@ namespace Player
 			GameObject player = Make("PcPlayerManager", null, roots);
 			player.transform.position = new Vector3(0f, -6f, 0f); // where the ship flies
 			player.AddComponent<PcPlayerManager>();
-			Make("ConsumableItemManager", null, roots).AddComponent<ConsumableItemManager>();
+			// the consumables' buttons: the final dash's (and the shadow behind it) only while it is offered
+			ConsumableItemManager consumables = Make("ConsumableItemManager", null, roots).AddComponent<ConsumableItemManager>();
+			consumables.btn_FinalDash.SetActive(false);
+			consumables.shadow.SetActive(false);
 			Make("ItemManager", null, roots).AddComponent<ItemManager>();
+			// below the screen, where falling items go away
+			GameObject wall = Make("WallBottom", null, roots);
+			wall.tag = "WallBottom";
+			wall.transform.position = new Vector3(0f, -111f, 0f);
+			wall.AddComponent<Collider2D>().radius = 100f;
 			Make("EffectManager", null, roots).AddComponent<EffectManager>();
 			Make("ExplosionManager", null, roots).AddComponent<ExplosionManager>();
 
@@ -94,32 +143,68 @@ namespace Player
 					DataPlayerList.Instance.listPlayer.Add(Ship(ship));
 			foreach (NameOfPet pet in Enum.GetValues(typeof(NameOfPet)))
 				if (pet != NameOfPet.none && !DataPetList.Instance.listPetController.Exists(p => p != null && p.nameOfPet == pet))
-					DataPetList.Instance.listPetController.Add(Pet(pet));
+					DataPetList.Instance.listPetController.Add(PetPrefabs.Pet(pet));
 		}
 
-		// The ship prefab: its controller, a gun with a bullet for each upgrade level, the check collider, the pet slots.
+		// The ship prefab: its controller, a gun with a bullet for each upgrade level and its super bullet, the check
+		// collider, the pet slots, the consumables' and items' values, the auras and effects.
 		static PcPlayerControler Ship(IDPlayer id)
 		{
 			string number = id.ToString().Substring(2);
 			GameObject go = Prefab("Prefabs/Ships/PcPlayer" + number);
 			var ship = (PcPlayerControler)go.AddComponent(typeof(PcPlayerControler).Assembly.GetType("PcPlayer" + number + "Controller"));
 			ship.idPlayer = id;
-			Make("CheckCollider", go.transform).AddComponent(typeof(PcPlayerControler).Assembly.GetType("PcPlayer" + number + "CheckCollider"));
+			GameObject check = Make("CheckCollider", go.transform);
+			check.AddComponent<Collider2D>().radius = 0.6f;
+			check.AddComponent(typeof(PcPlayerControler).Assembly.GetType("PcPlayer" + number + "CheckCollider"));
 			Transform slots = Make("PetSlots", go.transform).transform;
 			Make("SlotLeft", slots).transform.localPosition = new Vector3(-1.5f, -0.5f, 0f);
 			Make("SlotRight", slots).transform.localPosition = new Vector3(1.5f, -0.5f, 0f);
 
 			GunNormalControler gun = ship.gun.AddComponent<GunNormalControler>();
-			gun.bulletType = BulletTypes(Bullet("Bullet", "BulletOfPlayer"));
+			gun.bulletType = BulletTypes(Bullet("Bullet", "BulletOfPlayer"), 50, level => 10f * level);
 			gun.speedOfBullet = 20f;
 			gun.timeDelayToShot = 0.2f;
 			gun.rangeShot = 20f;
 			gun.numBulletPerShot = 1;
+			gun.effShot = Scenes.Set(gun.effShot, Effect());
+			// the power shot's bullet: twice as big and twice as fast, with the damage of the bullet's level
+			gun.superBullet = new SuperBulletInfo { sprite = Bullet("SuperBullet", "BulletOfPlayer"), speedOfBullet = 40f, timeDelayToShot = 0.1f, sizeOfBulletIncrease = 1f };
+
+			// a run's 3 power shots of 5 s, the slow wave keeping 60% of the speed gained, a super hyper dash of 3 waves,
+			// a final dash of 5 s; the dropped items' times
+			ship.maxPowerShotItemCanUse = 3;
+			ship.timeUsePowerShot = 5f;
+			ship.speedSlowWave = 40f;
+			ship.timeUseSuperHyperDash = 3;
+			ship.timeUseFinalDash = 5f;
+			ship.timeUseDoubleBullet = ship.timeUseMagnet = ship.timeUseDoubleScore = 8f;
+			ship.timeUseSpeedUp = 3f;
+			// the auras that touch things: the magnet's draws items in, the hyper dash's breaks what it meets
+			ship.aura.magnetAuraInfo.auraPrefab = Scenes.Set(ship.aura.magnetAuraInfo.auraPrefab, Aura("MagnetAura", 4f));
+			GameObject speedUp = Aura("SpeedUpAura", 1.5f);
+			speedUp.AddComponent<SpeedUpAuraControler>();
+			ship.aura.speedUpAuraInfo.auraPrefab = Scenes.Set(ship.aura.speedUpAuraInfo.auraPrefab, speedUp);
+			// the slow wave's blast around the ship, which slows what it touches
+			ship.slowExplosionPrefab = Scenes.Set(ship.slowExplosionPrefab, Explosion("Prefabs/Explosions/SlowExplosion", 6f, 0f, 50f));
+			ship.effect.effHitPrefab = Scenes.Set(ship.effect.effHitPrefab, Effect());
+			ship.effect.effDiePrefab = Scenes.Set(ship.effect.effDiePrefab, Effect());
+			ship.effect.effBreakShieldPrefab = Scenes.Set(ship.effect.effBreakShieldPrefab, Effect());
 			return ship;
 		}
 
-		// A bullet prefab: its body tagged as whose bullet it is, with its collider and the point where a hit shows.
-		static GameObject Bullet(string path, string tag)
+		// An aura of the ship: its collider, tagged so that what it touches knows it.
+		static GameObject Aura(string name, float radius)
+		{
+			return Shared("Prefabs/Auras/" + name, go => {
+				go.tag = name;
+				go.AddComponent<Collider2D>().radius = radius;
+			});
+		}
+
+		// A bullet prefab: its body tagged as whose bullet it is, with its collider and the point where a hit shows; the
+		// effects of a hit and of a critical hit.
+		internal static GameObject Bullet(string path, string tag)
 		{
 			BulletControler bullet = Resources.Load<BulletControler>(path);
 			if (bullet.body.tag != tag)
@@ -127,27 +212,115 @@ namespace Player
 				bullet.body.tag = tag;
 				bullet.body.AddComponent<Collider2D>();
 				Make("PosOfEffectHit", bullet.body.transform);
+				BulletInfo info = bullet.GetComponent<BulletInfo>();
+				info.effectHit = Scenes.Set(info.effectHit, Effect());
+				info.effCritical = Scenes.Set(info.effCritical, Effect());
 			}
 			return bullet.gameObject;
 		}
 
-		// A gun's bullet for each upgrade level (1 to 50), the same bullet in every element.
-		static BulletType[] BulletTypes(GameObject bullet)
+		// A gun's bullet for each level (1 to levels) with that level's damage, the same bullet in every element.
+		internal static BulletType[] BulletTypes(GameObject bullet, int levels, Func<int, float> damage)
 		{
-			return Enumerable.Range(1, 50).Select(level => new BulletType {
+			return Enumerable.Range(1, levels).Select(level => new BulletType {
 				bulletElementSprite = new ElementSprite { normal = bullet, fire = bullet, ice = bullet, lightning = bullet, dark = bullet },
-				damage = 10f * level, armorPierceDamage = 1f }).ToArray();
+				damage = damage(level), armorPierceDamage = 1f }).ToArray();
 		}
 
-		// The pet prefab: its controller and a gun under "Guns".
-		static PetControler Pet(NameOfPet name)
+		// The meteor prefab (its collider tagged Meteor) and the patterns: one meteor falls where the ship is (two times
+		// in three) or anywhere across the screen; the super meteor wave is a line of five with a gap, at three speeds.
+		static void Meteors(MeteorManagerControler manager)
 		{
-			Type type = typeof(PetControler).Assembly.GetTypes().First(t => t.BaseType == typeof(PetControler) && t.Name.StartsWith("Pet" + name.ToString().Substring(3)));
-			GameObject go = Prefab("Prefabs/Pets/Pet" + name.ToString().Substring(3));
-			Make("Gun", Make("Guns", go.transform).transform).AddComponent<GunNormalControler>().bulletType = BulletTypes(Bullet("Bullets/PetBullet", "BulletOfPet"));
-			var pet = (PetControler)go.AddComponent(type);
-			pet.nameOfPet = name;
-			return pet;
+			GameObject meteor = Prefab("Prefabs/Meteors/Meteor");
+			meteor.tag = "Meteor";
+			meteor.AddComponent<Collider2D>().radius = 0.8f;
+			MeteorControler controler = meteor.AddComponent<MeteorControler>();
+			controler.effDie = Scenes.Set(controler.effDie, Effect());
+			manager.meteorPrefab = Scenes.Set(manager.meteorPrefab, meteor);
+			manager.meteorPatterns = new[] {
+				MeteorPattern("AtShip", 2f, new[] { 0f }, MeteorControler.TypeSpawn.posOfPlayer),
+				MeteorPattern("Random", 1f, new[] { 0f }, MeteorControler.TypeSpawn.posRandom) };
+			manager.superMeteorWavePatterns = new[] {
+				MeteorPattern("Line", 1f, new[] { -5f, -3f, -1f, 3f, 5f }, MeteorControler.TypeSpawn.posFixed) };
+		}
+
+		static MeteorPatterns MeteorPattern(string name, float rate, float[] xs, MeteorControler.TypeSpawn spawn)
+		{
+			GameObject pattern = Prefab("Prefabs/Meteors/" + name);
+			for (int i = 0; i < xs.Length; i++)
+			{
+				GameObject slot = Part("Slot", pattern.transform);
+				slot.transform.localPosition = new Vector3(xs[i], 0f, 0f);
+				MeteorPlaceHolder place = slot.AddComponent<MeteorPlaceHolder>();
+				place.typeSpawn = spawn;
+				place.speedBonus = i % 3;
+			}
+			return new MeteorPatterns { pattern = pattern, rateAppearInfo = new RateAppearInfo { rateAppear = rate } };
+		}
+
+		// The builders' shared prefabs, built once (again after the engine's reset).
+		static readonly Dictionary<string, GameObject> shared = new Dictionary<string, GameObject>();
+
+		internal static GameObject Shared(string path, Action<GameObject> build)
+		{
+			GameObject go;
+			if (!shared.TryGetValue(path, out go) || !go)
+			{
+				go = Prefab(path);
+				build(go);
+				shared[path] = go;
+			}
+			return go;
+		}
+
+		// An effect (a shot, a hit, a death, a pickup): it shows for half a second, then goes back to its pool.
+		internal static GameObject Effect()
+		{
+			return Shared("Prefabs/Effects/Effect", go => go.AddComponent<EffectControler>().autoDestroy = true);
+		}
+
+		// An explosion: its body (tagged Explosion) hurts and slows what it touches while it drifts down with the wave.
+		internal static GameObject Explosion(string path, float radius, float damage, float slowRatio)
+		{
+			return Shared(path, go => {
+				go.AddComponent<ExplosionControler>();
+				BulletInfo info = go.AddComponent<BulletInfo>();
+				info.damageBasic = damage;
+				info.slowRatio = slowRatio;
+				info.effectHit = Scenes.Set(info.effectHit, Effect());
+				info.effCritical = Scenes.Set(info.effCritical, Effect());
+				info.explosionBonus = Scenes.Set(info.explosionBonus, null);
+				GameObject body = Part("Body", go.transform);
+				body.tag = "Explosion";
+				body.AddComponent<Collider2D>().radius = radius;
+			});
+		}
+
+		// What monsters drop and pets throw, with its chances: the minerals (gold00-03, the bigger the rarer) and the
+		// power-ups. (A hyper dash that can't come then gives the third, gold02.)
+		internal static ItemTypeDrop[] Drops()
+		{
+			return new[] {
+				Item(ItemControler.ItemID.gold00, 1, 55f), Item(ItemControler.ItemID.gold01, 5, 20f),
+				Item(ItemControler.ItemID.gold02, 10, 10f), Item(ItemControler.ItemID.gold03, 25, 3f),
+				Item(ItemControler.ItemID.itemDoubleBullet, 0, 3f), Item(ItemControler.ItemID.itemMagnet, 0, 3f),
+				Item(ItemControler.ItemID.itemDoubleScore, 0, 3f), Item(ItemControler.ItemID.itemSpeedUp, 0, 3f) };
+		}
+
+		// An item: its body falls with gravity; its collider (tagged Item) is what the ship picks up.
+		static ItemTypeDrop Item(ItemControler.ItemID id, int gold, float chance)
+		{
+			GameObject item = Shared("Prefabs/Items/" + id, go => {
+				go.AddComponent<Rigidbody2D>();
+				ItemControler controler = go.AddComponent<ItemControler>();
+				controler.id = id;
+				controler.goldBonus = gold;
+				controler.effectCollected = Scenes.Set(controler.effectCollected, Effect());
+				GameObject collider = Part("Collider", go.transform);
+				collider.tag = "Item";
+				collider.AddComponent<Collider2D>();
+			});
+			return new ItemTypeDrop { item = item, tyLeXuatHien = chance };
 		}
 
 		static List<StyleBackground> Backgrounds(string kind)
@@ -164,7 +337,7 @@ namespace Player
 		}
 
 		// A scene object: a placeholder under the parent; a root is kept inactive in the list until the scene is built.
-		static GameObject Make(string name, Transform parent, List<GameObject> roots = null)
+		internal static GameObject Make(string name, Transform parent, List<GameObject> roots = null)
 		{
 			GameObject go = new GameObject(name);
 			go.isPlaceholder = true;
@@ -178,10 +351,18 @@ namespace Player
 		}
 
 		// A prefab built in code (an asset, outside the scene), as a placeholder: add its components after this call.
-		static GameObject Prefab(string path)
+		internal static GameObject Prefab(string path)
 		{
 			GameObject go = Make(path.Substring(path.LastIndexOf('/') + 1), null);
 			Resources.Add(path, go);
+			return go;
+		}
+
+		// A part of a prefab that holds all it needs (no placeholder: nothing is filled in or added by GetComponent).
+		internal static GameObject Part(string name, Transform parent)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent, false);
 			return go;
 		}
 	}
