@@ -33,6 +33,25 @@ public class ItemTests : RunTest
 		Assert.True(missed.transform.position.y < -10.5f);
 	}
 
+	// The magnet item: for its time, an item that comes within the ship's magnet aura is drawn to the ship and collected.
+	[Fact]
+	public void MagnetDrawsItemsToTheShip()
+	{
+		GamePlayManager game = LoadGamePlay();
+		Engine.RunSeconds(1f);
+		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();
+		ItemControler magnet = Drop(ItemControler.ItemID.itemMagnet, 0f);
+		Assert.True(Engine.RunUntil(() => magnet.CanBeCollected));
+		Hit(ship, magnet);
+		Assert.True(ship.isUsingMagnetItem);
+
+		ItemControler gold = Drop(ItemControler.ItemID.gold01, 6f);
+		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
+		gold.transform.position = ship.transform.position + new Vector3(3f, 0f, 0f); // within the aura's reach
+		Assert.True(Engine.RunUntil(() => !gold.gameObject.activeSelf, 1f));
+		Assert.Equal(5, game.collectionInfo.gold);
+	}
+
 	// Job 29: the power shot button swaps in the super bullet for the ship's 5 s and uses one from the stock (3 a run
 	// at most); the slow wave button slows the wave by the ship's 40%, once a run.
 	[Fact]

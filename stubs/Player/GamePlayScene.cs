@@ -59,11 +59,11 @@ namespace Player
 			popup.AddComponent<UnityEngine.UI.Text>();
 			popup.AddComponent<ScorePopupController>().GetComponent<Animator>().eventsOfTrigger["Show"] = new[] { "DestroyScorePopup" };
 
-			// the boss warning and the results panel, with the states that their animator controllers reach by themselves;
-			// the results' "Show" clip shows the drones' panels
+			// the boss warning and the results panel, with the states that their animator controllers reach by themselves
 			Prefab("Prefabs/BossWarning/PanelWarning").AddComponent<BossWarningController>().AnimForeground.stateAfterTrigger["Show"] = "Foreground Hide";
 			ResultsController results = Prefab("Prefabs/Results/PanelResult").AddComponent<ResultsController>();
-			results.AnimResult = Scenes.Set(results.AnimResult, results.GetComponent<Animator>()); // on the panel, whose clips call it
+			// the results' animator is on the panel, whose "Show" clip calls it: it shows the drones' panels
+			results.AnimResult = Scenes.Set(results.AnimResult, results.GetComponent<Animator>());
 			results.AnimResult.stateAfterTrigger["Show"] = "Pet Show";
 			results.AnimResult.eventsOfTrigger["Show"] = new[] { "OnPlaySoundShowPlayer", "OnShowPet" };
 
