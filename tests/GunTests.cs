@@ -45,10 +45,8 @@ public class GunTests : RunTest
 	[Fact]
 	public void DroneGunsPursueAndExplode()
 	{
-		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = "16", nameOfPet = NameOfPet.pet016, level = 2, exp = "0" });
-		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = "9", nameOfPet = NameOfPet.pet009, level = 2, exp = "0" });
-		PlayerSetting.Instance.idPetInLeft = "16";
-		PlayerSetting.Instance.idPetInRight = "9";
+		EquipPet(NameOfPet.pet016, 2, true);
+		EquipPet(NameOfPet.pet009, 2, false);
 		GamePlayManager game = LoadGamePlay();
 		game.waveManagerInfo.tyLeRaChimBom = game.waveManagerInfo.tyLeRaRuongVang = 0f;
 		Assert.True(Engine.RunUntil(() => Monsters().Length == 5)); // the first wave, above the screen

@@ -4,14 +4,6 @@ using Xunit;
 
 public class PetTests : RunTest
 {
-	static void Equip(NameOfPet name, int level, bool left, SpecialSkill skill = null)
-	{
-		string id = ((int)name).ToString();
-		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = id, nameOfPet = name, level = level, exp = "0", specialSkill = skill ?? new SpecialSkill() });
-		if (left) PlayerSetting.Instance.idPetInLeft = id;
-		else PlayerSetting.Instance.idPetInRight = id;
-	}
-
 	// Job 30: the drone equipped on the left (Amel, rare: 10 damage a level, missiles of 10 a level) flies at its slot
 	// beside the ship; with the ship it fires its gun and its missiles at the drone's level 2, its combined special
 	// skill (attack +50%) raises its gun's damage, and its level's bonus (4% a level, 1% gold a level) raises the
@@ -19,7 +11,7 @@ public class PetTests : RunTest
 	[Fact]
 	public void DroneFollowsFiresAndGivesItsBonuses()
 	{
-		Equip(NameOfPet.pet005, 2, true, new SpecialSkill(SpecialSkillType.increaseAttack, 50f));
+		EquipPet(NameOfPet.pet005, 2, true, new SpecialSkill(SpecialSkillType.increaseAttack, 50f));
 		GamePlayManager game = LoadGamePlay();
 		Engine.RunSeconds(3f);
 
@@ -42,8 +34,8 @@ public class PetTests : RunTest
 	[Fact]
 	public void SupportDronesLengthenItemsAndShieldTheShip()
 	{
-		Equip(NameOfPet.pet035, 4, true);
-		Equip(NameOfPet.pet032, 1, false);
+		EquipPet(NameOfPet.pet035, 4, true);
+		EquipPet(NameOfPet.pet032, 1, false);
 		LoadGamePlay();
 		Engine.RunSeconds(1f);
 		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();

@@ -21,6 +21,15 @@ public abstract class RunTest : GameTest
 		return game;
 	}
 
+	// A drone of the player's at that level, equipped on the left or on the right.
+	protected static void EquipPet(NameOfPet name, int level, bool left, SpecialSkill skill = null)
+	{
+		string id = ((int)name).ToString();
+		PlayerSetting.Instance.AddPetInfo(new PetInfo { id = id, nameOfPet = name, level = level, exp = "0", specialSkill = skill ?? new SpecialSkill() });
+		if (left) PlayerSetting.Instance.idPetInLeft = id;
+		else PlayerSetting.Instance.idPetInRight = id;
+	}
+
 	// The ship prefab that the scene's data holds (installed on the next frame).
 	protected static PcPlayerControler ShipPrefab()
 	{
