@@ -141,12 +141,12 @@ public class GamePlayTests : RunTest
 		run.gold = 700;
 
 		Hit(monster, ship);
+		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel before
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
 		Assert.Equal(MonsterManagerControler.State.none, MonsterManagerControler.GetInstance().GetState());
 		LoseScreenControler lose = ScreenManager.GetInstance().loseScreen;
 		Assert.True(Engine.RunUntil(() => lose.gameObject.activeSelf, 30f));
 		Assert.True(ship == null);
-		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel before
 		Assert.InRange(PlayerSetting.Instance.highScore, total - 1, total);
 		Assert.Equal("Killing Score: 250000", lose.tfKillingScore.GetComponent<Text>().text);
 		Assert.Equal(800, PlayerSetting.Instance.gold);

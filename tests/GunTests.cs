@@ -6,7 +6,8 @@ public class GunTests : RunTest
 {
 	// Job 26: once the ship flies, its gun fires bullets from the "Bullets" pool carrying the damage of the ship's
 	// bullet level; they fly up off the screen and go back to the pool; a double-bullet item fires two side by side
-	// for its time; paused (as a hyper dash does) the gun holds its fire until resumed.
+	// for its time (here 1 s, and 10 s more from the ship's Dual Gun Booster); paused (as a hyper dash does) the gun
+	// holds its fire until resumed.
 	[Fact]
 	public void ShipGunFiresBulletsOfItsLevel()
 	{
@@ -23,12 +24,15 @@ public class GunTests : RunTest
 		Assert.True(Engine.RunUntil(() => { if (bullet.transform.position.y < top) return true; top = bullet.transform.position.y; return false; }, 2f));
 		Assert.True(top > 12f);
 
+		ship.isImmortal = true; // out of harm's way meanwhile
 		ship.UsingDoubleBulletItem();
 		Engine.RunSeconds(0.25f);
 		BulletControler[] pair = Bullets().Take(2).ToArray();
 		Assert.Equal(pair[0].transform.position.y, pair[1].transform.position.y);
 		Assert.Equal(1f, Mathf.Abs(pair[0].transform.position.x - pair[1].transform.position.x), 3);
-		Engine.RunSeconds(1f);
+		Engine.RunSeconds(10.5f);
+		Assert.Equal(Bullets()[0].transform.position.y, Bullets()[1].transform.position.y);
+		Engine.RunSeconds(0.5f);
 		Assert.NotEqual(Bullets()[0].transform.position.y, Bullets()[1].transform.position.y);
 
 		PcPlayerManager.GetInstance().PauseShotAll();
@@ -39,9 +43,9 @@ public class GunTests : RunTest
 		Assert.NotEmpty(Bullets());
 	}
 
-	// The drones' kinds of gun, at level 2: Carcara's bullets (10 damage) turn to the nearest monster; Entecho's
-	// exploding fire bullets do no damage themselves, their explosion hurts what it touches (10, fire: 150% to a
-	// normal monster).
+	// The drones' kinds of gun, at level 2 (+150% from the ship's Pet Power Booster): Carcara's bullets (10 damage)
+	// turn to the nearest monster; Entecho's exploding fire bullets do no damage themselves, their explosion hurts what
+	// it touches (10, fire: 150% to a normal monster).
 	[Fact]
 	public void DroneGunsPursueAndExplode()
 	{
@@ -56,10 +60,10 @@ public class GunTests : RunTest
 		Hit(monster, bomb);
 		Engine.RunFrames(2); // the explosion's contact
 		Assert.False(bomb.gameObject.activeSelf);
-		Assert.Equal(20f - 15f, monster.GetInfo().hp); // the explosion's 15 only
+		Assert.Equal(20f - 15f * 2.5f, monster.GetInfo().hp); // the explosion's only
 
 		Assert.True(Engine.RunUntil(() => Bullets().Any(b => b.name == "PetBullet(Clone)" && b.transform.eulerAngles.z != 0f), 1f));
-		Assert.All(Bullets().Where(b => b.name == "PetBullet(Clone)"), b => Assert.Equal(10f, b.GetComponent<BulletInfo>().damageBasic));
+		Assert.All(Bullets().Where(b => b.name == "PetBullet(Clone)"), b => Assert.Equal(10f * 2.5f, b.GetComponent<BulletInfo>().damageBasic));
 	}
 
 	// The bullets in flight, newest (lowest) first.

@@ -52,8 +52,9 @@ public class ItemTests : RunTest
 		Assert.Equal(5, game.collectionInfo.gold);
 	}
 
-	// Job 29: the power shot button swaps in the super bullet for the ship's 5 s and uses one from the stock (3 a run
-	// at most); the slow wave button slows the wave by the ship's 40%, once a run.
+	// Job 29: the power shot button swaps in the super bullet for the ship's 5 s (1.5 s more from its Power Shot
+	// Booster) and uses one from the stock (3 a run at most); the slow wave button slows the wave by the ship's 40%,
+	// once a run.
 	[Fact]
 	public void PowerShotAndSlowWaveButtonsUseTheirStock()
 	{
@@ -73,7 +74,9 @@ public class ItemTests : RunTest
 		Assert.Equal("2", items.btn_PowerShot.GetComponent<Btn_PowerShotController>().txt_CountItem.GetComponent<Text>().text);
 		Engine.RunSeconds(0.3f);
 		Assert.Equal("SuperBullet(Clone)", ShipBullet().name);
-		Engine.RunSeconds(5f);
+		Engine.RunSeconds(6f);
+		Assert.True(ship.isUsingPowerShot);
+		Engine.RunSeconds(0.5f);
 		Assert.False(ship.isUsingPowerShot);
 		Assert.Equal("Bullet(Clone)", ShipBullet().name);
 

@@ -172,6 +172,9 @@ namespace Player
 			ship.timeUseFinalDash = 5f;
 			ship.timeUseDoubleBullet = ship.timeUseMagnet = ship.timeUseDoubleScore = 8f;
 			ship.timeUseSpeedUp = 3f;
+			// the abilities that Home upgrades, with the values that its panels show for the ship
+			ship.abilitiesUpgrade = GameInformationManager.Instance.GetPcDetailWithId(id).pcAbilityDetails
+				.Select(a => new PcAbilityUpgradeDetail { id = a.id, baseValue = a.baseValue, dChangeValue = a.dChangeValue }).ToList();
 			// the auras that touch things: the magnet's draws items in, the hyper dash's breaks what it meets
 			ship.aura.magnetAuraInfo.auraPrefab = Scenes.Set(ship.aura.magnetAuraInfo.auraPrefab, Aura("MagnetAura", 4f));
 			GameObject speedUp = Aura("SpeedUpAura", 1.5f);
