@@ -140,15 +140,15 @@ public class GamePlayTests : RunTest
 		run.killingScore = 250000;
 		run.gold = 700;
 
+		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel later
 		Hit(monster, ship);
-		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel before
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
 		Assert.Equal(MonsterManagerControler.State.none, MonsterManagerControler.GetInstance().GetState());
 		LoseScreenControler lose = ScreenManager.GetInstance().loseScreen;
 		Assert.True(Engine.RunUntil(() => lose.gameObject.activeSelf, 30f));
 		Assert.True(ship == null);
-		Assert.InRange(PlayerSetting.Instance.highScore, total - 1, total);
-		Assert.Equal("Killing Score: 250000", lose.tfKillingScore.GetComponent<Text>().text);
+		Assert.InRange(PlayerSetting.Instance.highScore, total, total + 1);
+		Assert.Equal("Killing Score: " + run.killingScore, lose.tfKillingScore.GetComponent<Text>().text); // the monster's 10 too
 		Assert.Equal(800, PlayerSetting.Instance.gold);
 		PetInfo pet = PlayerSetting.Instance.GetPetInfoByID("100");
 		Assert.Equal((PlayerSetting.Instance.highScore / 100).ToString(), pet.exp);

@@ -24,7 +24,8 @@ public class GunTests : RunTest
 		Assert.True(Engine.RunUntil(() => { if (bullet.transform.position.y < top) return true; top = bullet.transform.position.y; return false; }, 2f));
 		Assert.True(top > 12f);
 
-		ship.isImmortal = true; // out of harm's way meanwhile
+		ship.isImmortal = true; // meanwhile out of harm's way, with no wave to drop items
+		MonsterManagerControler.GetInstance().StopCreateWave();
 		ship.UsingDoubleBulletItem();
 		Engine.RunSeconds(0.25f);
 		BulletControler[] pair = Bullets().Take(2).ToArray();

@@ -54,6 +54,7 @@ namespace UnityEngine
 			deltaTime = 0f;
 			fixedSteps = 0;
 			frames = 0;
+			Random.rng = new System.Random(0);
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			sceneName = pendingScene = null;
