@@ -1,7 +1,8 @@
 // Stand-in for the pet prefabs that the data asset "ListPet" holds (Unity prefabs, not in the repository): each pet
 // Pet000-040 as its controller reads it: its guns under "Guns", firing as the pet's details (GameInformationManager)
 // say, a missile launcher under "MissileLaunchers" for a rare or legendary pet, its bonus to the ship at each of its
-// ten levels, the item launcher of the "throw items" skill, and what the support pets 029 and 032-036 hold.
+// levels (ten from experience, more from fusing), the item launcher of the "throw items" skill, and what the support
+// pets 029 and 032-036 hold.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,8 @@ namespace Player
 {
 	public static class PetPrefabs
 	{
+		const int levels = 20; // a pet's values for each level: experience takes it to 10, fusing further
+
 		public static PetControler Pet(NameOfPet name)
 		{
 			PetDetail detail = GameInformationManager.Instance.GetPetDetailWithId(name);
@@ -29,7 +32,7 @@ namespace Player
 			pet.nameOfPet = name;
 			pet.type = detail.type;
 			// each level: 2% more damage to the ship's bullets (4% rare, 6% legendary), 1% more gold for each rank
-			pet.bonusToPc = Enumerable.Range(1, 10).Select(level => new PetBonusToPc { damageBonus = 2f * level * (rank + 1), goldBonus = level * rank }).ToArray();
+			pet.bonusToPc = Enumerable.Range(1, levels).Select(level => new PetBonusToPc { damageBonus = 2f * level * (rank + 1), goldBonus = level * rank }).ToArray();
 			pet.itemLauncherPrefab = Scenes.Set(pet.itemLauncherPrefab, Shared("Prefabs/Pets/ItemLauncher", launcher => {
 				ItemLauncherController items = launcher.AddComponent<ItemLauncherController>();
 				items.itemTypeDrop = Drops();
@@ -49,7 +52,7 @@ namespace Player
 
 		static List<float> PerLevel(Func<int, float> value)
 		{
-			return Enumerable.Range(1, 10).Select(value).ToList();
+			return Enumerable.Range(1, levels).Select(value).ToList();
 		}
 
 		// The elements of the bullets: one gun for each (the two-element pets have two guns).
@@ -76,7 +79,7 @@ namespace Player
 				go.AddComponent<FindTargetController>().targetType = FindTargetController.TargetType.enemy;
 			GunControler gun = shot == BulletShotType.laser ? go.AddComponent<GunLaserController>()
 				: shot == BulletShotType.pursue ? (GunControler)go.AddComponent<GunPursueControler>() : go.AddComponent<GunNormalControler>();
-			gun.bulletType = BulletTypes(Bullet(bullet, "BulletOfPet"), 10, level => 5f * level * (rank + 1));
+			gun.bulletType = BulletTypes(Bullet(bullet, "BulletOfPet"), levels, level => 5f * level * (rank + 1));
 			foreach (BulletType type in gun.bulletType)
 				type.speedOfLazerStrike = 0.6f; // a laser's strikes
 			BulletInfo info = Resources.Load<BulletInfo>(bullet);
@@ -114,7 +117,7 @@ namespace Player
 				rada.AddComponent<Collider2D>().radius = 6f;
 				rada.AddComponent<RadaControler>();
 			});
-			launcher.missileType = Enumerable.Range(1, 10).Select(level => new MissileType { missileImage = missile, damage = 10f * level * rank }).ToArray();
+			launcher.missileType = Enumerable.Range(1, levels).Select(level => new MissileType { missileImage = missile, damage = 10f * level * rank }).ToArray();
 			launcher.poolNameOfMissile = "Bullets";
 			launcher.listTagOfTarget = new[] { "Enemy" };
 			launcher.speedOfMissile = 8f;
