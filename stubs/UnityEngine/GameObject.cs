@@ -153,9 +153,15 @@ namespace UnityEngine
 		// Calls the method (public or private, no parameters) on every script of the object, if it is active.
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
+			Send(methodName, null);
+		}
+
+		// The same with an argument, if one is given (the physics' trigger messages pass the other collider).
+		internal void Send(string methodName, object arg)
+		{
 			if (live)
 				foreach (Component c in components.ToArray())
-					if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, methodName);
+					if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, methodName, arg);
 		}
 
 		// SendMessage to the object and every object below it (the PoolManager plug-in broadcasts its messages).

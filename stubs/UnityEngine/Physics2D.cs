@@ -46,15 +46,8 @@ namespace UnityEngine
 		{
 			GameObject go = to.gameObject;
 			Rigidbody2D body = go.GetComponentInParent<Rigidbody2D>();
-			Send(go, other, message);
-			if (body != null && body.gameObject != go) Send(body.gameObject, other, message);
-		}
-
-		static void Send(GameObject go, Collider2D other, string message)
-		{
-			if (go.live)
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour) Engine.Send((MonoBehaviour)c, message, other);
+			go.Send(message, other);
+			if (body != null && body.gameObject != go) body.gameObject.Send(message, other);
 		}
 	}
 }
