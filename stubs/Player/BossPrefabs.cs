@@ -7,21 +7,19 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using static Player.GamePlayScene;
 using Object = UnityEngine.Object;
 
 namespace Player
 {
 	public static class BossPrefabs
 	{
-		// What the bosses and their companions share: their bullet, hp bar, effects (which end by themselves), the mini monster.
-		static GameObject bullet, hpBar, effect, miniMonster;
+		// What the bosses and their companions share: their bullet and the mini monster.
+		static GameObject bullet, miniMonster;
 
 		public static void Build(BossManagerControler bosses)
 		{
-			bullet = Bullet("Prefabs/Bullets/BossBullet").gameObject;
-			hpBar = HpBar();
-			effect = Prefab("Prefabs/Effects/BossEffect");
-			effect.AddComponent<EffectControler>().autoDestroy = true;
+			bullet = Bullet("Prefabs/Bullets/BossBullet", "BulletOfEnemy");
 			miniMonster = MiniMonster();
 			bosses.bossPrefabs = new[] { Boss00(), Boss01(), Boss02(), Boss03(), Boss04(), Boss05(), Boss06(), Boss07() };
 			// the waves that hold a boss hold only their leader (not placeholders: the monsters a boss summons find no
@@ -35,7 +33,7 @@ namespace Player
 			// the boss result: a mark for each rating, best first (BossResultController.DoShowRank shows one)
 			Transform ranks = Prefab("Prefabs/BossResult/PanelBossResult").AddComponent<BossResultController>().GroupRanks;
 			foreach (string rank in new[] { "SSS", "SS", "S", "A", "B", "C" })
-				Child(rank, ranks, 0f, 0f, false);
+				Part(rank, ranks);
 		}
 
 		// Boss00: shoots from its left and right hands in turn, three rounds from its middle, summons mini monsters.
@@ -65,7 +63,7 @@ namespace Player
 			boss.gunSpreadOnRightControler = Spread(Gun<GunSpreadControler>(boss.gunSpreadOnRightControler, 1.5f, -1f, 1, 3), 15f);
 			boss.gunNormalOnLeftController = Gun<GunNormalControler>(boss.gunNormalOnLeftController, -1f, -1.2f, 4, 1);
 			boss.gunNormalOnRightController = Gun<GunNormalControler>(boss.gunNormalOnRightController, 1f, -1.2f, 4, 1);
-			boss.energyAura = Scenes.Set(boss.energyAura, effect);
+			boss.energyAura = Scenes.Set(boss.energyAura, Effect());
 			boss.phamViNo = new Vector2(3f, 2f);
 			Events(Link(boss.animController, boss), "AtkLeft=ShotOnLeft", "AtkRight=ShotOnRight", "Atk2Arm=ShotOn2Arm", "ChargeAndFire=GetEnergy,ShotSpreadAll");
 			Plan(boss.attackController, boss, 2f, Boss01AttackController.State.intro, Boss01AttackController.State.shotSpreadOnLeft,
@@ -81,7 +79,7 @@ namespace Player
 		static GameObject Boss02()
 		{
 			Boss02Controller boss = Boss<Boss02Controller>(2, 3000, 4f);
-			GameObject laser = Bullet("Prefabs/Bullets/BossLaser").gameObject;
+			GameObject laser = Bullet("Prefabs/Bullets/BossLaser", "BulletOfEnemy");
 			laser.AddComponent<LaserBulletController>(); // a beam from the gun to the ship, its body on the ship
 			boss.gunLaserController = Gun<GunLaserController>(boss.gunLaserController, 0f, -1f, 1, 1, laser);
 			boss.gunLaserController.gameObject.AddComponent<FindTargetController>(); // finds the ship
@@ -112,7 +110,7 @@ namespace Player
 		static GameObject Boss04()
 		{
 			Boss04Controller boss = Boss<Boss04Controller>(4, 1000, 6f);
-			boss.effClone = Scenes.Set(boss.effClone, effect);
+			boss.effClone = Scenes.Set(boss.effClone, Effect());
 			Plan(boss.gameObject.AddComponent<Boss04AttackController>(), boss, 0.5f, Boss04AttackController.State.intro, Boss04AttackController.State.move);
 			return boss.gameObject;
 		}
@@ -210,8 +208,8 @@ namespace Player
 		{
 			BombController bomb = Prefab("Prefabs/Bosses/Bomb").AddComponent<BombController>();
 			bomb.gunSpreadController = Spread(Gun<GunSpreadControler>(bomb.gunSpreadController, 0f, 0f, 1, 8), 45f);
-			bomb.hpBarPrefab = Scenes.Set(bomb.hpBarPrefab, hpBar);
-			bomb.effDie = Scenes.Set(bomb.effDie, effect);
+			bomb.hpBarPrefab = Scenes.Set(bomb.hpBarPrefab, HpBar());
+			bomb.effDie = Scenes.Set(bomb.effDie, Effect());
 			return bomb.gameObject;
 		}
 
@@ -243,7 +241,9 @@ namespace Player
 		{
 			for (int i = -1; i <= 1; i++)
 			{
-				MonsterPlaceHolder place = Child("Place" + (i + 2), pattern.transform, 2f * i, -1f + Math.Abs(i) * 0.5f, false).AddComponent<MonsterPlaceHolder>();
+				GameObject go = Part("Place" + (i + 2), pattern.transform);
+				go.transform.localPosition = new Vector3(2f * i, -1f + Math.Abs(i) * 0.5f, 0f);
+				MonsterPlaceHolder place = go.AddComponent<MonsterPlaceHolder>();
 				place.monsterPrefab = miniMonster;
 				place.hp = 30f;
 				place.scoreBonus = 10;
@@ -266,9 +266,9 @@ namespace Player
 		// pets aim at it), whose script passes the bullets that touch it on to the enemy.
 		static void Enemy(EnemyControler enemy, float radius, string checkCollider)
 		{
-			enemy.hpBarPrefab = Scenes.Set(enemy.hpBarPrefab, hpBar);
-			enemy.effDie = Scenes.Set(enemy.effDie, effect);
-			GameObject check = Child("CheckCollider", enemy.transform, 0f, 0f, false);
+			enemy.hpBarPrefab = Scenes.Set(enemy.hpBarPrefab, HpBar());
+			enemy.effDie = Scenes.Set(enemy.effDie, Effect());
+			GameObject check = Part("CheckCollider", enemy.transform);
 			check.tag = "Enemy";
 			check.AddComponent<Collider2D>().radius = radius;
 			Link(check.AddComponent(typeof(BossControler).Assembly.GetType(checkCollider)), enemy);
@@ -278,11 +278,12 @@ namespace Player
 		// given), numBullets at a time, shots times an attack (then it stops and the attack goes on).
 		static T Gun<T>(GunControler blank, float x, float y, int shots, int numBullets, GameObject shot = null) where T : GunControler
 		{
-			GameObject go = Child(blank.name, blank.transform.parent, x, y, true);
+			GameObject go = Make(blank.name, blank.transform.parent);
+			go.transform.localPosition = new Vector3(x, y, 0f);
 			go.transform.localRotation = Quaternion.Euler(0f, 0f, 180f);
 			T gun = go.AddComponent<T>();
 			gun.bulletType = new[] { new BulletType { damage = 1f, speedOfLazerStrike = 0.5f, bulletElementSprite = new ElementSprite { normal = shot ?? bullet } } };
-			gun.effShot = Scenes.Set(gun.effShot, effect);
+			gun.effShot = Scenes.Set(gun.effShot, Effect());
 			gun.speedOfBullet = 6f;
 			gun.timeDelayToShot = 0.3f;
 			gun.rangeShot = 25f;
@@ -322,25 +323,6 @@ namespace Player
 			gun.randomDegree = new RandomValue { min = 150f, max = 210f };
 			gun.randomSpeed = new RandomValue { min = 3f, max = 6f };
 			return gun;
-		}
-
-		// An enemy's bullet: its body tagged BulletOfEnemy (the ship's check collider is hit by it), with a collider.
-		static BulletControler Bullet(string path)
-		{
-			BulletControler shot = Prefab(path).AddComponent<BulletControler>();
-			shot.body.tag = "BulletOfEnemy";
-			shot.body.AddComponent<Collider2D>();
-			return shot;
-		}
-
-		// The hp bar: its left end, middle (scaled with the hp) and right end (HealthBarController takes them by index).
-		static GameObject HpBar()
-		{
-			GameObject bar = Prefab("Prefabs/Bosses/HpBar");
-			bar.AddComponent<HealthBarController>();
-			foreach (string part in new[] { "Left", "Center", "Right" })
-				Child(part, bar.transform, 0f, 0f, true).AddComponent<SpriteRenderer>();
-			return bar;
 		}
 
 		// The events that the clips of the animator's triggers call on the animator's object: "Trigger" (a method of
@@ -383,25 +365,6 @@ namespace Player
 					field.SetValue(part, owner);
 				}
 			return part;
-		}
-
-		// A part of a prefab under the parent (a placeholder where the game's fields need filling).
-		static GameObject Child(string name, Transform parent, float x, float y, bool placeholder)
-		{
-			GameObject go = new GameObject(name);
-			go.isPlaceholder = placeholder;
-			go.transform.SetParent(parent, false);
-			go.transform.localPosition = new Vector3(x, y, 0f);
-			return go;
-		}
-
-		// A prefab built in code (an asset, outside the scene), a placeholder unless said: add its components after this call.
-		static GameObject Prefab(string path, bool placeholder = true)
-		{
-			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-			go.isPlaceholder = placeholder;
-			Resources.Add(path, go);
-			return go;
 		}
 	}
 }

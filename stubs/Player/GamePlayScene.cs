@@ -274,6 +274,17 @@ namespace Player
 			return Shared("Prefabs/Effects/Effect", go => go.AddComponent<EffectControler>().autoDestroy = true);
 		}
 
+		// The hp bar of a monster or a boss: its left end, its middle (scaled to the hp left) and its right end
+		// (HealthBarController takes them by index).
+		internal static GameObject HpBar()
+		{
+			return Shared("Prefabs/HpBar", go => {
+				foreach (string part in new[] { "Left", "Center", "Right" })
+					Make(part, go.transform).AddComponent<SpriteRenderer>();
+				go.AddComponent<HealthBarController>();
+			});
+		}
+
 		// An explosion: its body (tagged Explosion) hurts and slows what it touches while it drifts down with the wave.
 		internal static GameObject Explosion(string path, float radius, float damage, float slowRatio)
 		{
@@ -345,10 +356,11 @@ namespace Player
 			return go;
 		}
 
-		// A prefab built in code (an asset, outside the scene), as a placeholder: add its components after this call.
-		internal static GameObject Prefab(string path)
+		// A prefab built in code (an asset, outside the scene), a placeholder unless said: add its components after this call.
+		internal static GameObject Prefab(string path, bool placeholder = true)
 		{
 			GameObject go = Make(path.Substring(path.LastIndexOf('/') + 1), null);
+			go.isPlaceholder = placeholder;
 			Resources.Add(path, go);
 			return go;
 		}

@@ -50,16 +50,6 @@ namespace Player
 			return monster;
 		}
 
-		// The hp bar: its left end, its middle (scaled to the hp left) and its right end.
-		static GameObject HpBar()
-		{
-			return Shared("Prefabs/HpBar", go => {
-				foreach (string part in new[] { "Left", "Center", "Right" })
-					Make(part, go.transform).AddComponent<SpriteRenderer>();
-				go.AddComponent<HealthBarController>();
-			});
-		}
-
 		// A row of five that gives the whole-row bonus when all five are killed.
 		static GameObject Row()
 		{
