@@ -29,8 +29,8 @@ public class PetTests : RunTest
 		Assert.Equal(0.02, game.collectionInfo.percentGoldBonus, 3);
 	}
 
-	// The support drones: Iris (level 4) makes the ship's magnet (8 s, 10 s more from its Magnet Booster) last 2 s more; Prioria's shield takes a hit for
-	// the ship, which then can't be hurt for a while.
+	// The support drones: Iris (level 4) makes the ship's magnet (8 s, 10 s more from its Magnet Booster) last 2 s
+	// more; Prioria's shield takes a hit for the ship, which then can't be hurt for a while.
 	[Fact]
 	public void SupportDronesLengthenItemsAndShieldTheShip()
 	{
