@@ -61,6 +61,64 @@ public class HomeTests : GameTest
 		Assert.False(NoticeBadgeController.IsShowingBadgeForPanel(achievementButton)); // PanelDidAppear again
 	}
 
+	// The ships: from Home's Ships button, a ship too dear asks for diamonds and changes nothing; one bought costs its
+	// diamonds, shows owned, then in use; Start flies it.
+	[Fact]
+	public void ShipsAreBoughtWithDiamondsAndPutInUse()
+	{
+		PlayerSetting.Instance.diamond = 50;
+		LoadHome();
+		LeaderboardController leaderboard = Object.FindObjectOfType<LeaderboardController>();
+		leaderboard.OnClickButtonStart();
+		HomePanelController home = (HomePanelController)leaderboard.homePanel;
+		home.OnButtonShipsClicked();
+		ShipPanelController ships = (ShipPanelController)home.shipPanel;
+		Assert.Equal("60", ships.txtPrices[3].text);
+
+		ships.OnButtonBuyClickedAtIndex(3);
+		Assert.Equal("Not Enough Diamond", AlertPanel.instance.txtTitle.text);
+		Assert.Equal(50, PlayerSetting.Instance.diamond);
+		Assert.Single(PlayerSetting.Instance.pcInfos);
+
+		ships.OnButtonBuyClickedAtIndex(1);
+		Assert.Equal(10, PlayerSetting.Instance.diamond);
+		Assert.Equal("10", HomeScreenController.Instance.txtCrystal.text);
+		Assert.Equal("Owned", ships.txtPrices[1].text);
+		ships.OnButtonUseClickedAtIndex(1);
+		Assert.Equal("In Use", ships.txtPrices[1].text);
+		Assert.Equal("Owned", ships.txtPrices[0].text);
+		ships.OnButtonBackClicked();
+		Assert.True(home.gameObject.activeInHierarchy);
+
+		home.OnButtonStartClicked();
+		Assert.True(Engine.RunUntil(() => PcPlayerManager.GetInstance() != null && PcPlayerManager.GetInstance().GetControlerOfPlayer() is PcPlayer01Controller, 5f));
+	}
+
+	// The settings, from the leaderboard's button: they show the sound as it was left, switch sound and music and set
+	// the sensitivity; Back goes to the leaderboard.
+	[Fact]
+	public void SettingsSwitchSoundAndMusicAndGoBack()
+	{
+		AudioManager.IsEnableSound = false;
+		LoadHome();
+		LeaderboardController leaderboard = Object.FindObjectOfType<LeaderboardController>();
+		leaderboard.OnClickButtonSettings();
+		PauseController settings = leaderboard.settingPanel.GetComponent<PauseController>();
+		Assert.True(settings.PanelButtonSound.GetChild(1).gameObject.activeSelf); // the "off" face
+
+		settings.OnClickButtonSoundOff();
+		settings.OnClickButtonMusicOn();
+		settings.OnClickToggle3(true);
+		Assert.True(AudioManager.IsEnableSound);
+		Assert.False(AudioManager.IsEnableMusic);
+		Assert.True(settings.PanelButtonMusic.GetChild(1).gameObject.activeSelf);
+		Assert.Equal(3f, PlayerSetting.Instance.sensitive);
+
+		((SettingPanelController)leaderboard.settingPanel).OnButtonBackClicked();
+		Assert.True(leaderboard.gameObject.activeInHierarchy);
+		Assert.False(settings.gameObject.activeInHierarchy);
+	}
+
 	// The name panel's field, as the player types into it, keeps 25 letters.
 	[Fact]
 	public void TypedNameIsCutTo25Letters()

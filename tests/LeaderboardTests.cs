@@ -83,17 +83,17 @@ public class LeaderboardTests : GameTest
 		Assert.Equal(new[] { "1. Pilot 1 5000 Pts" }, Rows());
 	}
 
-	// Job 6: the weekly list shows a few rows at a time; it is scrolled to the player's own row.
+	// Job 6: the weekly list shows a few rows at a time; it is scrolled to the player's own row, the last of twelve.
 	[Fact]
 	public void WeeklyBoardScrollsToThePlayersRow()
 	{
-		foreach (int score in new[] { 900, 800, 700, 500, 400 })
+		for (int score = 1100; score > 0; score -= 100)
 			Rival("rival" + score, score);
 		LogInToHome();
-		SubmitMyScore(600);
+		SubmitMyScore(50);
 		Application.LoadLevel("Home");
-		Assert.True(Engine.RunUntil(() => Rows().Contains("4. Pilot 6 600 Pts"), 30f));
-		Assert.DoesNotContain("1. Pilot 1 900 Pts", Rows());
+		Assert.True(Engine.RunUntil(() => Rows().Contains("12. Pilot 12 50 Pts"), 30f));
+		Assert.DoesNotContain("1. Pilot 1 1100 Pts", Rows());
 	}
 
 	// Job 7: in a new week, last week's result shows the player's prize; claiming adds it.

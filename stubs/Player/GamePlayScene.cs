@@ -153,13 +153,7 @@ namespace Player
 			Make("SlotLeft", slots).transform.localPosition = new Vector3(-1.5f, -0.5f, 0f);
 			Make("SlotRight", slots).transform.localPosition = new Vector3(1.5f, -0.5f, 0f);
 
-			GunNormalControler gun = ship.gun.AddComponent<GunNormalControler>();
-			gun.bulletType = BulletTypes(Bullet("Bullet", "BulletOfPlayer"), 50, level => 10f * level);
-			gun.speedOfBullet = 20f;
-			gun.timeDelayToShot = 0.2f;
-			gun.rangeShot = 20f;
-			gun.numBulletPerShot = 1;
-			gun.effShot = Scenes.Set(gun.effShot, Effect());
+			GunNormalControler gun = PlayerGun(ship.gun);
 			// the power shot's bullet: twice as big and twice as fast, with the damage of the bullet's level
 			gun.superBullet = new SuperBulletInfo { sprite = Bullet("SuperBullet", "BulletOfPlayer"), speedOfBullet = 40f, timeDelayToShot = 0.1f, sizeOfBulletIncrease = 1f };
 
@@ -185,7 +179,56 @@ namespace Player
 			ship.effect.effHitPrefab = Scenes.Set(ship.effect.effHitPrefab, Effect());
 			ship.effect.effDiePrefab = Scenes.Set(ship.effect.effDiePrefab, Effect());
 			ship.effect.effBreakShieldPrefab = Scenes.Set(ship.effect.effBreakShieldPrefab, Effect());
+			if (ship is PcPlayer02Controller) Pc02((PcPlayer02Controller)ship);
+			if (ship is PcPlayer06Controller) Pc06((PcPlayer06Controller)ship);
 			return ship;
+		}
+
+		// The ship's gun: a bullet for each upgrade level (10 damage a level), five shots a second.
+		static GunNormalControler PlayerGun(GameObject go)
+		{
+			GunNormalControler gun = go.AddComponent<GunNormalControler>();
+			gun.bulletType = BulletTypes(Bullet("Bullet", "BulletOfPlayer"), 50, level => 10f * level);
+			gun.speedOfBullet = 20f;
+			gun.timeDelayToShot = 0.2f;
+			gun.rangeShot = 20f;
+			gun.numBulletPerShot = 1;
+			gun.effShot = Scenes.Set(gun.effShot, Effect());
+			return gun;
+		}
+
+		// PcPlayer02 revives once, in a blast that hurts what it touches; its own magnet draws items in all the time.
+		static void Pc02(PcPlayer02Controller ship)
+		{
+			ship.explosionRevivePrefab = Scenes.Set(ship.explosionRevivePrefab, Explosion("Prefabs/Explosions/ReviveExplosion", 4f, 50f, 0f));
+			ship.permanentMagnet.tag = "MagnetAura";
+			ship.permanentMagnet.AddComponent<Collider2D>().radius = 2.5f;
+		}
+
+		// PcPlayer06 summons an elemental spirit every 3 s (one of each element, firing the ship's gun in its element) to
+		// a free place above the ship; the special summon brings all four to their own places.
+		static void Pc06(PcPlayer06Controller ship)
+		{
+			ship.timeDelayToSummon = 3f;
+			BulletInfo.Element[] elements = { BulletInfo.Element.fire, BulletInfo.Element.ice, BulletInfo.Element.lightning, BulletInfo.Element.dark };
+			ship.elementalSpiritPrefabs = elements.Select(element => Shared("Prefabs/Spirits/Spirit" + element, go => {
+				ElementalSpiritController spirit = go.AddComponent<ElementalSpiritController>();
+				spirit.effDissappear = Scenes.Set(spirit.effDissappear, Effect());
+				GunNormalControler gun = PlayerGun(Make("Gun", go.transform));
+				gun.elementOfBullet = element;
+				spirit.guncontroler.Add(gun);
+			})).ToList();
+			ship.partternOfSpirit = Scenes.Set(ship.partternOfSpirit, Places("Pattern", ship.transform, new[] { -4f, -2f, 0f, 2f, 4f }, 3f));
+			ship.partternSpecialOfSpirit = Scenes.Set(ship.partternSpecialOfSpirit, Places("PatternSpecial", ship.transform, new[] { -3f, -1f, 1f, 3f }, 4f));
+		}
+
+		// A row of places, that high above the ship.
+		static GameObject Places(string name, Transform ship, float[] xs, float y)
+		{
+			GameObject places = Part(name, ship);
+			foreach (float x in xs)
+				Part("Place", places.transform).transform.localPosition = new Vector3(x, y, 0f);
+			return places;
 		}
 
 		// An aura of the ship: its collider, tagged so that what it touches knows it.

@@ -43,6 +43,7 @@ namespace Player
 			homePanel.btnPowerUps = Children<Button>(homePanel.transform, "ButtonPowerUp", 8);
 			homePanel.txtPowerUpQuantities = Children<Text>(homePanel.transform, "TextPowerUpQuantity", 8);
 			homePanel.dronesPanelPrefab = Set(homePanel.dronesPanelPrefab, DronePanel().gameObject);
+			homePanel.shipPanelPrefab = Set(homePanel.shipPanelPrefab, ShipPanel().gameObject);
 			AbilitiesUpgradeController abilityPanel = Prefab<AbilitiesUpgradeController>("Scenes/PanelAbilities");
 			abilityPanel.rowControllers = Children<AbilitiesUpgradeRowController>(abilityPanel.transform, "Row", 5).ToList();
 			foreach (AbilitiesUpgradeRowController row in abilityPanel.rowControllers)
@@ -57,16 +58,17 @@ namespace Player
 
 			content.rootPanelController = Set(content.rootPanelController, leaderboard);
 			// each list of rows lies inside its leaderboard's area, shown or hidden with it; the panel scrolls the list's
-			// own ScrollRect, measuring its content, to the player's row
+			// own ScrollRect, 700 of the screen's 1280 high, to the player's row
 			leaderboard.scrollRectOptimizer.transform.SetParent(leaderboard.rectWeeklyLeaderboard, false);
 			leaderboard.scrollRect = Set(leaderboard.scrollRect, leaderboard.scrollRectOptimizer.GetComponent<ScrollRect>());
-			leaderboard.panelScrollTransform = Set(leaderboard.panelScrollTransform, leaderboard.scrollRect.content);
+			leaderboard.panelScrollTransform = Set(leaderboard.panelScrollTransform, ListArea(leaderboard.scrollRect));
 			leaderboard.friendsLeaderboardscrollRectOptimizer.transform.SetParent(leaderboard.rectFriendsLeaderboard, false);
 			leaderboard.friendsLeaderboardScrollRect = Set(leaderboard.friendsLeaderboardScrollRect, leaderboard.friendsLeaderboardscrollRectOptimizer.GetComponent<ScrollRect>());
-			leaderboard.panelScrollTransformFriendsLeaderboard = Set(leaderboard.panelScrollTransformFriendsLeaderboard, leaderboard.friendsLeaderboardScrollRect.content);
+			leaderboard.panelScrollTransformFriendsLeaderboard = Set(leaderboard.panelScrollTransformFriendsLeaderboard, ListArea(leaderboard.friendsLeaderboardScrollRect));
 			leaderboard.topLeaderboardScrollRectOptimizer.transform.SetParent(leaderboard.rectTopLeaderboard, false);
 			leaderboard.topLeaderboardScrollRect = Set(leaderboard.topLeaderboardScrollRect, leaderboard.topLeaderboardScrollRectOptimizer.GetComponent<ScrollRect>());
-			leaderboard.panelScrollTransformTopLeaderboard = Set(leaderboard.panelScrollTransformTopLeaderboard, leaderboard.topLeaderboardScrollRect.content);
+			leaderboard.panelScrollTransformTopLeaderboard = Set(leaderboard.panelScrollTransformTopLeaderboard, ListArea(leaderboard.topLeaderboardScrollRect));
+			leaderboard.settingPanelPrefab = Set(leaderboard.settingPanelPrefab, SettingPanel().gameObject);
 			leaderboard.homePanelPrefab = Set(leaderboard.homePanelPrefab, homePanel.gameObject);
 			leaderboard.achievementListPanelPrefab = Set(leaderboard.achievementListPanelPrefab, achievementListPanel);
 			leaderboard.dailyRewardPanelPrefab = Set(leaderboard.dailyRewardPanelPrefab, DailyRewardPanel().gameObject);
@@ -76,6 +78,42 @@ namespace Player
 			home.diamondBuyPanel = Set(home.diamondBuyPanel, diamondPanel);
 			home.achievementListPanelPrefab = Set(home.achievementListPanelPrefab, achievementListPanel);
 			canvas.SetActive(true);
+		}
+
+		// A list's visible part: its ScrollRect's own area.
+		static RectTransform ListArea(ScrollRect list)
+		{
+			RectTransform area = (RectTransform)list.transform;
+			area.sizeDelta = new Vector2(720f, 700f);
+			return area;
+		}
+
+		// The ship hangar: for each ship of the game's details, its name, description, bonus and price, its Buy and Use
+		// buttons.
+		static ShipPanelController ShipPanel()
+		{
+			ShipPanelController ships = Prefab<ShipPanelController>("Scenes/PanelShips");
+			int count = GameInformationManager.Instance.pcDetails.Count;
+			ships.txtNames = Children<Text>(ships.transform, "TextName", count);
+			ships.txtDescriptions = Children<Text>(ships.transform, "TextDescription", count);
+			ships.txtBonuses = Children<Text>(ships.transform, "TextBonus", count);
+			ships.txtPrices = Children<Text>(ships.transform, "TextPrice", count);
+			ships.btnBuys = Children<Button>(ships.transform, "ButtonBuy", count);
+			ships.btnUses = Children<Button>(ships.transform, "ButtonUse", count);
+			return ships;
+		}
+
+		// The settings: PauseController's sound and music buttons (each showing "on" or "off") and sensitivity.
+		static SettingPanelController SettingPanel()
+		{
+			SettingPanelController settings = Prefab<SettingPanelController>("Scenes/PanelSettings");
+			PauseController pause = settings.GetComponent<PauseController>();
+			foreach (Transform buttons in new[] { pause.PanelButtonSound, pause.PanelButtonMusic })
+			{
+				Make("ButtonOn", buttons);
+				Make("ButtonOff", buttons);
+			}
+			return settings;
 		}
 
 		// The daily reward panel holds a week of rewards, each with its Get button and its done mark.

@@ -77,7 +77,7 @@ namespace Player
 		public static void Click(string typeAndMethod, string[] args)
 		{
 			string[] parts = typeAndMethod.Split('.');
-			MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled);
+			Behaviour target = Object.FindObjectsOfType<Behaviour>().FirstOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b));
 			if (target == null) throw new Exception("no active " + parts[0] + " in the scene");
 			MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
 			if (method == null) throw new Exception(parts[0] + " has no public method " + parts[1] + " taking " + args.Length + " argument(s)");
@@ -86,7 +86,7 @@ namespace Player
 			Call(target, method, values);
 		}
 
-		static void Call(MonoBehaviour target, MethodInfo method, object[] values)
+		static void Call(Behaviour target, MethodInfo method, object[] values)
 		{
 			try
 			{
@@ -117,12 +117,19 @@ namespace Player
 					Call(field.eventTarget, field.eventTarget.GetType().GetMethod(handler), new object[] { field.text });
 		}
 
+		// On the screen unless an animator's Hide clip has taken it, or a parent, out of view.
+		static bool Visible(Component c)
+		{
+			return !c.GetComponentsInParent<Animator>(true).Any(a => a.hidden);
+		}
+
 		// The screen: the active UI texts with their object names.
 		public static void Show()
 		{
 			Console.WriteLine("---- screen ----");
 			foreach (Text text in Object.FindObjectsOfType<Text>())
-				Console.WriteLine(text.name + ": " + text.text);
+				if (Visible(text))
+					Console.WriteLine(text.name + ": " + text.text);
 			Console.WriteLine("----------------");
 		}
 	}

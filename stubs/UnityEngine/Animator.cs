@@ -38,6 +38,9 @@ namespace UnityEngine
 		public void Play(string stateName) { }
 		public void Update(float deltaTime) { }
 
+		// Stand-in member for the Player's screen: a "Hide" clip has taken the animator's object out of view.
+		public bool hidden { get { return Reached("Hide"); } }
+
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(this); }
 
 		internal bool Reached(string stateName)

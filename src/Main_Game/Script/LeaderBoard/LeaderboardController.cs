@@ -454,7 +454,7 @@ public class LeaderboardController : PanelController
 		float heightItem = scrollRectOptimizer.height;
 		float numberItemOnScreen = panelScrollTransform.GetHeight() / heightItem;
 
-		float totalOffset = numberItemOnScreen * leaderboard.listCharacters.Count / 2;
+		float totalOffset = numberItemOnScreen / 2;
 		float relativeIndex = playerIndex - totalOffset;
 		float totalHeightScroll = scrollRectOptimizer.listSize - totalOffset * 2;
 		float relatPos = 1 - relativeIndex / totalHeightScroll;
@@ -565,7 +565,7 @@ public class LeaderboardController : PanelController
         float heightItem = friendsLeaderboardscrollRectOptimizer.height;
         float numberItemOnScreen = panelScrollTransformFriendsLeaderboard.GetHeight() / heightItem;
 
-        float totalOffset = numberItemOnScreen * friendLeaderboard.listCharacters.Count / 2;
+        float totalOffset = numberItemOnScreen / 2;
         float relativeIndex = playerIndex - totalOffset;
         float totalHeightScroll = friendsLeaderboardscrollRectOptimizer.listSize - totalOffset * 2;
         float relatPos = 1 - relativeIndex / totalHeightScroll;
@@ -607,7 +607,7 @@ public class LeaderboardController : PanelController
         float heightItem = topLeaderboardScrollRectOptimizer.height;
         float numberItemOnScreen = panelScrollTransformTopLeaderboard.GetHeight() / heightItem;
 
-        float totalOffset = numberItemOnScreen * topLeaderBoard.listCharacters.Count / 2;
+        float totalOffset = numberItemOnScreen / 2;
         float relativeIndex = playerIndex - totalOffset;
         float totalHeightScroll = topLeaderboardScrollRectOptimizer.listSize - totalOffset * 2;
         float relatPos = 1 - relativeIndex / totalHeightScroll;
