@@ -110,8 +110,9 @@ namespace Player
 			PauseController pause = settings.GetComponent<PauseController>();
 			foreach (Transform buttons in new[] { pause.PanelButtonSound, pause.PanelButtonMusic })
 			{
-				Make("ButtonOn", buttons);
-				Make("ButtonOff", buttons);
+				string name = buttons == pause.PanelButtonSound ? "Sound" : "Music";
+				Make("ButtonOn", buttons).AddComponent<Text>().text = name + " on";
+				Make("ButtonOff", buttons).AddComponent<Text>().text = name + " off";
 			}
 			return settings;
 		}

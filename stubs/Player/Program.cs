@@ -73,11 +73,12 @@ namespace Player
 			}
 		}
 
-		// As a Button's OnClick would: the public method on the scene's active component of that type.
+		// As a Button's OnClick would: the public method on the scene's active component of that type that is on the screen
+		// (of several, the newest: the one on top).
 		public static void Click(string typeAndMethod, string[] args)
 		{
 			string[] parts = typeAndMethod.Split('.');
-			Behaviour target = Object.FindObjectsOfType<Behaviour>().FirstOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b));
+			Behaviour target = Object.FindObjectsOfType<Behaviour>().LastOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b));
 			if (target == null) throw new Exception("no active " + parts[0] + " in the scene");
 			MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
 			if (method == null) throw new Exception(parts[0] + " has no public method " + parts[1] + " taking " + args.Length + " argument(s)");
@@ -117,13 +118,15 @@ namespace Player
 					Call(field.eventTarget, field.eventTarget.GetType().GetMethod(handler), new object[] { field.text });
 		}
 
-		// On the screen unless an animator's Hide clip has taken it, or a parent, out of view.
+		// On the screen unless the Hide clip of an animator on it or a parent, or of a parent panel's animator, has taken
+		// it out of view.
 		static bool Visible(Component c)
 		{
-			return !c.GetComponentsInParent<Animator>(true).Any(a => a.hidden);
+			return !c.GetComponentsInParent<Component>(true).Any(part => part is Animator ? ((Animator)part).hidden
+				: part.GetType().GetFields().Any(f => f.FieldType == typeof(Animator) && f.GetValue(part) != null && ((Animator)f.GetValue(part)).hidden));
 		}
 
-		// The screen: the active UI texts with their object names.
+		// The screen: the active UI texts on it with their object names.
 		public static void Show()
 		{
 			Console.WriteLine("---- screen ----");
