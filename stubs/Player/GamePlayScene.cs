@@ -139,7 +139,7 @@ namespace Player
 		}
 
 		// The ship prefab: its controller, a gun with a bullet for each upgrade level and its super bullet, the check
-		// collider, the pet slots, the consumables' and items' values, the auras and effects.
+		// collider, the pet slots, the consumables' and items' values, the auras and effects, and the parts of its own.
 		static PcPlayerControler Ship(IDPlayer id)
 		{
 			string number = id.ToString().Substring(2);
