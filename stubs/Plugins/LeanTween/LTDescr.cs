@@ -50,7 +50,7 @@ public class LTDescr
 			if (isRotation)
 				to.x = ClosestRot(from.x, to.x);
 		}
-		passed = Math.Clamp(passed + dt * direction, 0f, time);
+		passed = Math.Clamp(passed + dt * direction, 0f, Math.Max(time, 0f)); // no time left: at its end at once
 		float ratio = time > 0f ? passed / time : 1f;
 		set(transform, from + (to - from) * Ease(ratio));
 		if (direction > 0f ? ratio < 1f : ratio > 0f)
