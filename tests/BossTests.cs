@@ -78,6 +78,25 @@ public class BossTests : RunTest
 		Assert.True(boss.gameObject.activeSelf);
 	}
 
+	// Jobs 27 and 30: a rare drone's missile that reaches the boss hurts it and goes (the boss shows the hit where the
+	// missile's body says).
+	[Fact]
+	public void DroneMissileHitsTheBoss()
+	{
+		EquipPet(NameOfPet.pet005, 1, true);
+		GamePlayManager game = LoadGamePlay(0);
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<Boss00Controler>() != null));
+		Boss00Controler boss = Object.FindObjectOfType<Boss00Controler>();
+		ShipAside();
+		Assert.True(Engine.RunUntil(() => game.killBossInfo.timeStartKillBoss > 0f && Object.FindObjectOfType<MissileControler>() != null));
+		MissileControler missile = Object.FindObjectOfType<MissileControler>();
+		float hp = boss.GetInfo().hp;
+
+		Hit(boss, missile);
+		Assert.True(boss.GetInfo().hp < hp);
+		Assert.False(missile.gameObject.activeSelf);
+	}
+
 	// Job 35: the warning shows the boss's name and level, then goes away once its animations are over.
 	[Fact]
 	public void BossWarningShowsNameAndLevelThenHides()

@@ -285,7 +285,8 @@ namespace Player
 			});
 		}
 
-		// An explosion: its body (tagged Explosion) hurts and slows what it touches while it drifts down with the wave.
+		// An explosion: its body (tagged Explosion, with the point where a hit shows) hurts and slows what it touches while
+		// it drifts down with the wave.
 		internal static GameObject Explosion(string path, float radius, float damage, float slowRatio)
 		{
 			return Shared(path, go => {
@@ -299,6 +300,7 @@ namespace Player
 				GameObject body = Part("Body", go.transform);
 				body.tag = "Explosion";
 				body.AddComponent<Collider2D>().radius = radius;
+				Part("PosOfEffectHit", body.transform);
 			});
 		}
 

@@ -113,6 +113,7 @@ namespace Player
 				GameObject body = Part("Body", prefab.transform);
 				body.tag = "Missile";
 				body.AddComponent<Collider2D>();
+				Part("PosOfEffectHit", body.transform); // where a hit shows (the bosses look it up)
 				GameObject rada = Part("Rada", prefab.transform); // what it sees: a monster within 6
 				rada.AddComponent<Collider2D>().radius = 6f;
 				rada.AddComponent<RadaControler>();
