@@ -97,6 +97,27 @@ public class BossTests : RunTest
 		Assert.False(missile.gameObject.activeSelf);
 	}
 
+	// Companions: the third stage's boss comes with two bombs (80 hp); once in place, one is shot down by the ship's
+	// bullet: it goes, for its points.
+	[Fact]
+	public void Boss02sBombIsShotDownForItsPoints()
+	{
+		PlayerSetting.Instance.GetCurrentPcInfo().lvBullet = 20; // 200 damage
+		GamePlayManager game = LoadGamePlay(0);
+		Engine.Step();
+		WaveManagerControler.GetInstance().IndexStage = 2;
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<BombController>() != null));
+		ShipAside();
+		BombController bomb = Object.FindObjectOfType<BombController>();
+		// in place: down to 2 above the screen's middle
+		Assert.True(Engine.RunUntil(() => bomb.transform.position.y < Camera.main.transform.position.y + 2.01f && !LeanTween.isTweening(bomb.gameObject)));
+		long score = game.collectionInfo.killingScore;
+
+		Hit(bomb, ShipBullet());
+		Assert.False(bomb.gameObject.activeSelf);
+		Assert.Equal(score + bomb.scoreBonus, game.collectionInfo.killingScore);
+	}
+
 	// Job 35: the warning shows the boss's name and level, then goes away once its animations are over.
 	[Fact]
 	public void BossWarningShowsNameAndLevelThenHides()

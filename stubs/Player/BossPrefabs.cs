@@ -203,13 +203,13 @@ namespace Player
 			return meteor.gameObject;
 		}
 
-		// Boss02's bombs: they come in beside it and stay until the fight is over (the game has no check collider for them).
+		// Boss02's bombs: they come in beside it and take hits; shot down, they burst into a ring of bullets, for 200 points.
 		static GameObject Bomb()
 		{
 			BombController bomb = Prefab("Prefabs/Bosses/Bomb").AddComponent<BombController>();
 			bomb.gunSpreadController = Spread(Gun<GunSpreadControler>(bomb.gunSpreadController, 0f, 0f, 1, 8), 45f);
-			bomb.hpBarPrefab = Scenes.Set(bomb.hpBarPrefab, HpBar());
-			bomb.effDie = Scenes.Set(bomb.effDie, Effect());
+			bomb.scoreBonus = 200;
+			Enemy(bomb, 0.6f, "BombCheckCollider");
 			return bomb.gameObject;
 		}
 
