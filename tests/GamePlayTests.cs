@@ -140,6 +140,7 @@ public class GamePlayTests : RunTest
 		run.killingScore = 250000;
 		run.gold = 700;
 
+		GamePlayManager.GetInstance().waveManagerInfo.speedOfWave = 60f; // a point of travel each frame
 		long total = run.killingScore + run.travelScore; // sent at the hit, up to a frame's travel later
 		Hit(monster, ship);
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
@@ -149,6 +150,7 @@ public class GamePlayTests : RunTest
 		Assert.True(ship == null);
 		Assert.InRange(PlayerSetting.Instance.highScore, total, total + 1);
 		Assert.Equal("Killing Score: " + run.killingScore, lose.tfKillingScore.GetComponent<Text>().text); // the monster's 10 too
+		Assert.Equal(PlayerSetting.Instance.highScore.ToString(), ResultsManager.Controller.TextTotalScore.text); // the total sent
 		Assert.Equal(800, PlayerSetting.Instance.gold);
 		PetInfo pet = PlayerSetting.Instance.GetPetInfoByID("100");
 		Assert.Equal((PlayerSetting.Instance.highScore / 100).ToString(), pet.exp);

@@ -73,6 +73,7 @@ public class ResultsTests : RunTest
 		collection.travelScore = travelScore;
 		collection.gold = 12;
 		collection.exp = exp;
+		ScreenManager.GetInstance().KeepScoresSent(collection); // as the end of the run sends them
 		ScreenManager.GetInstance().EndGame(GamePlayManager.StatusEndGame.lose);
 		return ResultsManager.Controller;
 	}

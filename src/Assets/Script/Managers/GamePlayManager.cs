@@ -188,6 +188,7 @@ public class GamePlayManager : MonoBehaviour
         if (_statusEndGame == StatusEndGame.lose)
         {
             SetScoreInEndGame();
+            ScreenManager.GetInstance().KeepScoresSent(collectionInfo);
 
             var pcInfo = PlayerSetting.Instance.GetCurrentPcInfo();
             string token = TempDataManager.Instance.loginResponse.token;

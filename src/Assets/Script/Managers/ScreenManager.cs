@@ -10,6 +10,9 @@ public class ScreenManager : MonoBehaviour
 	// level toi da cua drone
 	const int maxLevelOfPet = 10;
 
+	// diem so da gui len server (ket qua hien nhung diem nay, diem that con tang sau khi het luot)
+	long killingScoreSent, travelScoreSent;
+
 	private static ScreenManager ins;
 
 	void Awake ()
@@ -49,6 +52,13 @@ public class ScreenManager : MonoBehaviour
 		winScreen.gameObject.SetActive (false);
 	}
 
+	// giu diem so cua lan choi luc gui len server
+	public void KeepScoresSent (CollectionInfo _collection)
+	{
+		killingScoreSent = _collection.killingScore;
+		travelScoreSent = _collection.travelScore;
+	}
+
 	// exp cua lan choi cho cac drone dang dung, roi hien bang ket qua
 	private void ShowResults ()
 	{
@@ -58,11 +68,11 @@ public class ScreenManager : MonoBehaviour
 		ResultsManager.PetInformation petA = AddExpToPet (PlayerSetting.Instance.idPetInLeft, pcPlayerManager.GetSavePetInLeftPrefab (), collection.exp);
 		ResultsManager.PetInformation petB = AddExpToPet (PlayerSetting.Instance.idPetInRight, pcPlayerManager.GetSavePetInRightPrefab (), collection.exp);
 
-		long totalScore = collection.killingScore + collection.travelScore;
+		long totalScore = killingScoreSent + travelScoreSent;
 		bool isNewBest = totalScore >= PlayerSetting.Instance.highScore;
 
 		ResultsManager.DoShow (pcPlayerManager.GetSavePlayerPrefab (), petA, petB,
-			collection.travelScore.ToString (), collection.killingScore.ToString (), collection.gold.ToString (),
+			travelScoreSent.ToString (), killingScoreSent.ToString (), collection.gold.ToString (),
 			totalScore.ToString (), PlayerSetting.Instance.highScore.ToString (), isNewBest);
 	}
 
