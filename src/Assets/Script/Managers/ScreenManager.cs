@@ -39,6 +39,7 @@ public class ScreenManager : MonoBehaviour
 			winScreen.SetUp ();
 			break;
 		case GamePlayManager.StatusEndGame.lose:
+			HideResultInfo ();
 			loseScreen.gameObject.SetActive (true);
 			loseScreen.SetUp ();
 			ShowResults ();
