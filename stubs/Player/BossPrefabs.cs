@@ -2,7 +2,8 @@
 // repository): the eight bosses, one a stage in turn, each with its guns and their bullets, hp bar, speeds, attack
 // plan, the check collider that passes hits on to it, the animation events of its attacks (animator controllers'
 // content) and its companions (Boss01's mini meteors, Boss02's bombs, Boss03's minion, the mini monsters that Boss00
-// and Boss07 summon); the waves that hold a boss; the boss result panel with its rating marks. Art stays blank.
+// and Boss07 summon); the waves that hold a boss; the boss result panel with its rating marks and its clips' events.
+// Art stays blank.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -30,10 +31,15 @@ namespace Player
 			bosses.bombPrefab = Scenes.Set(bosses.bombPrefab, Bomb());
 			bosses.boss03MinionPrefab = Scenes.Set(bosses.boss03MinionPrefab, Minion());
 
-			// the boss result: a mark for each rating, best first (BossResultController.DoShowRank shows one)
-			Transform ranks = Prefab("Prefabs/BossResult/PanelBossResult").AddComponent<BossResultController>().GroupRanks;
+			// the boss result: a mark for each rating, best first (BossResultController.DoShowRank shows one); its clips
+			// "Rating" and "Missed" sound as the texts and the mark come in, and hide the panel 3 s after it shows
+			BossResultController result = Prefab("Prefabs/BossResult/PanelBossResult").AddComponent<BossResultController>();
 			foreach (string rank in new[] { "SSS", "SS", "S", "A", "B", "C" })
-				Part(rank, ranks);
+				Part(rank, result.GroupRanks);
+			Events(result, "Rating=OnPlaySoundShowText,OnPlaySoundShowRating,OnFinishAnimation", "Missed=OnPlaySoundShowText,OnFinishAnimation");
+			result.Animator.timeOfEvent["OnPlaySoundShowText"] = 0.5f;
+			result.Animator.timeOfEvent["OnPlaySoundShowRating"] = 1f;
+			result.Animator.timeOfEvent["OnFinishAnimation"] = 3f;
 		}
 
 		// Boss00: shoots from its left and right hands in turn, three rounds from its middle, summons mini monsters.

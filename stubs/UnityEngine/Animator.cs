@@ -3,8 +3,10 @@
 // "Details Hide") is the last one set since it was enabled (a panel shown again waits for its "Hide" again). What the
 // animator controller (content, not in the repository) adds is given by the builder that makes the prefab, as plain
 // tables: the state reached by itself after a trigger, and the methods that a trigger's clip calls on the animator's
-// object as animation events (on the next frame).
+// object as animation events (on the next frame, or at the event's time into the clip, in scaled seconds, while that
+// clip still plays: no other trigger set, the animator not disabled meanwhile).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,17 +20,35 @@ namespace UnityEngine
 		// Stand-in members: the animator controller's content, set by the builders.
 		public Dictionary<string, string> stateAfterTrigger = new Dictionary<string, string>();
 		public Dictionary<string, string[]> eventsOfTrigger = new Dictionary<string, string[]>();
+		public Dictionary<string, float> timeOfEvent = new Dictionary<string, float>(); // by method; else the next frame
+		int triggersSet;
 
 		public void SetTrigger(string name)
 		{
 			parameters[name] = true;
 			lastTrigger = name;
+			int clip = ++triggersSet;
 			string[] methods;
 			if (eventsOfTrigger.TryGetValue(name, out methods))
-				Engine.Post(() => {
-					foreach (string method in methods)
-						gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
-				});
+				foreach (string method in methods)
+				{
+					float time;
+					if (!timeOfEvent.TryGetValue(method, out time))
+						Engine.Post(() => gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver));
+					else
+					{
+						var timed = new Coroutine(null, Event(method, time, clip));
+						Engine.coroutines.Add(timed);
+						timed.Resume();
+					}
+				}
+		}
+
+		IEnumerator Event(string method, float time, int clip)
+		{
+			yield return new WaitForSeconds(time);
+			if (clip == triggersSet && lastTrigger != null && gameObject.live)
+				gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
