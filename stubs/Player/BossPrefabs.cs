@@ -2,7 +2,8 @@
 // repository): the eight bosses, one a stage in turn, each with its guns and their bullets, hp bar, speeds, attack
 // plan, the check collider that passes hits on to it, the animation events of its attacks (animator controllers'
 // content) and its companions (Boss01's mini meteors, Boss02's bombs, Boss03's minion, the mini monsters that Boss00
-// and Boss07 summon); the waves that hold a boss; the boss result panel with its rating marks. Art stays blank.
+// and Boss07 summon); the waves that hold a boss; the boss result panel with its rating marks and its clips' events.
+// Art stays blank.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -30,10 +31,15 @@ namespace Player
 			bosses.bombPrefab = Scenes.Set(bosses.bombPrefab, Bomb());
 			bosses.boss03MinionPrefab = Scenes.Set(bosses.boss03MinionPrefab, Minion());
 
-			// the boss result: a mark for each rating, best first (BossResultController.DoShowRank shows one)
-			Transform ranks = Prefab("Prefabs/BossResult/PanelBossResult").AddComponent<BossResultController>().GroupRanks;
+			// the boss result: a mark for each rating, best first (BossResultController.DoShowRank shows one); its clips
+			// "Rating" and "Missed" sound as the texts and the mark come in, and hide the panel 3 s after it shows
+			BossResultController result = Prefab("Prefabs/BossResult/PanelBossResult").AddComponent<BossResultController>();
 			foreach (string rank in new[] { "SSS", "SS", "S", "A", "B", "C" })
-				Part(rank, ranks);
+				Part(rank, result.GroupRanks);
+			Events(result, "Rating=OnPlaySoundShowText,OnPlaySoundShowRating,OnFinishAnimation", "Missed=OnPlaySoundShowText,OnFinishAnimation");
+			result.Animator.timeOfEvent["OnPlaySoundShowText"] = 0.5f;
+			result.Animator.timeOfEvent["OnPlaySoundShowRating"] = 1f;
+			result.Animator.timeOfEvent["OnFinishAnimation"] = 3f;
 		}
 
 		// Boss00: shoots from its left and right hands in turn, three rounds from its middle, summons mini monsters.
@@ -203,13 +209,13 @@ namespace Player
 			return meteor.gameObject;
 		}
 
-		// Boss02's bombs: they come in beside it and stay until the fight is over (the game has no check collider for them).
+		// Boss02's bombs: they come in beside it and take hits; shot down, they burst into a ring of bullets, for 200 points.
 		static GameObject Bomb()
 		{
 			BombController bomb = Prefab("Prefabs/Bosses/Bomb").AddComponent<BombController>();
 			bomb.gunSpreadController = Spread(Gun<GunSpreadControler>(bomb.gunSpreadController, 0f, 0f, 1, 8), 45f);
-			bomb.hpBarPrefab = Scenes.Set(bomb.hpBarPrefab, HpBar());
-			bomb.effDie = Scenes.Set(bomb.effDie, Effect());
+			bomb.scoreBonus = 200;
+			Enemy(bomb, 0.6f, "BombCheckCollider");
 			return bomb.gameObject;
 		}
 
