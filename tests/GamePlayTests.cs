@@ -1,3 +1,4 @@
+using System.Linq;
 using NOVAStrikers;
 using UnityEngine;
 using UnityEngine.UI;
@@ -5,7 +6,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // Jobs 23, 24, 28 and 33: a run in the GamePlay scene as the Player builds it: its start, flying, the ship's end
-// (score sent to the game server stand-in on a loopback port of the test's own) and the pause panel.
+// (score sent to the game server stand-in on a loopback port of the test's own) and the pause panel; job 20's ships
+// fly with their own parts (PcPlayer02's revive, PcPlayer06's elemental spirits).
 public class GamePlayTests : RunTest
 {
 	GameServer.Server server;
@@ -22,6 +24,14 @@ public class GamePlayTests : RunTest
 		RunTest.LoadGamePlay();
 		Engine.RunSeconds(1f);
 		return PcPlayerManager.GetInstance().GetControlerOfPlayer();
+	}
+
+	// The player owns that ship and flies it.
+	static PcPlayerControler Fly(IDPlayer id)
+	{
+		PlayerSetting.Instance.AddNewPcPlayerInfoWithId(id);
+		PlayerSetting.Instance.EquipPcPlayerWithId(id);
+		return LoadGamePlay();
 	}
 
 	// One touch at x (pixels), held two frames: the ship reads touches on physics steps, which some frames lack.
@@ -257,5 +267,44 @@ public class GamePlayTests : RunTest
 		Assert.True(Engine.RunUntil(() => HomeScreenController.Instance != null, 2f));
 		Assert.True(GamePlayManager.GetInstance() == null);
 		Assert.Equal(0, PlayerPrefs.GetInt("IsEnableSound", 1));
+	}
+
+	// PcPlayer02's first hit doesn't end the run: a second later the ship comes back in a blast that kills a monster
+	// beside it; the second hit ends the run.
+	[Fact]
+	public void Ship02RevivesOnceInABlast()
+	{
+		PcPlayer02Controller ship = (PcPlayer02Controller)Fly(IDPlayer.pc02);
+		Assert.True(Engine.RunUntil(() => Monsters().Length == 5 && Monsters()[0].transform.position.y < 9f));
+		MonsterControler[] row = Monsters();
+		Hit(row[0], ship);
+		Assert.False(ship.CanRevive);
+		Assert.Equal(GamePlayManager.State.play, GamePlayManager.GetInstance().state);
+		Engine.RunSeconds(1.1f);
+		LeanTween.cancel(row[1].gameObject);
+		row[1].transform.position = ship.transform.position + new Vector3(3f, 0f, 0f);
+		Engine.RunFrames(2);
+		Assert.False(row[1].gameObject.activeSelf);
+
+		Hit(row[2], ship);
+		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
+	}
+
+	// PcPlayer06 summons its four spirits one by one to free places above it; each fires its element's bullets for its
+	// time (the spirit life ability's 4 s), then goes back below the screen.
+	[Fact]
+	public void Ship06SummonsSpiritsThatFireThenLeave()
+	{
+		PcPlayer06Controller ship = (PcPlayer06Controller)Fly(IDPlayer.pc06);
+		ElementalSpiritController[] spirits = Object.FindObjectsOfType<ElementalSpiritController>();
+		Assert.Equal(4, spirits.Length);
+		ElementalSpiritController spirit = null;
+		Assert.True(Engine.RunUntil(() => (spirit = spirits.FirstOrDefault(s => s.CurrentState == ElementalSpiritController.State.fire)) != null, 5f));
+		Vector3 place = spirit.transform.position;
+		Assert.Contains(ship.partternOfSpirit.transform.GetComponentsInChildren<Transform>(), t => (t.position - place).magnitude < 0.01f);
+		BulletInfo.Element element = spirit.guncontroler[0].elementOfBullet;
+		Assert.True(Engine.RunUntil(() => Object.FindObjectsOfType<BulletInfo>().Any(b => b.element == element), 1f));
+		Assert.True(Engine.RunUntil(() => spirit.CurrentState == ElementalSpiritController.State.none, 5f));
+		Assert.True(spirit.transform.position.y < -9f);
 	}
 }

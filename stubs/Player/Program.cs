@@ -123,7 +123,7 @@ namespace Player
 		static bool Visible(Component c)
 		{
 			return !c.GetComponentsInParent<Component>(true).Any(part => part is Animator ? ((Animator)part).hidden
-				: part.GetType().GetFields().Any(f => f.FieldType == typeof(Animator) && f.GetValue(part) != null && ((Animator)f.GetValue(part)).hidden));
+				: part.GetType().GetFields().Where(f => f.FieldType == typeof(Animator)).Any(f => f.GetValue(part) is Animator a && a.hidden));
 		}
 
 		// The screen: the active UI texts on it with their object names.

@@ -36,11 +36,7 @@ namespace UnityEngine
 					if (!timeOfEvent.TryGetValue(method, out time))
 						Engine.Post(() => gameObject.SendMessage(method, SendMessageOptions.DontRequireReceiver));
 					else
-					{
-						var timed = new Coroutine(null, Event(method, time, clip));
-						Engine.coroutines.Add(timed);
-						timed.Resume();
-					}
+						Engine.StartCoroutine(null, Event(method, time, clip));
 				}
 		}
 

@@ -75,6 +75,15 @@ namespace UnityEngine
 			else Debug.LogError("Scene '" + name + "' couldn't be loaded: no builder is registered for it");
 		}
 
+		// A coroutine on the frame loop from now (its owner, if any, stops it by going away).
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			var c = new Coroutine(owner, routine);
+			coroutines.Add(c);
+			c.Resume();
+			return c;
+		}
+
 		public static void Post(Action a)
 		{
 			posted.Enqueue(a);

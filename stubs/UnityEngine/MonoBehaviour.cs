@@ -15,10 +15,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine(this, routine);
-			Engine.coroutines.Add(c);
-			c.Resume();
-			return c;
+			return Engine.StartCoroutine(this, routine);
 		}
 
 		public void StopCoroutine(IEnumerator routine)
