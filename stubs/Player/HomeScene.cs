@@ -34,6 +34,8 @@ namespace Player
 			AchievementListController achievementList = Prefab<AchievementListController>("Scenes/PanelAchievementList");
 			AchievementListItemController achievementRow = achievementList.scrollRectOptimizer.itemTemplate.GetComponent<AchievementListItemController>();
 			achievementRow.listController = Set(achievementRow.listController, achievementList); // the row template's list
+			achievementList.Scroll = Set(achievementList.Scroll, achievementList.scrollRectOptimizer.GetComponent<ScrollRect>());
+			ListArea(achievementList.Scroll);
 			GameObject achievementListPanel = achievementList.gameObject;
 			Resources.Add("Prefabs/AchievementList/PanelAchievementList", achievementListPanel); // the same list, as AchievementListManager loads it
 			HomePanelController homePanel = Prefab<HomePanelController>("Scenes/PanelHome");
@@ -136,7 +138,9 @@ namespace Player
 			LeagueResultController result = Prefab<LeagueResultController>("Leaderboard/LeagueResults/PanelLeagueResults");
 			result.listItems = Children<LeagueResultItemController>(result.transform, "Row", 4).ToList();
 			// the leagues (a row each, copied from the list's template), and a league's prize for each group of ranks
-			Prefab<LeagueInformationController>("Leaderboard/LeagueInfo/PanelLeagueInfo").dataLeagueList = Leagues();
+			LeagueInformationController leagues = Prefab<LeagueInformationController>("Leaderboard/LeagueInfo/PanelLeagueInfo");
+			leagues.dataLeagueList = Leagues();
+			ListArea(leagues.scrollOptimizer.GetComponent<ScrollRect>());
 			LeaguePrizeController prizes = Prefab<LeaguePrizeController>("Leaderboard/LeaguePrize/PanelLeaguePrize");
 			Children<LeaguePrizeItemController>(prizes.panelItems.transform, "Prize", League.listPositions.Count);
 			// a pilot's ship and drones, from the ship and pet data assets

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player: starts the game at the Login scene, runs frames in real time and passes on typed
-// lines: click Type.Method [args], key KeyCode, drag x1 y1 x2 y2, type TEXT, wait seconds, show, quit (end of input
-// quits too).
+// lines: click Type.Method [args] [on TEXT], key KeyCode, drag x1 y1 x2 y2, type TEXT, wait seconds, show, quit (end of
+// input quits too).
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -74,12 +74,16 @@ namespace Player
 		}
 
 		// As a Button's OnClick would: the public method on the scene's active component of that type that is on the screen
-		// (of several, the newest: the one on top).
+		// (of several, the newest: the one on top; after "on", the one that shows that text, as a row does).
 		public static void Click(string typeAndMethod, string[] args)
 		{
 			string[] parts = typeAndMethod.Split('.');
-			Behaviour target = Object.FindObjectsOfType<Behaviour>().LastOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b));
-			if (target == null) throw new Exception("no active " + parts[0] + " in the scene");
+			int on = Array.IndexOf(args, "on");
+			string shown = on < 0 ? null : string.Join(" ", args.Skip(on + 1));
+			if (on >= 0) args = args.Take(on).ToArray();
+			Behaviour target = Object.FindObjectsOfType<Behaviour>().LastOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b)
+				&& (shown == null || b.GetComponentsInChildren<Text>().Any(t => t.text == shown && Visible(t))));
+			if (target == null) throw new Exception("no active " + parts[0] + (shown == null ? "" : " showing " + shown) + " in the scene");
 			MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
 			if (method == null) throw new Exception(parts[0] + " has no public method " + parts[1] + " taking " + args.Length + " argument(s)");
 			object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i], true)
@@ -99,9 +103,14 @@ namespace Player
 			}
 		}
 
-		// One touch from the first point to the second over ten frames.
+		// One touch from the first point to the second over ten frames, as the game's input reads it. A list on the screen
+		// under the first point (of several, the newest) scrolls with it; the scenes' canvas is centred on the screen.
 		public static void Drag(Vector2 from, Vector2 to)
 		{
+			Vector2 onCanvas = from - new Vector2(Screen.width, Screen.height) * 0.5f;
+			ScrollRect list = Object.FindObjectsOfType<ScrollRect>().LastOrDefault(s => s.isActiveAndEnabled && Visible(s)
+				&& RectTransformUtility.RectangleContainsScreenPoint((RectTransform)s.transform, onCanvas, null));
+			if (list != null) list.Drag(to - from);
 			Input.PushTouch(from, TouchPhase.Began);
 			for (int i = 1; i < 10; i++) Input.PushTouch(from + (to - from) * (i / 10f), TouchPhase.Moved);
 			Input.PushTouch(to, TouchPhase.Ended);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.ScrollRect (Unity UI): no dragging here; the normalized positions move the content
+// Stand-in for UnityEngine.UI.ScrollRect (Unity UI): the normalized positions and a drag move the content
 // (anchoredPosition y: how far it is scrolled down from the top; x: how far left), over its own rect as the viewport.
 namespace UnityEngine.UI
 {
@@ -16,6 +16,13 @@ namespace UnityEngine.UI
 		public float verticalNormalizedPosition
 		{
 			set { content.anchoredPosition = new Vector2(content.anchoredPosition.x, (1f - value) * Hidden().y); }
+		}
+
+		// Stand-in member: a finger's drag on the list moves the content with it, kept within the content.
+		public void Drag(Vector2 delta)
+		{
+			Vector2 hidden = Hidden(), p = content.anchoredPosition + delta;
+			content.anchoredPosition = new Vector2(Mathf.Clamp(p.x, -hidden.x, 0f), Mathf.Clamp(p.y, 0f, hidden.y));
 		}
 
 		public float horizontalNormalizedPosition
