@@ -81,7 +81,7 @@ namespace Player
 			int on = Array.IndexOf(args, "on");
 			string shown = on < 0 ? null : string.Join(" ", args.Skip(on + 1));
 			if (on >= 0) args = args.Take(on).ToArray();
-			Behaviour target = Object.FindObjectsOfType<Behaviour>().LastOrDefault(b => b.GetType().Name == parts[0] && b.isActiveAndEnabled && Visible(b)
+			Behaviour target = OnTop<Behaviour>(b => b.GetType().Name == parts[0]
 				&& (shown == null || b.GetComponentsInChildren<Text>().Any(t => t.text == shown && Visible(t))));
 			if (target == null) throw new Exception("no active " + parts[0] + (shown == null ? "" : " showing " + shown) + " in the scene");
 			MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
@@ -108,8 +108,7 @@ namespace Player
 		public static void Drag(Vector2 from, Vector2 to)
 		{
 			Vector2 onCanvas = from - new Vector2(Screen.width, Screen.height) * 0.5f;
-			ScrollRect list = Object.FindObjectsOfType<ScrollRect>().LastOrDefault(s => s.isActiveAndEnabled && Visible(s)
-				&& RectTransformUtility.RectangleContainsScreenPoint((RectTransform)s.transform, onCanvas, null));
+			ScrollRect list = OnTop<ScrollRect>(s => RectTransformUtility.RectangleContainsScreenPoint((RectTransform)s.transform, onCanvas, null));
 			if (list != null) list.Drag(to - from);
 			Input.PushTouch(from, TouchPhase.Began);
 			for (int i = 1; i < 10; i++) Input.PushTouch(from + (to - from) * (i / 10f), TouchPhase.Moved);
@@ -133,6 +132,12 @@ namespace Player
 		{
 			return !c.GetComponentsInParent<Component>(true).Any(part => part is Animator ? ((Animator)part).hidden
 				: part.GetType().GetFields().Where(f => f.FieldType == typeof(Animator)).Any(f => f.GetValue(part) is Animator a && a.hidden));
+		}
+
+		// Of the scene's active components of that type that are on the screen and match, the newest: the one on top.
+		static T OnTop<T>(Func<T, bool> match) where T : Behaviour
+		{
+			return Object.FindObjectsOfType<T>().LastOrDefault(b => b.isActiveAndEnabled && Visible(b) && match(b));
 		}
 
 		// The screen: the active UI texts on it with their object names.
