@@ -62,7 +62,7 @@ public class LoginTests : GameTest
 		Assert.NotEmpty(TempDataManager.Instance.loginResponse.token);
 	}
 
-	// Job 2: the button signs in with Facebook, GET /user/login gives the session, Home is loaded.
+	// Job 2: the button signs in with Facebook, GET /user/login gives the session, Home is loaded under the loading screen.
 	[Fact]
 	public void LoginButtonKeepsTheSessionAndLoadsHome()
 	{
@@ -71,9 +71,20 @@ public class LoginTests : GameTest
 		Player.Program.Click("LoginManager.OnButtonLoginClicked", new string[0]);
 
 		Assert.True(Engine.RunUntil(AtHome, 30f));
+		Assert.True(LoadingCanvas.Instance.IsShowing()); // the loading screen covers the load of Home
 		Assert.NotEmpty(TempDataManager.Instance.loginResponse.token);
 		Assert.Equal(1, PlayerPrefs.GetInt("LogedIn"));
 		Assert.Null(Object.FindObjectOfType<LoginManager>());
+	}
+
+	// Job 2: without the setting the game reaches its own server over https, as the access and session tokens go with the requests.
+	[Fact]
+	public void OwnServerIsReachedOverHttps()
+	{
+		Environment.SetEnvironmentVariable("SERVICE_BASE_URL", null);
+		WebserviceHelper.InitInstance();
+		Assert.Equal("https", new Uri(WebserviceHelper.Instance.serviceBaseURL).Scheme);
+		PointAt(port);
 	}
 
 	// Job 3: a session the server doesn't know (error 8001) says so; OK clears the login and goes back to Login.

@@ -26,6 +26,7 @@ public class SceneLoader : MonoBehaviour
 		LoadingCanvas.Instance.Show();
 		yield return null;
 		Application.LoadLevel(levelName);
+		yield return null;
 		LoadingCanvas.Instance.Hide();
 	}
 }

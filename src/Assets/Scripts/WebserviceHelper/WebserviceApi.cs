@@ -24,7 +24,7 @@ public class WebserviceHelper {
     public static void InitInstance()
     {
 		instance = new WebserviceHelper ();
-        instance.serviceBaseURL = Environment.GetEnvironmentVariable("SERVICE_BASE_URL") ?? "http://gameserver.example/api";
+        instance.serviceBaseURL = Environment.GetEnvironmentVariable("SERVICE_BASE_URL") ?? "https://gameserver.example/api";
 		instance.imageLoader = new WebserviceImageLoader();
     }
 
@@ -87,6 +87,7 @@ public class WebserviceHelper {
             catch (Exception ex)
             {
                 Debug.Log("Response is not valid:" + ex.Message);
+                rootResponse = null;
                 if(onFinished != null)
 				onFinished(null);
             }
@@ -147,6 +148,7 @@ public class WebserviceHelper {
             catch (Exception ex)
             {
                 Debug.Log("Response is not valid:" + ex.Message);
+                rootResponse = null;
                 if(onFinished != null)
 				onFinished(null);
             }
