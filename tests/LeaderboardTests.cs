@@ -96,7 +96,8 @@ public class LeaderboardTests : GameTest
 		Assert.DoesNotContain("1. Pilot 1 1100 Pts", Rows());
 	}
 
-	// Job 7: in a new week, last week's result shows the player's prize; claiming adds it.
+	// Job 7: in a new week, last week's result shows the player's prize; claiming adds it, once: the weekly board shown
+	// again doesn't bring it back. When that week ends with Home open, its result shows on the same panel and pays once.
 	[Fact]
 	public void LastWeekResultShowsThePrizeAndClaimAddsIt()
 	{
@@ -104,6 +105,8 @@ public class LeaderboardTests : GameTest
 		Rival("b", 1500);
 		LogInToHome();
 		SubmitMyScore(3000);
+		server.clockShift = TimeSpan.FromDays(-7);
+		Rival("c", 3500); // the week before: c plays in a's and the player's next league
 
 		server.clockShift = TimeSpan.FromDays(7);
 		Application.LoadLevel("Home");
@@ -118,6 +121,27 @@ public class LeaderboardTests : GameTest
 		result.OnClickButtonClaim();
 		Assert.Equal(20, PlayerSetting.Instance.diamond);
 		Assert.Equal("20", HomeScreenController.Instance.txtCrystal.text);
+
+		LeaderboardController board = Object.FindObjectOfType<LeaderboardController>();
+		foreach (var state in new[] { LeaderboardController.LeaderBoardState.Friends, LeaderboardController.LeaderBoardState.Global, LeaderboardController.LeaderBoardState.Weekly })
+		{
+			board.OnClickButtonChangeLeague();
+			Assert.True(Engine.RunUntil(() => board.currentState == state, 30f));
+		}
+		Engine.RunSeconds(1f);
+		Assert.True(result.mecanim.hidden);
+		Assert.Equal(20, PlayerSetting.Instance.diamond);
+
+		Rival("a", 5000);
+		Rival("c", 4000);
+		SubmitMyScore(4500);
+		server.clockShift = TimeSpan.FromDays(14);
+		TempDataManager.Instance.weeklyLeaderboardEndDate = DateTime.Now; // the week's countdown runs out
+		Assert.True(Engine.RunUntil(() => !result.mecanim.hidden, 30f));
+		Assert.Equal("Your Reward: 60 Diamonds", result.textReward.text);
+		result.OnClickButtonClaim();
+		Assert.Equal(80, PlayerSetting.Instance.diamond);
+		Assert.True(result.mecanim.hidden);
 	}
 
 	// Job 7: a better rank than at the last visit shows the pilot just overtaken; the first visit shows nothing.

@@ -399,9 +399,16 @@ public class LeaderboardController : PanelController
 
   
 
+    IEnumerator updateTimeAction;
+
     public Coroutine DoUpdateTime()
     {
-        return StartCoroutine(RoutineUpdateTime());
+        if (updateTimeAction != null)
+        {
+            StopCoroutine(updateTimeAction);
+        }
+        updateTimeAction = RoutineUpdateTime();
+        return StartCoroutine(updateTimeAction);
     }
 
     public IEnumerator RoutineUpdateTime()
@@ -417,6 +424,7 @@ public class LeaderboardController : PanelController
             {
                 textTime.text = "0 Day(s) 00h 00m 00s";
                 LoadWeeklyLeaderBoard();
+                yield break;
             }
             yield return new WaitForSeconds(1f);
         }
@@ -519,6 +527,7 @@ public class LeaderboardController : PanelController
                     break;
 				}
 		}  
+		league.lastResult = null;
 
 
 		DoRefreshUi();

@@ -26,7 +26,7 @@ public class LeagueResultController : MonoBehaviour
     {
         this.typeLeague = typeLeague;
         this.listPlayers = listPlayers;
-        this.onClaim += onClaim;
+        this.onClaim = onClaim;
         this.prize = prize;
 
         DoRefresh();
