@@ -79,12 +79,12 @@ public class LoginManager : MonoBehaviour
         {
             Debug.Log("Access Token received");
 
-            CallLoginService();       
             if (isCanceledFBLogin)
             {
                 return;
             }
             CancelInvoke("cancelFBLogin");
+            CallLoginService();       
 
         }
         else

@@ -119,7 +119,7 @@ public class NoticeBadgeController : MonoBehaviour
             currentNoticeBadgeStore.Remove(tempData);
         }
         
-        Destroy(gameObject);
+        PoolManager.Pools["NoticeBadge"].Despawn(transform);
     }
 }
 

@@ -274,7 +274,7 @@ public class DronePanelController : PanelController
         int price = GameInformationManager.Instance.unlockPetSlotPrice;
 		if (PlayerSetting.Instance.gold > price-1) {
             PlayerSetting.Instance.gold -= price;
-            GoogleAnalyticsV3.getInstance().LogEvent("CashOut", "UnlockPetSlot", "Mineral", 1000);
+            GoogleAnalyticsV3.getInstance().LogEvent("CashOut", "UnlockPetSlot", "Mineral", price);
 			AudioManager.PlayConsumeGoldSound ();
 			PlayerSetting.Instance.isRightPetUnlocked = true;
 			HomeScreenController.Instance.UpdatePlayerMoney ();

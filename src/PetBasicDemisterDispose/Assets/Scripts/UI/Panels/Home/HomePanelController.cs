@@ -319,7 +319,7 @@ public class HomePanelController : PanelController
 				txtUpgradePrice.text = hyperDash.price;
 
 				//Active button
-				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.superHyperDash).quantity > 99)
+				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.superHyperDash).quantity >= 99)
 					{
 						btnUpgrade.interactable = false;
 					}
@@ -335,7 +335,7 @@ public class HomePanelController : PanelController
 				txtUpgradePrice.text = finaldash.price;
 
 				//Active button
-				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.finalDash).quantity > 99)
+				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.finalDash).quantity >= 99)
 				{
 					btnUpgrade.interactable = false;
 				}
@@ -352,7 +352,7 @@ public class HomePanelController : PanelController
 				txtUpgradePrice.text = (int.Parse(exp.price) * 10).ToString();
 
 				//Active button
-				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.x2ExpToPet).quantity > 99)
+				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.x2ExpToPet).quantity >= 99)
 				{
 					btnUpgrade.interactable = false;
 				}
@@ -367,7 +367,7 @@ public class HomePanelController : PanelController
 				txtUpgradePrice.text = wave.price;
 
 				//Active button
-				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.slowWave).quantity > 99)
+				if (playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.slowWave).quantity >= 99)
 				{
 					btnUpgrade.interactable = false;
 				}
