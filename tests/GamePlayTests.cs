@@ -216,6 +216,24 @@ public class GamePlayTests : RunTest
 		Assert.True(ScreenManager.GetInstance().loseScreen.gameObject.activeSelf);
 	}
 
+	// Job 28 during job 27's result: the ship is hit while the boss's draw waits to go on to the next stage, the score
+	// still on its way to the server: the run stays ended and no next stage starts.
+	[Fact]
+	public void ShipHitDuringTheBossResultEndsTheRun()
+	{
+		TempDataManager.Instance.loginResponse = new WSLoginResponse { token = "token" };
+		LoginTests.PointAt(LoginTests.FreePort()); // no server there: the score doesn't get through
+		PcPlayerControler ship = LoadGamePlay();
+		MonsterControler monster = FirstMonster();
+		GamePlayManager game = GamePlayManager.GetInstance();
+		game.SetUpEndGame(GamePlayManager.StatusEndGame.draw, 0f); // as a boss that leaves does
+
+		Hit(monster, ship);
+		Engine.RunSeconds(2f);
+		Assert.Equal(GamePlayManager.State.end, game.state);
+		Assert.Equal(0, WaveManagerControler.GetInstance().IndexStage);
+	}
+
 	// Job 33: Escape shows the pause panel and stops time; Escape again resumes the run where it was.
 	[Fact]
 	public void EscapePausesTheRunAndEscapeResumesIt()

@@ -67,6 +67,21 @@ public class GunTests : RunTest
 		Assert.All(Bullets().Where(b => b.name == "PetBullet(Clone)"), b => Assert.Equal(10f * 2.5f, b.GetComponent<BulletInfo>().damageBasic));
 	}
 
+	// Job 26: a drone's pursuing gun (Carcara's) that fires two bullets a shot fires them side by side about itself.
+	[Fact]
+	public void PursueGunFiresItsBulletsAboutItself()
+	{
+		EquipPet(NameOfPet.pet016, 1, true);
+		LoadGamePlay();
+		Engine.RunSeconds(1f); // before the first wave: nothing to pursue, the bullets fly straight up
+		GunControler gun = PcPlayerManager.GetInstance().GetControlerOfPet(0).GetControlersOfGun()[0];
+		gun.numBulletPerShot = 2;
+		Engine.RunSeconds(0.5f);
+		BulletControler[] pair = Bullets().Where(b => b.name == "PetBullet(Clone)").Take(2).ToArray();
+		Assert.Equal(pair[0].transform.position.y, pair[1].transform.position.y);
+		Assert.Equal(gun.transform.position.x, (pair[0].transform.position.x + pair[1].transform.position.x) / 2f, 3);
+	}
+
 	// The bullets in flight, newest (lowest) first.
 	static BulletControler[] Bullets()
 	{

@@ -33,6 +33,28 @@ public class ItemTests : RunTest
 		Assert.True(missed.transform.position.y < -10.5f);
 	}
 
+	// Job 29: a new profile holds the double gold item (none in stock); PcPlayer03 collects a mineral at its worth, and
+	// at twice it while a double gold item is in stock.
+	[Fact]
+	public void DoubleGoldItemDoublesTheMineralsOfShip03()
+	{
+		PlayerSetting.Instance.AddNewPcPlayerInfoWithId(IDPlayer.pc03);
+		PlayerSetting.Instance.EquipPcPlayerWithId(IDPlayer.pc03);
+		GamePlayManager game = LoadGamePlay();
+		Engine.RunSeconds(1f);
+		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();
+		ItemControler gold = Drop(ItemControler.ItemID.gold02, 0f);
+		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
+		Hit(ship, gold);
+		Assert.Equal(10, game.collectionInfo.gold);
+
+		PlayerSetting.Instance.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.doubleGold).quantity = 1;
+		gold = Drop(ItemControler.ItemID.gold02, 0f);
+		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
+		Hit(ship, gold);
+		Assert.Equal(30, game.collectionInfo.gold);
+	}
+
 	// The magnet item: for its time, an item that comes within the ship's magnet aura is drawn to the ship and collected.
 	[Fact]
 	public void MagnetDrawsItemsToTheShip()

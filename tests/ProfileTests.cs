@@ -26,7 +26,7 @@ public class ProfileTests : GameTest
 		Assert.True(first.playFirstTime);
 		Assert.Equal(0, first.gold);
 		Assert.Equal(IDPlayer.pc00, first.GetCurrentPcInfo().id);
-		Assert.Equal(6, first.consumableItems.Count);
+		Assert.Equal(9, first.consumableItems.Count);
 		Assert.Equal(GameInformationManager.Instance.listAchievementDetailInfo.Count, first.achievementDetailInfo.Count);
 		Assert.True(File.Exists(saveFile));
 

@@ -33,7 +33,7 @@ public class StageTests : RunTest
 
 	// Job 32: the travel score grows with the distance flown at the wave's speed; the next stage counts the stage,
 	// starts the monster and meteor waves again, speeds the wave up, makes super meteor waves likelier and turns the
-	// background to another look.
+	// background to another look; the third stage to an advanced one.
 	[Fact]
 	public void TravelScoreAndNextStage()
 	{
@@ -56,6 +56,13 @@ public class StageTests : RunTest
 		Sprite[] looks = Children(background).SelectMany(Children).Select(piece => piece.GetComponent<SpriteRenderer>().sprite).Distinct().ToArray();
 		Assert.Single(looks);
 		Assert.NotSame(look, looks[0]);
+
+		waves.StopAllWave();
+		waves.InitNextStage();
+		Engine.RunSeconds(8f);
+		looks = Children(background).SelectMany(Children).Select(piece => piece.GetComponent<SpriteRenderer>().sprite).Distinct().ToArray();
+		Assert.Single(looks);
+		Assert.Contains(looks[0], BackgroundController.Instance.listBgAdvance.Select(style => style.sprite));
 	}
 
 	// Wave speed: each step adds delta/limit, the limit grows by one every limit steps; the slow item keeps only a

@@ -275,7 +275,7 @@ public class MonsterManagerControler : MonoBehaviour {
                     {
                         listIndex.Add(string.Empty + i);
 
-                        if(listLvOfMonster[index] == 1)
+                        if(listLvOfMonster[i] == 1)
                         {
                             canChange = true;
                             break;
@@ -316,7 +316,7 @@ public class MonsterManagerControler : MonoBehaviour {
                     {
                         listIndex.Add(string.Empty + i);
 
-                        if (listLvOfMonster[index] == 1)
+                        if (listLvOfMonster[i] == 1)
                         {
                             canChange = true;
                             break;

@@ -42,7 +42,7 @@ namespace Player
 			// one item each, a treasure five to nine
 			monster.itemTypeDrop = Drops();
 			monster.minItemDrop = level == 17 ? 5 : 1;
-			monster.maxItemDrop = level == 17 ? 10 : 2;
+			monster.maxItemDrop = level == 17 ? 9 : 1;
 			GameObject check = Part("CheckCollider", go.transform);
 			check.tag = "Enemy";
 			check.AddComponent<Collider2D>().radius = 0.5f;

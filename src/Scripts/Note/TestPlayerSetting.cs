@@ -345,14 +345,17 @@ public class PlayerSetting
         ConsumableItemInfo x2ItemDropDurationTimeInfo = new ConsumableItemInfo();
         x2ItemDropDurationTimeInfo.id = ConsumableItemInfo.ConsumableItemID.x2ItemDropRate;
         x2ItemDropDurationTimeInfo.quantity = 0;
+        consumableItems.Add(x2ItemDropDurationTimeInfo);
 
         ConsumableItemInfo x2HighCoinsDropRateInfo = new ConsumableItemInfo();
         x2HighCoinsDropRateInfo.id = ConsumableItemInfo.ConsumableItemID.x2HighCoinsDropRate;
         x2HighCoinsDropRateInfo.quantity = 0;
+        consumableItems.Add(x2HighCoinsDropRateInfo);
 
         ConsumableItemInfo doubleGoldInfo = new ConsumableItemInfo();
         doubleGoldInfo.id = ConsumableItemInfo.ConsumableItemID.doubleGold;
         doubleGoldInfo.quantity = 0;
+        consumableItems.Add(doubleGoldInfo);
 
         powerShosInfo = new ConsumableItemInfo();
         powerShosInfo.id = ConsumableItemInfo.ConsumableItemID.randomEffect;

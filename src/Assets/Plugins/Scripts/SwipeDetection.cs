@@ -28,10 +28,9 @@ public class SwipeDetection : MonoBehaviour {
         {
             if (Input.GetMouseButton(0))
             {
-                isTouching = true;
-
                 if (RectTransformUtility.RectangleContainsScreenPoint(rectTransform, Input.mousePosition, Camera.main))
                 {
+                    isTouching = true;
                     this.startPos = Input.mousePosition;
                     this.startTime = Time.time;
                 }
@@ -50,7 +49,7 @@ public class SwipeDetection : MonoBehaviour {
                 if (Mathf.Abs(endPos.x - this.startPos.x) < comfortZoneVerticalSwipe &&
                 maxSwipeTime > swipeInterval &&
                 swipeDistance > minSwipeDistance &&
-                Mathf.Sign(endPos.y - this.startPos.y) > 0 &&
+                endPos.y - this.startPos.y > 0 &&
                 this.OnSwipeUp != null)
                 {
                     this.OnSwipeUp();
@@ -77,7 +76,7 @@ public class SwipeDetection : MonoBehaviour {
                 if (Mathf.Abs(endPos.y - this.startPos.y) < comfortZoneHorizontalSwipe &&
                 maxSwipeTime > swipeInterval &&
                 swipeDistance > minSwipeDistance &&
-                Mathf.Sign(endPos.x - this.startPos.x) > 0 &&
+                endPos.x - this.startPos.x > 0 &&
                 this.OnSwipeRight != null)
                 {
                     this.OnSwipeRight();

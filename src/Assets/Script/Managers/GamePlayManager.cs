@@ -187,6 +187,8 @@ public class GamePlayManager : MonoBehaviour
 
         if (_statusEndGame == StatusEndGame.lose)
         {
+            if (actionEndGame != null)
+                StopCoroutine(actionEndGame);
             SetScoreInEndGame();
             ScreenManager.GetInstance().KeepScoresSent(collectionInfo);
 

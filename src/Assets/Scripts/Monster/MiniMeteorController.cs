@@ -361,7 +361,7 @@ public class MiniMeteorController : EnemyControler
 			
 			//set item drop
 			if(ItemManager.GetInstance() != null && this.itemTypeDrop != null && this.itemTypeDrop.Length > 0 && this.maxItemDrop >= this.minItemDrop) {
-				int itemValue = Random.Range(this.minItemDrop, this.maxItemDrop);
+				int itemValue = Random.Range(this.minItemDrop, this.maxItemDrop + 1);
 				if(itemValue == 1) {
 					ItemManager.GetInstance().CreateItem(this.itemTypeDrop, this.transform.position, false);
 				} else if(itemValue > 1) {

@@ -329,7 +329,7 @@ public class MonsterControler : EnemyControler
 
             if (ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
 			{
-                int sl = Random.Range(minItemDrop, maxItemDrop);
+                int sl = Random.Range(minItemDrop, maxItemDrop + 1);
 
                 if (sl == 1)
 				{

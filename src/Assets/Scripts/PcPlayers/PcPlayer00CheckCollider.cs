@@ -124,7 +124,7 @@ public class PcPlayer00CheckCollider : PcPlayerCheckCollider
 		if(pcPlayer != null && pcPlayer00Controler != null && pcPlayer00Controler.CanGetScoreFromCollectCoins() && itemControler.scoreBonus > 0)
 		{
 			GamePlayManager.GetInstance().collectionInfo.killingScore += itemControler.scoreBonus;
-            ScorePopupManager.CreatePopup(transform.position, (itemControler.scoreBonus * 2).ToString()); 
+            ScorePopupManager.CreatePopup(transform.position, itemControler.scoreBonus.ToString()); 
 		}
 
 		other.transform.parent.GetComponent<ItemControler>().DestroyItem();

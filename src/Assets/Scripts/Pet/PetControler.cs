@@ -26,6 +26,7 @@ public class PetControler : MonoBehaviour
         protected float speedFollow;                //tốc độ pet follow theo player hay pet khác
         protected float damageBonusFormPcPlayer;    //bonus damage cho pet từ người chơi
         protected SpecialSkillPetBonusToPc specialSkillPetBonusToPc = null; //special skill bonus cho người chơi
+        protected IEnumerator actionWakeUp = null;  //hành động đánh thức đang chờ
 
         protected void Awake()
         {
@@ -478,7 +479,7 @@ public class PetControler : MonoBehaviour
                 if(!canSleep) return;
                 if(!isSleepping) {
                         isSleepping = true;
-                        aura.SleepAura.SetActive(true);
+                        if (aura.SleepAura != null) aura.SleepAura.SetActive(true);
                         if (GetControlersOfGun() != null) {
                                 for (int i = 0; i < GetControlersOfGun().Length; i++)
                                         GetControlersOfGun()[i].PauseShot();
@@ -487,21 +488,24 @@ public class PetControler : MonoBehaviour
                                 itemLaunCher[i].GetComponent<ItemLauncherController>().canThrow = false;
                         }
 
-                        StopCoroutine(DoActionWakeUp());
+                        if (actionWakeUp != null) StopCoroutine(actionWakeUp);
+                        actionWakeUp = null;
                 }
         }
 
         public void SetUpWakeUp() {
                 if(!isInstalled) return;
-                if(isSleepping) {
-                        StartCoroutine(DoActionWakeUp());
+                if(isSleepping && actionWakeUp == null) {
+                        actionWakeUp = DoActionWakeUp();
+                        StartCoroutine(actionWakeUp);
                 }
         }
 
         private IEnumerator DoActionWakeUp() {
                 yield return new WaitForSeconds(0.5f);
+                actionWakeUp = null;
                 isSleepping = false;
-                aura.SleepAura.SetActive(false);
+                if (aura.SleepAura != null) aura.SleepAura.SetActive(false);
                 if (GetControlersOfGun() != null) {
                         for (int i = 0; i < GetControlersOfGun().Length; i++)
                                 GetControlersOfGun()[i].ResumeShot();

@@ -60,7 +60,8 @@ public class ConsumableItemManager : MonoBehaviour {
 		canAutoUseSuperHyperDash = false;
 
 		itemUseOneTimeInGame = PlayerSetting.Instance.itemUseOneTimeInGame;
-		GoogleAnalyticsV3.getInstance().LogEvent("Game", "Use", "RandomEffect", 1);
+		if (itemUseOneTimeInGame != null)
+			GoogleAnalyticsV3.getInstance().LogEvent("Game", "Use", "RandomEffect", 1);
 		PlayerSetting.Instance.itemUseOneTimeInGame = null;
 
 		powerShotItem = PlayerSetting.Instance.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot);

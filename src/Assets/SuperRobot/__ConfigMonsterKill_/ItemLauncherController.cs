@@ -51,7 +51,7 @@ public class ItemLauncherController : MonoBehaviour {
             {
                 if (ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
                 {
-                    int _numItemDrop = Random.Range(minItemDrop, maxItemDrop);
+                    int _numItemDrop = Random.Range(minItemDrop, maxItemDrop + 1);
 
                     if (_numItemDrop == 1)
                     {

@@ -47,7 +47,7 @@ public class ItemManager : MonoBehaviour {
                         {
                             itemPrefab = _itemType[j].item;
                         }
-                        else
+                        else if (_itemType.Length > 2 && _itemType[2].item.GetComponent<ItemControler>().id != ItemControler.ItemID.itemSpeedUp)
                         {
                             itemPrefab = _itemType[2].item;
                         }
@@ -110,7 +110,7 @@ public class ItemManager : MonoBehaviour {
                     {
                         itemPrefab = _itemType[j].item;
                     }
-                    else
+                    else if (_itemType.Length > 2 && _itemType[2].item.GetComponent<ItemControler>().id != ItemControler.ItemID.itemSpeedUp)
                     {
                         itemPrefab = _itemType[2].item;
                     }

@@ -31,6 +31,7 @@ public class BackgroundController : MonoBehaviour
     public List<StyleBackground> listBgNormal;
     public List<StyleBackground> listBgAdvance;
     public List<StyleBackground> listBgHell;
+    private List<StyleBackground> listBgCurrent;
 
     public StyleChangeBg_TopToBottom_Info styleChangeTopToBottom;
 
@@ -242,7 +243,7 @@ public class BackgroundController : MonoBehaviour
                             {
                                 LeanTween.cancel(transform.GetChild(i).GetChild(j).gameObject);
                                 transform.GetChild(i).GetChild(j).rotation = Quaternion.identity;
-                                transform.GetChild(i).GetChild(j).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                                transform.GetChild(i).GetChild(j).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
                             }
                             transform.GetChild(i).SetAsFirstSibling();
                             styleChangeTopToBottom.IndexRow++;
@@ -288,27 +289,31 @@ public class BackgroundController : MonoBehaviour
             {
                 if (WaveManagerControler.GetInstance().IndexStage >= 0 && WaveManagerControler.GetInstance().IndexStage < 2)
                 {
+                    listBgCurrent = listBgNormal;
                     for (int i = 0; i < listBgNormal.Count; i++)
                         listIndexAvailible.Add(i);
                 }
                 else if (WaveManagerControler.GetInstance().IndexStage >= 2 && WaveManagerControler.GetInstance().IndexStage < 4)
                 {
+                    listBgCurrent = listBgAdvance;
                     for (int i = 0; i < listBgAdvance.Count; i++)
                         listIndexAvailible.Add(i);
                 }
                 else
                 {
+                    listBgCurrent = listBgHell;
                     for (int i = 0; i < listBgHell.Count; i++)
                         listIndexAvailible.Add(i);
                 }
             }
             else
             {
+                listBgCurrent = listBgNormal;
                 for (int i = 0; i < listBgNormal.Count; i++)
                     listIndexAvailible.Add(i);
             }
             int tempIndexBg = listIndexAvailible[Random.Range(0, listIndexAvailible.Count)];
-            while (tempIndexBg == indexBg)
+            while (tempIndexBg == indexBg && listIndexAvailible.Count > 1)
             {
                 listIndexAvailible.Remove(tempIndexBg);
                 tempIndexBg = listIndexAvailible[Random.Range(0, listIndexAvailible.Count)];
@@ -372,7 +377,7 @@ public class BackgroundController : MonoBehaviour
                 float _to = _pieceTransform.rotation.eulerAngles.y + 180f;
 
                 LeanTween.rotateY(transform.GetChild(styleChangeTopToBottom.IndexRow).GetChild(styleChangeTopToBottom.IndexCol).gameObject, _to, styleChangeTopToBottom.timeToChangeStyleBg);
-                transform.GetChild(styleChangeTopToBottom.IndexRow).GetChild(styleChangeTopToBottom.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                transform.GetChild(styleChangeTopToBottom.IndexRow).GetChild(styleChangeTopToBottom.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
 
                 styleChangeTopToBottom.IndexCol++;
                 if (styleChangeTopToBottom.IndexCol >= _maxCol)
@@ -419,7 +424,7 @@ public class BackgroundController : MonoBehaviour
                 float _to = _pieceTransform.rotation.eulerAngles.y - 180f;
 
                 LeanTween.rotateY(transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).gameObject, _to, styleChangeCenterToBothSide.timeToChangeStyleBg);
-                transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
 
 
                 //Load anh
@@ -428,7 +433,7 @@ public class BackgroundController : MonoBehaviour
                 _to = _pieceTransform.rotation.eulerAngles.y + 180f;
 
                 LeanTween.rotateY(transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).gameObject, _to, styleChangeCenterToBothSide.timeToChangeStyleBg);
-                transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                transform.GetChild(i).GetChild(styleChangeCenterToBothSide.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
             }
 
             styleChangeCenterToBothSide.IndexHalfSide++;
@@ -468,7 +473,7 @@ public class BackgroundController : MonoBehaviour
                 float _to = _pieceTransform.rotation.eulerAngles.y + 180f;
 
                 LeanTween.rotateY(transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).gameObject, _to, styleChangeBothSidesToCenter.timeToChangeStyleBg);
-                transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
 
 
                 //Load anh
@@ -477,7 +482,7 @@ public class BackgroundController : MonoBehaviour
                 _to = _pieceTransform.rotation.eulerAngles.y - 180f;
 
                 LeanTween.rotateY(transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).gameObject, _to, styleChangeBothSidesToCenter.timeToChangeStyleBg);
-                transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgNormal[indexBg].sprite;
+                transform.GetChild(i).GetChild(styleChangeBothSidesToCenter.IndexCol).GetComponent<SpriteRenderer>().sprite = listBgCurrent[indexBg].sprite;
             }
 
             styleChangeBothSidesToCenter.IndexSide++;

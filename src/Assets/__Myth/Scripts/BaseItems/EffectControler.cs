@@ -47,6 +47,7 @@ public class EffectControler : MonoBehaviour
 		{
 				state = State.none;
 				objjectFollow = null;
+				CancelInvoke ("SelfDestruction");
 				//stop action
 				if (LeanTween.isTweening (gameObject)) {
 						LeanTween.cancel (gameObject);

@@ -89,13 +89,13 @@ public class GunPursueControler : GunControler {
                     if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
                         AudioManager.PlaySound(sfxShot, 1);
                     }
-                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null) {
+                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null && GamePlayManager.GetInstance() != (UnityEngine.Object)null) {
                         EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
 
                 UnityEngine.Vector2 sizeOfBullet = bulletPrefabController.GetSize();
-                float _tmpXStart = 0f + (numBulletPerShot - 1) * sizeOfBullet.x / 2;
+                float _tmpXStart = 0f - (numBulletPerShot - 1) * sizeOfBullet.x / 2;
 
                 for (int i = 0; i < numBulletPerShot; i++) {
                     UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);

@@ -114,7 +114,7 @@ public class GunSpreadAndPursueControler : GunControler
                     {
                         AudioManager.PlaySound(this.sfxShot, 1f);
                     }
-                    if (this.effShot != null && EffectManager.GetInstance() != null)
+                    if (this.effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null)
                     {
                         EffectManager.GetInstance().CreateEffect(this.effShot, base.transform.position, base.gameObject, 0f, new Vector2(base.transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }

@@ -124,7 +124,7 @@ public class PcPlayer05CheckCollider : PcPlayerCheckCollider
                 if (pcPlayer05Controler.CanGetScoreFromCollectCoins() && itemControler.scoreBonus > 0)
                 {
                     GamePlayManager.GetInstance().collectionInfo.killingScore += itemControler.scoreBonus;
-                    ScorePopupManager.CreatePopup(transform.position, (itemControler.scoreBonus * 2).ToString());
+                    ScorePopupManager.CreatePopup(transform.position, itemControler.scoreBonus.ToString());
                 }
             }
         }

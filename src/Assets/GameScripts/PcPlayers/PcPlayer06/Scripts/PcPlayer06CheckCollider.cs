@@ -123,7 +123,7 @@ public class PcPlayer06CheckCollider : PcPlayerCheckCollider
                 if (pcPlayer06Controler.CanGetScoreFromCollectCoins() && itemControler.scoreBonus > 0)
                 {
                     GamePlayManager.GetInstance().collectionInfo.killingScore += itemControler.scoreBonus;
-                    ScorePopupManager.CreatePopup(transform.position, (itemControler.scoreBonus * 2).ToString());
+                    ScorePopupManager.CreatePopup(transform.position, itemControler.scoreBonus.ToString());
                 }
             }
         }

@@ -104,6 +104,7 @@ public class MeteorControler : MonoBehaviour {
                     });
                 } else {
                     DestroyMeteor();
+                    return;
                 }
 			
                 break;

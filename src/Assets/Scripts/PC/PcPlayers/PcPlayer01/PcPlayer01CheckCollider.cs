@@ -137,7 +137,7 @@ public class PcPlayer01CheckCollider : PcPlayerCheckCollider
 		if(pcPlayer != null && pcPlayer01Controler != null && pcPlayer01Controler.CanGetScoreFromCollectCoins() && item.scoreBonus > 0)
 		{
 			GamePlayManager.GetInstance().collectionInfo.killingScore += item.scoreBonus;
-            ScorePopupManager.CreatePopup(transform.position, (item.scoreBonus * 2).ToString());
+            ScorePopupManager.CreatePopup(transform.position, item.scoreBonus.ToString());
 		}
 
 		//destroy item

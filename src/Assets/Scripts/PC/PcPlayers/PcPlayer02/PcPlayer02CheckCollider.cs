@@ -146,7 +146,7 @@ public class PcPlayer02CheckCollider : PcPlayerCheckCollider
 		if(pcPlayer != null && pcPlayer02Controler != null && pcPlayer02Controler.CanGetScoreFromCollectCoins() && item.scoreBonus > 0)
 		{
 			GamePlayManager.GetInstance().collectionInfo.killingScore += item.scoreBonus;
-            ScorePopupManager.CreatePopup(transform.position, (item.scoreBonus * 2).ToString());
+            ScorePopupManager.CreatePopup(transform.position, item.scoreBonus.ToString());
 		}
 		
 		//destroy item

@@ -70,7 +70,6 @@ public class PcPlayer03CheckCollider : PcPlayerCheckCollider
 			if(GamePlayManager.GetInstance()!= null)
 			{
 				long goldAmount = item.goldBonus;
-				goldAmount *= 2;
 				if (ConsumableItemManager.Instance.DoubleGoldItem != null && 
 					ConsumableItemManager.Instance.DoubleGoldItem.quantity > 0) 
 				{
@@ -138,7 +137,7 @@ public class PcPlayer03CheckCollider : PcPlayerCheckCollider
 		if(pcPlayer != null && pcPlayer03Controler != null && pcPlayer03Controler.CanGetScoreFromCollectCoins() && item.scoreBonus > 0)
 		{
 			GamePlayManager.GetInstance().collectionInfo.killingScore += item.scoreBonus;
-            ScorePopupManager.CreatePopup(transform.position, (item.scoreBonus * 2).ToString());
+            ScorePopupManager.CreatePopup(transform.position, item.scoreBonus.ToString());
 		}
 		
 		//destroy item

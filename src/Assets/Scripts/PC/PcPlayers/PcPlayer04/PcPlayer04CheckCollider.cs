@@ -137,7 +137,7 @@ public class PcPlayer04CheckCollider : PcPlayerCheckCollider
 		if(pcPlayer != null && pcPlayer04Controler != null && pcPlayer04Controler.CanGetScoreFromCollectCoins() && item.scoreBonus > 0)
 		{
 			GamePlayManager.GetInstance().collectionInfo.killingScore += item.scoreBonus;
-            ScorePopupManager.CreatePopup(transform.position, (item.scoreBonus * 2).ToString());
+            ScorePopupManager.CreatePopup(transform.position, item.scoreBonus.ToString());
 		}
 		
 		//destroy item

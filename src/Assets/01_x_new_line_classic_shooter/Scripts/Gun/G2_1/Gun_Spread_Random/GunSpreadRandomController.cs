@@ -111,7 +111,7 @@ public class GunSpreadRandomController : GunControler
 					}
 					//Hiệu Ứng Bắn Đạn
 					if (effShot != null) {
-						if (EffectManager.GetInstance () != null) {
+						if (EffectManager.GetInstance () != null && GamePlayManager.GetInstance () != null) {
 							EffectManager.GetInstance ().CreateEffect (
 								effShot,
 								transform.position,
@@ -125,7 +125,7 @@ public class GunSpreadRandomController : GunControler
 				//===================================================================
 				for (int i = 0; i < numBulletPerShot; i++) {
 					//-------------------
-					speedOfBullet = Random.Range (randomSpeed.min, randomSpeed.max * (1 + additionalSpeed));
+					speedOfBullet = Random.Range (randomSpeed.min * (1 + additionalSpeed), randomSpeed.max * (1 + additionalSpeed));
 					
 					//===================================
 					//Tạo Đạn

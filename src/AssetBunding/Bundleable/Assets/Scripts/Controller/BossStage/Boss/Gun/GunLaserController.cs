@@ -45,7 +45,7 @@ public class GunLaserController : GunControler {
 					if(GamePlayManager.GetInstance() != null){
 						AudioManager.PlaySound (DataAudioList.Instance.listAudioInGamePlay.gunLaserShot, 1f);
 					}
-					if (EffectManager.GetInstance () != null) {
+					if (EffectManager.GetInstance () != null && GamePlayManager.GetInstance() != null) {
 						EffectManager.GetInstance ().CreateEffect (effShot, transform.position, this.gameObject, 0,  new Vector2(transform.position.x,GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
 					}
 				}

@@ -95,7 +95,7 @@ public class GunMachineController :GunControler {
 						AudioManager.PlaySound (this.sfxShot, 1f);
 					}
 					//play eff shot
-					if (this.effShot != null && EffectManager.GetInstance() != null) {
+					if (this.effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null) {
 						EffectManager.GetInstance ().CreateEffect (effShot, transform.position, this.gameObject, 0,  new Vector2(transform.position.x,GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
 					}
 				}
