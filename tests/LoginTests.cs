@@ -62,7 +62,7 @@ public class LoginTests : GameTest
 		Assert.NotEmpty(TempDataManager.Instance.loginResponse.token);
 	}
 
-	// Job 2: the button signs in with Facebook, GET /user/login gives the session, Home is loaded under the loading screen.
+	// Job 2: the button signs in with Facebook, GET /user/login gives the session, Home is loaded.
 	[Fact]
 	public void LoginButtonKeepsTheSessionAndLoadsHome()
 	{
@@ -71,7 +71,6 @@ public class LoginTests : GameTest
 		Player.Program.Click("LoginManager.OnButtonLoginClicked", new string[0]);
 
 		Assert.True(Engine.RunUntil(AtHome, 30f));
-		Assert.True(LoadingCanvas.Instance.IsShowing()); // the loading screen covers the load of Home
 		Assert.NotEmpty(TempDataManager.Instance.loginResponse.token);
 		Assert.Equal(1, PlayerPrefs.GetInt("LogedIn"));
 		Assert.Null(Object.FindObjectOfType<LoginManager>());

@@ -110,7 +110,7 @@ namespace UnityEngine
 		}
 
 		// One frame: posted actions, Starts, FixedUpdate steps, Update, coroutines, Invokes, LateUpdate, end of frame,
-		// destroys, then a scene load asked for during the frame.
+		// destroys, then a scene load asked for during the frame (OnLevelWasLoaded once it is built).
 		public static void Step()
 		{
 			frames++;
@@ -165,6 +165,8 @@ namespace UnityEngine
 				objects.RemoveAll(o => o.destroyed);
 				sceneName = name;
 				Run(scenes[name]);
+				foreach (MonoBehaviour b in behaviours.ToArray())
+					if (!b.destroyed && b.gameObject.live) Send(b, "OnLevelWasLoaded", sceneNames.IndexOf(name));
 			}
 		}
 

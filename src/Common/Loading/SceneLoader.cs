@@ -26,7 +26,10 @@ public class SceneLoader : MonoBehaviour
 		LoadingCanvas.Instance.Show();
 		yield return null;
 		Application.LoadLevel(levelName);
-		yield return null;
+	}
+
+	void OnLevelWasLoaded(int level)
+	{
 		LoadingCanvas.Instance.Hide();
 	}
 }
