@@ -159,6 +159,24 @@ public class BossTests : RunTest
 		Assert.True(panel.gameObject.activeSelf);
 	}
 
+	// Job 27, Bosses 04-07: the sixth stage's boss goes through its whole attack plan, its centre spread and its
+	// bullets that fan out and go for the ship each handing on to the next attack; never hit, it leaves: a draw, then
+	// the next stage.
+	[Fact]
+	public void Boss05GoesThroughItsWholePlanThenLeaves()
+	{
+		GamePlayManager game = LoadGamePlay(0);
+		Engine.Step();
+		WaveManagerControler.GetInstance().IndexStage = 5;
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<Boss05Controller>() != null));
+		ShipAside();
+		Boss05AttackController plan = Object.FindObjectOfType<Boss05Controller>().attackControler;
+		Assert.True(Engine.RunUntil(() => plan.currentState == Boss05AttackController.State.shotSpreadAndPursue, 60f));
+		Assert.True(Engine.RunUntil(() => plan.currentState == Boss05AttackController.State.shotSpreadOnLeft, 10f));
+		Assert.True(Engine.RunUntil(() => WaveManagerControler.GetInstance().IndexStage == 6, 60f));
+		Assert.Equal(0, game.collectionInfo.killingScore);
+	}
+
 	// The ship, moved to the side out of the boss's and its companions' way (and kept from being shot down meanwhile).
 	static GameObject ShipAside()
 	{

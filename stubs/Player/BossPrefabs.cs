@@ -122,8 +122,7 @@ namespace Player
 		}
 
 		// Boss05: spreads from each side, a spiral, changes its element, a ring of bullets, three kamehameha beams down
-		// at the ship. (Its spread-and-pursue attack never hands back to the plan, and the plan has no state for its
-		// centre gun: the plan leaves both out.)
+		// at the ship, a spread from its centre, bullets that fan out round it and then go for the ship.
 		static GameObject Boss05()
 		{
 			Boss05Controller boss = Boss<Boss05Controller>(5, 5000, 4f);
@@ -132,7 +131,12 @@ namespace Player
 			boss.gunSpreadOnCenterController = Spread(Gun<GunSpreadControler>(boss.gunSpreadOnCenterController, 0f, -1.2f, 1, 5), 15f);
 			boss.gunSpreadAllOnCenterController = Spread(Gun<GunSpreadControler>(boss.gunSpreadAllOnCenterController, 0f, 0f, 1, 12), 30f);
 			boss.gunSpiralController = Spiral(Gun<GunSpiralControler>(boss.gunSpiralController, 0f, 0f, 1, 24));
-			boss.gunSpreadAndPursueController = Gun<GunSpreadAndPursueControler>(boss.gunSpreadAndPursueController, 0f, -1.2f, 1, 1);
+			GunSpreadAndPursueControler pursue = Gun<GunSpreadAndPursueControler>(boss.gunSpreadAndPursueController, 0f, -1.2f, 1, 1);
+			pursue.anchorPoints = new[] { 180f, 225f, 270f, 315f, 360f }.Select(angle => new AnchorPointToStartPursue { r = 1.5f, angleZ = angle }).ToList();
+			pursue.orientate = true;
+			pursue.timeDelayToPursue = 0.5f;
+			pursue.dTime = 0.05f;
+			boss.gunSpreadAndPursueController = pursue;
 			// the beam reaches down to the ship's row
 			boss.laserBeam.tag = "BulletOfEnemy";
 			boss.laserBeam.AddComponent<Collider2D>().radius = 1f;
@@ -140,11 +144,12 @@ namespace Player
 			boss.laserBeam.SetActive(false);
 			boss.phamViNo = new Vector2(3f, 2f);
 			Events(Link(boss.animController, boss), "AttackLeft", "AttackRight", "AttackSpiral", "ChangeElement", "ShotSpreadAndPursue",
-				"ShotSpreadAllOnCenter", "Kamemeha");
+				"ShotSpreadOnCenter", "ShotSpreadAllOnCenter", "Kamemeha");
 			Plan(boss.attackControler, boss, 1.5f, Boss05AttackController.State.intro, Boss05AttackController.State.shotSpreadOnLeft,
 				Boss05AttackController.State.shotSpreadOnRight, Boss05AttackController.State.shotSpiral, Boss05AttackController.State.changeElement,
-				Boss05AttackController.State.shotSpreadAllOnCenter, Boss05AttackController.State.kamekameha3Times, Boss05AttackController.State.shotSpreadOnLeft,
-				Boss05AttackController.State.shotSpreadOnRight, Boss05AttackController.State.shotSpiral, Boss05AttackController.State.leave);
+				Boss05AttackController.State.shotSpreadAllOnCenter, Boss05AttackController.State.kamekameha3Times, Boss05AttackController.State.shotSpreadOnCenter,
+				Boss05AttackController.State.shotSpreadAndPursue, Boss05AttackController.State.shotSpreadOnLeft, Boss05AttackController.State.shotSpreadOnRight,
+				Boss05AttackController.State.shotSpiral, Boss05AttackController.State.leave);
 			return boss.gameObject;
 		}
 

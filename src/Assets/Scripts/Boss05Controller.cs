@@ -570,7 +570,7 @@ public class Boss05Controller : BossControler
 			//	create gift
 			if(ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
 			{
-				int totalItemDrop = Random.Range(minItemDrop, maxItemDrop);
+				int totalItemDrop = Random.Range(minItemDrop, maxItemDrop + 1);
 				if(totalItemDrop == 1)
 				{
 					ItemManager.GetInstance().CreateItem(itemTypeDrop, transform.position, false);
@@ -823,10 +823,40 @@ public class Boss05Controller : BossControler
 			yield return new WaitForFixedUpdate();
 		}
 		
+		ResetState();
+		attackControler.SetFinishAction();
+		
 		yield break;
 	}
 	
 		//	=====================	SHOT SPREAD ON CENTER	=======================
+	public void SetUpShotSpreadOnCenter () 
+	{
+		if(isInstalled == false)
+		{
+			return;
+		}
+		
+		if(state == State.die)
+		{
+			return;
+		}
+		
+		if(state != State.shotSpreadOnCenter)
+		{
+			state = State.shotSpreadOnCenter;
+			
+			if(animator != null)
+			{
+				animator.SetTrigger("ShotSpreadOnCenter");
+			}
+			else
+			{
+				StartCoroutine(DoActionShotSpreadOnCenter());
+			}
+		}
+	}
+	
 	public IEnumerator DoActionShotSpreadOnCenter () 
 	{
 		//shot
@@ -879,6 +909,8 @@ public class Boss05Controller : BossControler
 			
 			if(PcPlayerManager.GetInstance() == null || PcPlayerManager.GetInstance().GetPlayer() == null)
 			{
+				ResetState();
+				attackControler.SetFinishAction();
 				yield break;
 			}
 			

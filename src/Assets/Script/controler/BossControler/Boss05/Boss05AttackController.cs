@@ -124,6 +124,9 @@ public class Boss05AttackController : MonoBehaviour
 					case State.shotSpreadOnRight:
 						controller.SetUpShotSpreadOnRight ();
 						break;
+					case State.shotSpreadOnCenter:
+						controller.SetUpShotSpreadOnCenter ();
+						break;
 					case State.shotSpiral:
 						controller.SetUpShotSpiral ();
 						break;
