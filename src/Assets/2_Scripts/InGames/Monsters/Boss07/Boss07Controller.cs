@@ -266,7 +266,7 @@ public class Boss07Controller : BossControler
 		if (_parentMissileInfo != null) {
 			// Effect Hit
 			if (_parentMissileInfo.effectHit != null) {
-				GameObject tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit").gameObject;
+				Transform tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 				Vector3 posHit = this.transform.position;
 				if (tmpHitPos == null) {
 					posHit = this.transform.position;
@@ -290,7 +290,7 @@ public class Boss07Controller : BossControler
 			if (_parentMissileInfo.style == BulletInfo.BulletStyle.canExplode) {
 				// tạo Explosion
 				if (ExplosionManager.GetInstance () != null && _parentMissileInfo.explosionBonus != null) {
-					GameObject tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit").gameObject;
+					Transform tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 					Vector3 posHit = this.transform.position;
 					if (tmpHitPos == null) {
 						posHit = this.transform.position;
@@ -381,7 +381,7 @@ public class Boss07Controller : BossControler
 			animator.Play ("Idle");
 			animator.Update (0.1f);
 			if (ItemManager.GetInstance () != null && this.itemTypeDrop != null && this.itemTypeDrop.Length > 0 && this.maxItemDrop >= this.minItemDrop) {
-				int quantityItem = Random.Range (this.minItemDrop, this.maxItemDrop);
+				int quantityItem = Random.Range (this.minItemDrop, this.maxItemDrop + 1);
 				if (quantityItem == 1) {
 					ItemManager.GetInstance ().CreateItem (this.itemTypeDrop, this.transform.position, false);
 				} else if (quantityItem > 1) {

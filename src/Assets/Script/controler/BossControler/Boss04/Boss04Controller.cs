@@ -559,7 +559,7 @@ public class Boss04Controller : BossControler
 		if (ItemManager.GetInstance () != null && itemTypeDrop != null &&
 			itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
 		{
-			int numItemDrop = Random.Range (minItemDrop, maxItemDrop);
+			int numItemDrop = Random.Range (minItemDrop, maxItemDrop + 1);
 			if (numItemDrop == 1)
 			{
 				ItemManager.GetInstance ().CreateItem (itemTypeDrop, transform.position, false);

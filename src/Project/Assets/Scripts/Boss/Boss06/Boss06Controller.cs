@@ -266,7 +266,7 @@ public class Boss06Controller : BossControler {
 		BulletInfo _bulletInfo = _bullet.GetComponent<BulletInfo> ();
 		if (_bulletInfo != null) {
 			if (_bulletInfo.effectHit != null) {
-				GameObject _objPosOfEffect = _bodyOfBullet.transform.FindChild ("PosOfEffectHit").gameObject;
+				Transform _objPosOfEffect = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 				Vector3 _posOfEffectHit = transform.position;
 				if(_objPosOfEffect == null) {
 					_posOfEffectHit = transform.position; _posOfEffectHit.y += Random.Range(-0.1f, 0.1f); 
@@ -286,7 +286,7 @@ public class Boss06Controller : BossControler {
 			if (_bulletInfo.style == BulletInfo.BulletStyle.canExplode) {
 				if (ExplosionManager.GetInstance () != null) {
 					if (_bulletInfo.explosionBonus != null) {
-						GameObject _objPosOfEffect = _bodyOfBullet.transform.FindChild ("PosOfEffectHit").gameObject;
+						Transform _objPosOfEffect = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 						Vector3 _posOfExplosion = transform.position;
 						if(_objPosOfEffect == null) {
 							_posOfExplosion = transform.position; _posOfExplosion.y += Random.Range(-0.1f, 0.1f); 
@@ -364,7 +364,7 @@ public class Boss06Controller : BossControler {
 			animator.Update (0.1f);
 
 			if(ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop) {
-				int _numOfItem = Random.Range (minItemDrop, maxItemDrop);
+				int _numOfItem = Random.Range (minItemDrop, maxItemDrop + 1);
 				if (_numOfItem == 1) {
 					ItemManager.GetInstance ().CreateItem (itemTypeDrop, transform.position);
 				} else if (_numOfItem > 1) {
@@ -375,7 +375,9 @@ public class Boss06Controller : BossControler {
 			if (BossManagerControler.GetInstance () != null) {
 				BossManagerControler.GetInstance ().SetShowEffectDie (effDie, transform.position, viTriNo, phamViNo);
 			}
-			Destroy (shadowController.gameObject);
+			if (shadowController != null) {
+				Destroy (shadowController.gameObject);
+			}
 			for(int i = 0; i < PcPlayerManager.GetInstance().GetPets().Length; i++) {
 				if(PcPlayerManager.GetInstance().GetControlerOfPet(i) != null && PcPlayerManager.GetInstance().GetControlerOfPet(i).IsSleepping) {
 					PcPlayerManager.GetInstance().GetControlerOfPet(i).SetUpWakeUp();
@@ -604,7 +606,9 @@ public class Boss06Controller : BossControler {
 		yield return StartCoroutine (animator.WaitForFinish ("Disappear"));
 		hpBar.SetActive (false);
 		yield return new WaitForSeconds (2f);
-		Destroy (shadowController.gameObject);
+		if (shadowController != null) {
+			Destroy (shadowController.gameObject);
+		}
 		for (int i = 0; i < PcPlayerManager.GetInstance().GetPets().Length; i++) { 
 			if(PcPlayerManager.GetInstance().GetControlerOfPet(i) != null && PcPlayerManager.GetInstance().GetControlerOfPet(i).IsSleepping) {
 				PcPlayerManager.GetInstance().GetControlerOfPet(i).SetUpWakeUp();
@@ -634,6 +638,8 @@ public class Boss06Controller : BossControler {
 
 	public IEnumerator DoActionDeviatePlayer () {
 		if (PcPlayerManager.GetInstance () == null || PcPlayerManager.GetInstance ().GetPlayer () == null || PcPlayerManager.GetInstance ().GetControlerOfPlayer () == null) {
+			ResetState ();
+			attackControler.SetFinishAction ();
 			yield break;
 		}
 		PcPlayerManager.GetInstance().GetControlerOfPlayer().SetUpDeviate (4f + (level-1)*0.1f);
