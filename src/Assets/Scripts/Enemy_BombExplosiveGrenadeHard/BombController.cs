@@ -321,7 +321,7 @@ public class BombController : EnemyControler {
             }
 
             if (ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop) {
-                int _tiemSoDuocTao = UnityEngine.Random.Range(minItemDrop, maxItemDrop);
+                int _tiemSoDuocTao = UnityEngine.Random.Range(minItemDrop, maxItemDrop + 1);
                 if (_tiemSoDuocTao == 1) {
                     ItemManager.GetInstance().CreateItem(itemTypeDrop, this.transform.position);
                 } else if (_tiemSoDuocTao > 1) {

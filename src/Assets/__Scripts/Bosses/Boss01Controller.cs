@@ -62,7 +62,7 @@ public class Boss01Controller : BossControler {
 		gunNormalOnRightController.SetParentOfBullet (transform.parent);
 		gunNormalOnRightController.SetSfxShot(DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 		if (PcPlayerManager.GetInstance () != null && PcPlayerManager.GetInstance ().GetPlayer () != null && PcPlayerManager.GetInstance ().GetControlerOfPlayer () != null) {
-			if (PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus > 0 || ConsumableItemManager.Instance.X2HighCoinsDropRateItem !=null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
+			if (PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus > 0 || PcPlayerManager.GetInstance ().GetControlerOfPlayer ().powerUpDropRateBonus > 0 || ConsumableItemManager.Instance.X2HighCoinsDropRateItem !=null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
 				if (itemTypeDrop != null) {
 					for (int i = 0; i < itemTypeDrop.Length; ++i) {
 						ItemControler _tmpItemControler = itemTypeDrop [i].item.GetComponent<ItemControler> ();
@@ -253,7 +253,7 @@ public class Boss01Controller : BossControler {
 			animator.Play("Idle");
 			animator.Update(0.1f);
 			if (ItemManager.GetInstance () != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop) {
-				int _num = UnityEngine.Random.Range (minItemDrop, maxItemDrop);
+				int _num = UnityEngine.Random.Range (minItemDrop, maxItemDrop + 1);
 				if (_num == 1) {
 					ItemManager.GetInstance ().CreateItem (itemTypeDrop, this.transform.position , false);
 				} else if (_num > 1) {

@@ -169,6 +169,7 @@ public class Boss00Controler : BossControler
             && PcPlayerManager.GetInstance().GetControlerOfPlayer() != null)
             {
                 if (PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus > 0
+                    || PcPlayerManager.GetInstance().GetControlerOfPlayer().powerUpDropRateBonus > 0
                     || ((ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null) && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0))
                 {
                     if (this.itemTypeDrop != null)
@@ -290,7 +291,7 @@ public class Boss00Controler : BossControler
         {
             if (_tmpInfo.effectHit != null)
             {
-                GameObject _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                Transform _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 _pos = base.transform.position;
                 if (_placeOfHitInArena == null)
                 {
@@ -322,7 +323,7 @@ public class Boss00Controler : BossControler
                 if (ExplosionManager.GetInstance() != null
                     && _tmpInfo.explosionBonus != null)
                 {
-                    GameObject _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                    Transform _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 _pos = base.transform.position;
                     if (_placeOfHitInArena == null)
                     {
@@ -435,7 +436,7 @@ public class Boss00Controler : BossControler
                 && this.itemTypeDrop.Length > 0
                 && this.maxItemDrop >= this.minItemDrop)
             {
-                int _quantily = UnityEngine.Random.Range(this.minItemDrop, this.maxItemDrop);
+                int _quantily = UnityEngine.Random.Range(this.minItemDrop, this.maxItemDrop + 1);
                 if (_quantily == 1)
                 {
                     ItemManager.GetInstance().CreateItem(this.itemTypeDrop, base.transform.position, false);

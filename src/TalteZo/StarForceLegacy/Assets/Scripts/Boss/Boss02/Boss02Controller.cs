@@ -321,7 +321,7 @@ public class Boss02Controller : BossControler {
 			if(bulletInfo.effectHit != null)
 			{
 				string posName = "PosOfEffectHit";
-				GameObject posEffectRoot = _bodyOfBullet.transform.FindChild(posName).gameObject;
+				Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
 				Vector3 posEffect = this.transform.position;
 				if(posEffectRoot == null)
 				{
@@ -357,7 +357,7 @@ public class Boss02Controller : BossControler {
 					
 					string posName = "PosOfEffectHit";
 					Vector3 posEffect = this.transform.position;
-					GameObject posEffectRoot = _bodyOfBullet.transform.FindChild(posName).gameObject;
+					Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
 					if(posEffectRoot == null)
 					{
 						posEffect = this.transform.position;
@@ -467,7 +467,7 @@ public class Boss02Controller : BossControler {
 			if(ItemManager.GetInstance() != null &&  itemTypeDrop != null
 			   && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
 			{
-				int numberOfItems = Random.Range(minItemDrop , maxItemDrop);
+				int numberOfItems = Random.Range(minItemDrop , maxItemDrop + 1);
 				if(numberOfItems == 1)
 				{
 					ItemManager.GetInstance().CreateItem(itemTypeDrop, transform.position, false);

@@ -393,7 +393,7 @@ public class Boss03Controller : BossControler
             // Effect hit.
             if (muniiSetUpHitInfo.effectHit != null)
             {
-                GameObject posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 posOfEffectHitBoss = transform.position;
                 if (posOfEffectHit == null)
                 {
@@ -426,7 +426,7 @@ public class Boss03Controller : BossControler
             {
                 if (ExplosionManager.GetInstance() != null && muniiSetUpHitInfo.explosionBonus != null)
                 {
-                    GameObject posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                    Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 posOfEffectHitBoss = transform.position;
                     if (posOfEffectHit == null)
                     {
@@ -576,7 +576,7 @@ public class Boss03Controller : BossControler
             // Item.
             if (ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
             {
-                int randomItemDrop = Random.Range(minItemDrop, maxItemDrop);
+                int randomItemDrop = Random.Range(minItemDrop, maxItemDrop + 1);
                 if (randomItemDrop == 1)
                 {
                     ItemManager.GetInstance().CreateItem(itemTypeDrop, transform.position, false);

@@ -207,7 +207,7 @@ public class Boss03MinionController : EnemyControler
             // Effect hit.
             if (muniiSetUpHitInfo.effectHit != null)
             {
-                GameObject posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 posOfEffectHitBoss = transform.position;
                 if (posOfEffectHit == null)
                 {
@@ -240,7 +240,7 @@ public class Boss03MinionController : EnemyControler
             {
                 if (ExplosionManager.GetInstance() != null && muniiSetUpHitInfo.explosionBonus != null)
                 {
-                    GameObject posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit").gameObject;
+                    Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 posOfEffectHitBoss = transform.position;
                     if (posOfEffectHit == null)
                     {
@@ -358,7 +358,7 @@ public class Boss03MinionController : EnemyControler
             // Item.
             if (ItemManager.GetInstance() != null && itemTypeDrop != null && itemTypeDrop.Length > 0 && maxItemDrop >= minItemDrop)
             {
-                int randomItemDrop = Random.Range(minItemDrop, maxItemDrop);
+                int randomItemDrop = Random.Range(minItemDrop, maxItemDrop + 1);
                 if (randomItemDrop == 1)
                 {
                     ItemManager.GetInstance().CreateItem(itemTypeDrop, transform.position, false);
