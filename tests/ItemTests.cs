@@ -15,15 +15,11 @@ public class ItemTests : RunTest
 		ShipPrefab().timeUseDoubleScore = 1f;
 		Engine.RunSeconds(1f);
 		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();
-		ItemControler gold = Drop(ItemControler.ItemID.gold02, 0f);
-		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
-		Hit(ship, gold);
+		ItemControler gold = Collect(ship, ItemControler.ItemID.gold02);
 		Assert.Equal(10, game.collectionInfo.gold);
 		Assert.False(gold.gameObject.activeSelf);
 
-		ItemControler doubleScore = Drop(ItemControler.ItemID.itemDoubleScore, 0f);
-		Assert.True(Engine.RunUntil(() => doubleScore.CanBeCollected));
-		Hit(ship, doubleScore);
+		Collect(ship, ItemControler.ItemID.itemDoubleScore);
 		Assert.True(ship.isUsingDoubleScore);
 		Engine.RunSeconds(1.1f);
 		Assert.False(ship.isUsingDoubleScore);
@@ -43,15 +39,11 @@ public class ItemTests : RunTest
 		GamePlayManager game = LoadGamePlay();
 		Engine.RunSeconds(1f);
 		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();
-		ItemControler gold = Drop(ItemControler.ItemID.gold02, 0f);
-		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
-		Hit(ship, gold);
+		Collect(ship, ItemControler.ItemID.gold02);
 		Assert.Equal(10, game.collectionInfo.gold);
 
 		PlayerSetting.Instance.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.doubleGold).quantity = 1;
-		gold = Drop(ItemControler.ItemID.gold02, 0f);
-		Assert.True(Engine.RunUntil(() => gold.CanBeCollected));
-		Hit(ship, gold);
+		Collect(ship, ItemControler.ItemID.gold02);
 		Assert.Equal(30, game.collectionInfo.gold);
 	}
 
@@ -62,9 +54,7 @@ public class ItemTests : RunTest
 		GamePlayManager game = LoadGamePlay();
 		Engine.RunSeconds(1f);
 		PcPlayerControler ship = PcPlayerManager.GetInstance().GetControlerOfPlayer();
-		ItemControler magnet = Drop(ItemControler.ItemID.itemMagnet, 0f);
-		Assert.True(Engine.RunUntil(() => magnet.CanBeCollected));
-		Hit(ship, magnet);
+		Collect(ship, ItemControler.ItemID.itemMagnet);
 		Assert.True(ship.isUsingMagnetItem);
 
 		ItemControler gold = Drop(ItemControler.ItemID.gold01, 6f);
@@ -167,6 +157,15 @@ public class ItemTests : RunTest
 		Engine.RunSeconds(5.1f);
 		Assert.Equal(PcPlayerControler.State.die, ship.CurrentState);
 		Assert.Equal(GamePlayManager.State.end, GamePlayManager.GetInstance().state);
+	}
+
+	// That item dropped right above the ship, then put on it once it can be collected.
+	static ItemControler Collect(PcPlayerControler ship, ItemControler.ItemID id)
+	{
+		ItemControler item = Drop(id, 0f);
+		Assert.True(Engine.RunUntil(() => item.CanBeCollected));
+		Hit(ship, item);
+		return item;
 	}
 
 	// The item of the monsters' drop table with that id, dropped by the item manager as a dying monster drops it, 3
