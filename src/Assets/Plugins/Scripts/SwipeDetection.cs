@@ -28,11 +28,16 @@ public class SwipeDetection : MonoBehaviour {
         {
             if (Input.GetMouseButton(0))
             {
+                isTouching = true;
+
                 if (RectTransformUtility.RectangleContainsScreenPoint(rectTransform, Input.mousePosition, Camera.main))
                 {
-                    isTouching = true;
                     this.startPos = Input.mousePosition;
                     this.startTime = Time.time;
+                }
+                else
+                {
+                    this.startTime = float.NegativeInfinity;
                 }
             }
         }
