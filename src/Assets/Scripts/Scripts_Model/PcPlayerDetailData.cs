@@ -73,7 +73,7 @@ public class PcAbilitiesDetail
     {
         string unit = "s";
 
-        PcPlayerControler.IDAbilityUpgrade[] array1 = new PcPlayerControler.IDAbilityUpgrade[] {
+        PcPlayerControler.IDAbilityUpgrade[] percentAbilities = new PcPlayerControler.IDAbilityUpgrade[] {
             PcPlayerControler.IDAbilityUpgrade.criticalBooster,
             PcPlayerControler.IDAbilityUpgrade.jewelDropBooster,
             PcPlayerControler.IDAbilityUpgrade.petPowerBooster,
@@ -85,8 +85,8 @@ public class PcAbilitiesDetail
         if (id == PcPlayerControler.IDAbilityUpgrade.powerShotInventoryBooster) {
             unit = "slot";
         } else {
-            for (int i = 0; i < array1.Length; i++)
-                if (array1 [i] == id) {
+            for (int i = 0; i < percentAbilities.Length; i++)
+                if (percentAbilities [i] == id) {
                     unit = "%";
                     break;
                 }
