@@ -12,11 +12,11 @@ public class Pet029Controller : PetControler
 
     public void InstallMore()
     {
-        GameObject item = (GameObject)Instantiate(itemLauncherPrefab, this.transform.position, Quaternion.identity);
-        item.transform.SetParent(this.transform);
-        ItemLauncherController ilc = item.GetComponent<ItemLauncherController>();
+        GameObject itemLauncherObject = (GameObject)Instantiate(itemLauncherPrefab, this.transform.position, Quaternion.identity);
+        itemLauncherObject.transform.SetParent(this.transform);
+        ItemLauncherController ilc = itemLauncherObject.GetComponent<ItemLauncherController>();
         ilc.Install(this.timeDelayThrowItem[level - 1], Constant.LOOP_FOREVER);
         ilc.SetUpThrowItem();
-        this.itemLaunCher.Add(item);
+        this.itemLaunCher.Add(itemLauncherObject);
     }
 }
