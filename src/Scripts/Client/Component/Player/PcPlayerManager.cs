@@ -44,8 +44,7 @@ public class PcPlayerManager : MonoBehaviour
             this.AddBodyPlayer();
             this.AddPets();
 
-            GamePlayManager gpm = GamePlayManager.GetInstance();
-            if (gpm != null)
+            if (GamePlayManager.GetInstance() != null)
             {
                 if (GetPlayer() != null)
                     GetControlerOfPlayer().AddBonusFromOther();
