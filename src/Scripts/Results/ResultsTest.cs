@@ -1,5 +1,4 @@
 using UnityEngine;
-using ResultsManagerName = ResultsManager;
 
 public class ResultsTest : MonoBehaviour
 {
@@ -10,9 +9,9 @@ public class ResultsTest : MonoBehaviour
 	//Functions
 	public void OnclickShow()
 	{
-		ResultsManagerName.DoShow(PrefabPlayer,
-		                            new ResultsManagerName.PetInformation (PrefabPetA, 4, 0.3f, 10, 0.5f),
-		                            new ResultsManagerName.PetInformation (PrefabPetB, 1, 0, 10, 0),
+		ResultsManager.DoShow(PrefabPlayer,
+		                            new ResultsManager.PetInformation (PrefabPetA, 4, 0.3f, 10, 0.5f),
+		                            new ResultsManager.PetInformation (PrefabPetB, 1, 0, 10, 0),
 									"100900",
 									"100000",
 									"10",
