@@ -82,7 +82,7 @@ public class ResultsManager : MonoBehaviour
 		Controller.TextBestScore.text = bestScore;
 		
 		if (GoogleAnalyticsV3.getInstance() != null) {
-			GoogleAnalyticsV3.getInstance().LogEvent("Game", "Submit", "Under " + (((int) int.Parse(totalScore) / 10000) + 1) * 10000, 1L);
+			GoogleAnalyticsV3.getInstance().LogEvent("Game", "Submit", "Under " + ((int.Parse(totalScore) / 10000) + 1) * 10000, 1L);
 		}
 
 		Canvas canvas = GameObject.Find ("Canvas").GetComponent<Canvas>();
