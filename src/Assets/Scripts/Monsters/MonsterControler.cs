@@ -412,7 +412,7 @@ public class MonsterControler : EnemyControler
             TempDataManager.Instance.SetValueToAchivement(AchievementValueInfo.AchivementValueType.get20xKilling, PlayerSetting.Instance.achievementValueDetail.count20xKilling);
         }
 
-        int monsterScore = (int)((float)scoreBonus * heSoScore);
+        int monsterScore = (int)(scoreBonus * heSoScore);
 
         if (PcPlayerManager.GetInstance() != null && PcPlayerManager.GetInstance().GetPlayer() != null && PcPlayerManager.GetInstance().GetControlerOfPlayer() != null)
         {
