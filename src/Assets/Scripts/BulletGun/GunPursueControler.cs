@@ -32,7 +32,7 @@ public class GunPursueControler : GunControler {
                     break;
                 }
 
-                if (findTargetController != (UnityEngine.Object)null) {
+                if (findTargetController != null) {
                     if (findTargetController.HasLockedTarget) {
                         targetLocked = findTargetController.TargetLocked;
                     } else {
@@ -86,10 +86,10 @@ public class GunPursueControler : GunControler {
                 }
 
                 if (numBulletPerShot > 0) {
-                    if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
+                    if (hasSfxShot && sfxShot != null) {
                         AudioManager.PlaySound(sfxShot, 1);
                     }
-                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null && GamePlayManager.GetInstance() != (UnityEngine.Object)null) {
+                    if (effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null) {
                         EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
@@ -99,7 +99,7 @@ public class GunPursueControler : GunControler {
 
                 for (int i = 0; i < numBulletPerShot; i++) {
                     UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);
-                    if (parentOfBullet != (UnityEngine.Object)null) {
+                    if (parentOfBullet != null) {
                         _tmpObj.SetParent(parentOfBullet);
                     }
                     UnityEngine.Vector3 _pos = transform.position;
@@ -111,7 +111,7 @@ public class GunPursueControler : GunControler {
                     _tmpObj.rotation = transform.rotation;
 
                     BulletControler _tmpBulletController = _tmpObj.GetComponent<BulletControler>();
-                    if (targetLocked == (UnityEngine.Object)null) {
+                    if (targetLocked == null) {
                         UnityEngine.Vector3 _des = _pos;
                         UnityEngine.Vector3 velocity = new UnityEngine.Vector3(0f, rangeShot, 0f);
                         _des += transform.rotation * velocity;

@@ -84,10 +84,10 @@ public class GunSpiralControler : GunControler {
                 }
 
                 if (numBulletPerShot > 0) {
-                    if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
+                    if (hasSfxShot && sfxShot != null) {
                         AudioManager.PlaySound(sfxShot, 1);
                     }
-                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null && GamePlayManager.GetInstance() != (UnityEngine.Object)null) {
+                    if (effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null) {
                         EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
@@ -103,7 +103,7 @@ public class GunSpiralControler : GunControler {
                         yield return null;
                     }
                     UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);
-                    if (parentOfBullet != (UnityEngine.Object)null) {
+                    if (parentOfBullet != null) {
                         _tmpObj.SetParent(parentOfBullet);
                     }
                     _tmpAngle += dDegree;

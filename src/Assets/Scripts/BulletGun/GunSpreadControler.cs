@@ -76,23 +76,23 @@ public class GunSpreadControler : GunControler {
                 }
 
                 if (numBulletPerShot > 0) {
-                    if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
+                    if (hasSfxShot && sfxShot != null) {
                         AudioManager.PlaySound(sfxShot, 1);
                     }
-                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null && GamePlayManager.GetInstance() != (UnityEngine.Object)null) {
+                    if (effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null) {
                         EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
 
                 if (orientate) {
-                    if (findTargetController != (UnityEngine.Object)null) {
+                    if (findTargetController != null) {
                         if (findTargetController.HasLockedTarget) {
                             targetLocked = findTargetController.TargetLocked;
                         } else {
                             targetLocked = findTargetController.FindTarget();
                         }
                     }
-                    if (targetLocked != (UnityEngine.Object)null) {
+                    if (targetLocked != null) {
                         if (targetLocked.activeSelf == true) {
                             UnityEngine.Vector3 dir = targetLocked.transform.position - transform.position;
                             dir.Normalize();
@@ -108,7 +108,7 @@ public class GunSpreadControler : GunControler {
                 float _tmpDegreeStart = float.Parse(transform.rotation.eulerAngles.z.ToString()) + (numBulletPerShot - 1) * dDegree / 2;
                 for (int i = 0; i < numBulletPerShot; i++) {
                     UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);
-                    if (parentOfBullet != (UnityEngine.Object)null) {
+                    if (parentOfBullet != null) {
                         _tmpObj.SetParent(parentOfBullet);
                     }
                     UnityEngine.Vector3 _pos = transform.position;
