@@ -13,7 +13,7 @@ public class GunSpiralControler : GunControler {
         base.Awake();
     }
 
-    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenTypeOfBullet) {
+    public void SetUpShotAction(LeanTweenType _leanTweenTypeOfBullet = LeanTweenType.notUsed) {
         if (!isInstalled) {
             return;
         }

@@ -25,7 +25,7 @@ public class GunSpreadAndPursueControler : GunControler
     }
 
 
-    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenTypeOfBullet) {
+    public void SetUpShotAction(LeanTweenType _leanTweenTypeOfBullet = LeanTweenType.notUsed) {
         if (!isInstalled) {
             return;
         }

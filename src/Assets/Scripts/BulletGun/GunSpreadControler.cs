@@ -10,7 +10,7 @@ public class GunSpreadControler : GunControler {
         base.Awake();
     }
 
-    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenType) {
+    public void SetUpShotAction(LeanTweenType _leanTweenType = LeanTweenType.notUsed) {
         if (!isInstalled) {
             return;
         }
