@@ -1,9 +1,6 @@
 public class GunPursueControler : GunControler {
     private System.Collections.IEnumerator findTargetAction;
 
-    public GunPursueControler() {
-    }
-
     private void Awake() {
         styleShot = GunControler.StyleShot.pursue;
         base.Awake();

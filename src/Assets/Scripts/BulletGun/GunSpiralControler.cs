@@ -5,9 +5,6 @@ public class GunSpiralControler : GunControler {
     public float dTimeRotate;
     private float dDegree;
 
-    public GunSpiralControler() {
-    }
-
     private void Awake() {
         styleShot = GunControler.StyleShot.spiral;
         base.Awake();

@@ -14,10 +14,6 @@ public class GunSpreadAndPursueControler : GunControler
     public float timeDelayToPursue;
     public float dTime;
 
-    public GunSpreadAndPursueControler()
-    {
-    }
-
     private void Awake()
     {
         styleShot = GunSpreadAndPursueControler.StyleShot.spreadAndPursue;

@@ -2,9 +2,6 @@ public class GunSpreadControler : GunControler {
     public bool orientate;
     public float dDegree;
 
-    public GunSpreadControler() {
-    }
-
     private void Awake() {
         styleShot = GunControler.StyleShot.spread;
         base.Awake();
