@@ -12,7 +12,7 @@ public class GunPursueControler : GunControler {
             return;
         }
         shotAction = Shot(_leanTweenTypeOfBullet);
-        base.StartCoroutine(shotAction);
+        StartCoroutine(shotAction);
     }
 
 

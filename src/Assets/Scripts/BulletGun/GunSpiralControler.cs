@@ -19,7 +19,7 @@ public class GunSpiralControler : GunControler {
             dDegree = 0f - dDegree;
         }
         shotAction = Shot(_leanTweenTypeOfBullet);
-        base.StartCoroutine(shotAction);
+        StartCoroutine(shotAction);
     }
 
     private System.Collections.IEnumerator Shot(LeanTweenType _leanTweenTypeOfBullet) {

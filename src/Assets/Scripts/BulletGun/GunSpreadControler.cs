@@ -12,7 +12,7 @@ public class GunSpreadControler : GunControler {
             return;
         }
         shotAction = Shot(_leanTweenType);
-        base.StartCoroutine(shotAction);
+        StartCoroutine(shotAction);
     }
 
     private System.Collections.IEnumerator Shot(LeanTweenType _leanTweenType) {
