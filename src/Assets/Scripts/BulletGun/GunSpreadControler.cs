@@ -93,7 +93,7 @@ public class GunSpreadControler : GunControler {
                         if (targetLocked.activeSelf == true) {
                             UnityEngine.Vector3 dir = targetLocked.transform.position - transform.position;
                             dir.Normalize();
-                            float zAngle = UnityEngine.Mathf.Atan2(dir.y, dir.x) * 57.29578f - 90f;
+                            float zAngle = UnityEngine.Mathf.Atan2(dir.y, dir.x) * UnityEngine.Mathf.Rad2Deg - 90f;
                             transform.rotation = UnityEngine.Quaternion.Euler(0f, 0f, zAngle);
                         }
                     }
