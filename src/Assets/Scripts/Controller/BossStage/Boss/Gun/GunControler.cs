@@ -191,36 +191,28 @@ public class GunControler : MonoBehaviour {
 			}
 			switch (styleShot) {
 			case StyleShot.normal:
-				GunNormalControler _gunController = GetComponent<GunNormalControler> ();
-				_gunController.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunNormalControler> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.pursue:
-				GunPursueControler _gunController1 = GetComponent<GunPursueControler> ();
-				_gunController1.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunPursueControler> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.spread:
-				GunSpreadControler _gunController2 = GetComponent<GunSpreadControler> ();
-				_gunController2.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunSpreadControler> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.machine:
-				GunMachineController _controller = GetComponent<GunMachineController> ();
-				_controller.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunMachineController> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.spreadRandom:
-				GunSpreadRandomController _controller1 = GetComponent<GunSpreadRandomController> ();
-				_controller1.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunSpreadRandomController> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.spiral:
-				GunSpiralControler _controller2 = GetComponent<GunSpiralControler> ();
-				_controller2.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunSpiralControler> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.spreadAndPursue:
-				GunSpreadAndPursueControler _controller3 = GetComponent<GunSpreadAndPursueControler> ();
-				_controller3.SetUpShotAction (_leanTweenTypeOfBullet);
+				GetComponent<GunSpreadAndPursueControler> ().SetUpShotAction (_leanTweenTypeOfBullet);
 				break;
 			case StyleShot.laser:
-				GunLaserController _controller4 = GetComponent<GunLaserController> ();
-				_controller4.SetUpShotAction ();
+				GetComponent<GunLaserController> ().SetUpShotAction ();
 				break;
 			}
 		}
