@@ -143,9 +143,9 @@ public class MiniMeteorController : EnemyControler
 				   ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
 					if(this.itemTypeDrop != null) {
 						for(int i = 0; i < this.itemTypeDrop.Length; i++) {
-							ItemControler test = this.itemTypeDrop[i].item.GetComponent<ItemControler>();
-							if(test.id == ItemControler.ItemID.gold01 || test.id == ItemControler.ItemID.gold02 ||
-							   test.id == ItemControler.ItemID.gold03) {
+							ItemControler itemControler = this.itemTypeDrop[i].item.GetComponent<ItemControler>();
+							if(itemControler.id == ItemControler.ItemID.gold01 || itemControler.id == ItemControler.ItemID.gold02 ||
+							   itemControler.id == ItemControler.ItemID.gold03) {
 								this.itemTypeDrop[i].tyLeXuatHien += PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;
 								if(ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && 
 									ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
