@@ -218,9 +218,9 @@ public class MiniMeteorController : EnemyControler
 			StartCoroutine(DoActionHit(0.05f));
 		}
 
-		GameObject missile = _bodyOfBullet.transform.parent.gameObject;
+		GameObject bullet = _bodyOfBullet.transform.parent.gameObject;
 		//get bullet info
-		BulletInfo bulletInfo = missile.GetComponent<BulletInfo>();
+		BulletInfo bulletInfo = bullet.GetComponent<BulletInfo>();
 		if (bulletInfo != null) {
 
 			//effect hit
@@ -276,12 +276,12 @@ public class MiniMeteorController : EnemyControler
 			} 
 			
 			//damage
-			else if(missile.GetComponent<BulletInfo>().canDamageToBoss && this.canBeDamaged) {
+			else if(bullet.GetComponent<BulletInfo>().canDamageToBoss && this.canBeDamaged) {
 				
 				if (this.info.hasArmor) {
-					this.info.hp -= missile.GetComponent<BulletInfo>().GetArmorPierceDamage ();
+					this.info.hp -= bullet.GetComponent<BulletInfo>().GetArmorPierceDamage ();
 				} else {
-					this.info.hp -= missile.GetComponent<BulletInfo>().GetTotalDamage(this.info.element);
+					this.info.hp -= bullet.GetComponent<BulletInfo>().GetTotalDamage(this.info.element);
 				}
 				
 				//update health bar
@@ -306,11 +306,11 @@ public class MiniMeteorController : EnemyControler
 			//destroy bullet
 			if(!bulletInfo.canPenetrated) {
 				if(_bodyOfBullet.CompareTag("Missile")) {
-					missile.gameObject.GetComponent<MissileControler>().DestroyMissile();
+					bullet.gameObject.GetComponent<MissileControler>().DestroyMissile();
 				} else if(_bodyOfBullet.CompareTag("Explosion")) {
 					
 				} else {
-					missile.gameObject.GetComponent<BulletControler>().DestroyBullet();
+					bullet.gameObject.GetComponent<BulletControler>().DestroyBullet();
 				}
 			}
 		}
