@@ -10,8 +10,7 @@ public class WholeRowManager : MonoBehaviour {
             if (instance == null)
             {
                 instance = (new GameObject("WholeRowManager")).AddComponent<WholeRowManager>();
-                var hide = HideFlags.HideInHierarchy;
-                instance.gameObject.hideFlags |= hide;
+                instance.gameObject.hideFlags |= HideFlags.HideInHierarchy;
             }
             return instance;
         }
