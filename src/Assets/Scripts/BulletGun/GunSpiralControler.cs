@@ -5,15 +5,12 @@ public class GunSpiralControler : GunControler {
     public float dTimeRotate;
     private float dDegree;
 
-    public GunSpiralControler() {
-    }
-
     private void Awake() {
         styleShot = GunControler.StyleShot.spiral;
         base.Awake();
     }
 
-    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenTypeOfBullet) {
+    public void SetUpShotAction(LeanTweenType _leanTweenTypeOfBullet = LeanTweenType.notUsed) {
         if (!isInstalled) {
             return;
         }
@@ -22,7 +19,7 @@ public class GunSpiralControler : GunControler {
             dDegree = 0f - dDegree;
         }
         shotAction = Shot(_leanTweenTypeOfBullet);
-        base.StartCoroutine(shotAction);
+        StartCoroutine(shotAction);
     }
 
     private System.Collections.IEnumerator Shot(LeanTweenType _leanTweenTypeOfBullet) {
@@ -84,10 +81,10 @@ public class GunSpiralControler : GunControler {
                 }
 
                 if (numBulletPerShot > 0) {
-                    if (hasSfxShot && sfxShot != (UnityEngine.Object)null) {
+                    if (hasSfxShot && sfxShot != null) {
                         AudioManager.PlaySound(sfxShot, 1);
                     }
-                    if (effShot != (UnityEngine.Object)null && EffectManager.GetInstance() != (UnityEngine.Object)null && GamePlayManager.GetInstance() != (UnityEngine.Object)null) {
+                    if (effShot != null && EffectManager.GetInstance() != null && GamePlayManager.GetInstance() != null) {
                         EffectManager.GetInstance().CreateEffect(effShot, transform.position, gameObject, 0, new UnityEngine.Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
@@ -103,7 +100,7 @@ public class GunSpiralControler : GunControler {
                         yield return null;
                     }
                     UnityEngine.Transform _tmpObj = PathologicalGames.PoolManager.Pools["Bullets"].Spawn(bulletPrefab.transform);
-                    if (parentOfBullet != (UnityEngine.Object)null) {
+                    if (parentOfBullet != null) {
                         _tmpObj.SetParent(parentOfBullet);
                     }
                     _tmpAngle += dDegree;

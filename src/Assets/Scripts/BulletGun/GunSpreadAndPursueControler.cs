@@ -14,10 +14,6 @@ public class GunSpreadAndPursueControler : GunControler
     public float timeDelayToPursue;
     public float dTime;
 
-    public GunSpreadAndPursueControler()
-    {
-    }
-
     private void Awake()
     {
         styleShot = GunSpreadAndPursueControler.StyleShot.spreadAndPursue;
@@ -25,7 +21,7 @@ public class GunSpreadAndPursueControler : GunControler
     }
 
 
-    public void SetUpShotAction([System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue((LeanTweenType)0)] LeanTweenType _leanTweenTypeOfBullet) {
+    public void SetUpShotAction(LeanTweenType _leanTweenTypeOfBullet = LeanTweenType.notUsed) {
         if (!isInstalled) {
             return;
         }
