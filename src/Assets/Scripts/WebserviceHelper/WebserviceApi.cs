@@ -259,18 +259,18 @@ public class WebserviceHelper {
             Action<bool, WSError, WSSubmitScoreResponse> onFinished)
     {
         string uri = serviceBaseURL + "/game/result";
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("killingScore", killingScore);
-        wWWForm.AddField("travelScore", travelScore);
-        wWWForm.AddField("mineral", mineral);
-        wWWForm.AddField("shipId", shipId);
-        wWWForm.AddField("bulletLevel", bulletLevel);
-        wWWForm.AddField("firstDroneId", firstDroneId);
-        wWWForm.AddField("firstDroneLevel", firstDroneLevel);
-        wWWForm.AddField("secondDroneId", secondDroneId);
-        wWWForm.AddField("secondDroneLevel", secondDroneLevel);
+        WWWForm form = new WWWForm();
+        form.AddField("killingScore", killingScore);
+        form.AddField("travelScore", travelScore);
+        form.AddField("mineral", mineral);
+        form.AddField("shipId", shipId);
+        form.AddField("bulletLevel", bulletLevel);
+        form.AddField("firstDroneId", firstDroneId);
+        form.AddField("firstDroneLevel", firstDroneLevel);
+        form.AddField("secondDroneId", secondDroneId);
+        form.AddField("secondDroneLevel", secondDroneLevel);
 
-        return PostWS(uri, token, wWWForm, delegate(WSRootResponse rootResponse)
+        return PostWS(uri, token, form, delegate(WSRootResponse rootResponse)
         {
             if (ValidateRootResponse(rootResponse))
             {
