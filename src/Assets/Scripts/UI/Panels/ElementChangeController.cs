@@ -81,7 +81,7 @@ public class ElementChangeController : PanelController
 			break;
 		}
 		if (playerSetting.diamond > diamond-1) {
-			AlertPanel.instance.show (string.Empty, "You want to get " + desElement + " element bullet for " + diamond + " Diamond?", "YES", "NO", (AlertPanel panelNavigationController, int selectedButtonIndex) => {
+			AlertPanel.instance.show (string.Empty, "You want to get " + desElement + " element bullet for " + diamond + " Diamond?", "YES", "NO", (AlertPanel alertPanel, int selectedButtonIndex) => {
 				if (selectedButtonIndex == 0) {
 
 					playerSetting.GetCurrentPcInfo().bulletElement = newElement;

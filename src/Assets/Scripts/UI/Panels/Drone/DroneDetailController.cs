@@ -179,8 +179,8 @@ public class DroneDetailController : PanelController {
 	public void OnButtonFuseClicked ()
 	{
 		PetInfo petInfo = playerSetting.GetPetInfoByID (petId);
-		FusePetController combineCtrlr = FusePetManager.DoShow (petInfo, playerSetting.petInfos);
-		combineCtrlr.OnClosed = () => {
+		FusePetController fuseCtrlr = FusePetManager.DoShow (petInfo, playerSetting.petInfos);
+		fuseCtrlr.OnClosed = () => {
 			UpdateUI ();
 		};
 	}

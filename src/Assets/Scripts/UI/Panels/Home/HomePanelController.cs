@@ -431,11 +431,11 @@ public class HomePanelController : PanelController
 		PcPlayerInfo playerInfo = playerSetting.GetCurrentPcInfo();
 
 		//Check bullet upgrade
-		PcPlayerDetail pcInfo = GameInformationManager.Instance.GetPcDetailWithId(playerInfo.id);
+		PcPlayerDetail pcDetail = GameInformationManager.Instance.GetPcDetailWithId(playerInfo.id);
 
-		if (playerInfo.lvBullet <  pcInfo.upgradePrices.Length)
+		if (playerInfo.lvBullet <  pcDetail.upgradePrices.Length)
 		{
-			int price = int.Parse (pcInfo.upgradePrices [playerInfo.lvBullet]);
+			int price = int.Parse (pcDetail.upgradePrices [playerInfo.lvBullet]);
 
 			if (playerSetting.gold > price -1)
 			{
