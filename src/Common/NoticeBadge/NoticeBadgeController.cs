@@ -97,7 +97,7 @@ public class NoticeBadgeController : MonoBehaviour
         myTransform.anchoredPosition = anchoredPosition;
 
         NoticeBadgeStoreData newBadgeData = new NoticeBadgeStoreData();
-        newBadgeData.rect = rect as RectTransform;
+        newBadgeData.rect = rect;
         newBadgeData.badge = this;
         currentNoticeBadgeStore.Add(newBadgeData);
     }

@@ -387,7 +387,7 @@ public class HomePanelController : PanelController
 
 		}
 
-		imgSelectedPowerUp.transform.position = btnPowerUps[(int)selectedPowerUpIndex].transform.position;
+		imgSelectedPowerUp.transform.position = btnPowerUps[selectedPowerUpIndex].transform.position;
 
 		//Update quantity text
 		txtPowerUpQuantities[(int)PowerUpArray.PowerUpArrayElement.PowerShoot].text = playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot).quantity > 0 ? playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot).quantity.ToString() : string.Empty;
