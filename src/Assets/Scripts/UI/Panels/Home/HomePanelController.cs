@@ -205,7 +205,7 @@ public class HomePanelController : PanelController
 
 	public void SelectPowerUp(int index)
 	{
-		if (index == 1)
+		if (index == (int)PowerUpArray.PowerUpArrayElement.Skill)
 		{
 			PresentPanel(abilityPanel);
 		}
@@ -439,26 +439,26 @@ public class HomePanelController : PanelController
 
 			if (playerSetting.gold > price -1)
 			{
-				if (selectedPowerUpIndex == 0)
+				if (selectedPowerUpIndex == (int)PowerUpArray.PowerUpArrayElement.Bullet)
 				{
 					NoticeBadgeController.ShowBadgeOnPanel (btnUpgrade.transform as RectTransform, false);
-					NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+					NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 				}
 				else
 				{
 					NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
-					NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[0].transform as RectTransform, false);
+					NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform, false);
 				}
 			}
 			else 
 			{
-				NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+				NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 				NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
 			}
 		}
 		else
 		{
-			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 			NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
 		}
 
@@ -483,11 +483,11 @@ public class HomePanelController : PanelController
 
 		if (canUpgradeAbility)
 		{
-			NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[1].transform as RectTransform, false);
+			NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Skill].transform as RectTransform, false);
 		}
 		else
 		{
-			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[1].transform as RectTransform);
+			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Skill].transform as RectTransform);
 		}
 
 		//Check for drone
