@@ -205,7 +205,7 @@ public class HomePanelController : PanelController
 
 	public void SelectPowerUp(int index)
 	{
-		if (index == 1)
+		if (index == (int)PowerUpArray.PowerUpArrayElement.Skill)
 		{
 			PresentPanel(abilityPanel);
 		}
@@ -387,7 +387,7 @@ public class HomePanelController : PanelController
 
 		}
 
-		imgSelectedPowerUp.transform.position = btnPowerUps[(int)selectedPowerUpIndex].transform.position;
+		imgSelectedPowerUp.transform.position = btnPowerUps[selectedPowerUpIndex].transform.position;
 
 		//Update quantity text
 		txtPowerUpQuantities[(int)PowerUpArray.PowerUpArrayElement.PowerShoot].text = playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot).quantity > 0 ? playerSetting.GetConsumableItem(ConsumableItemInfo.ConsumableItemID.powerShot).quantity.ToString() : string.Empty;
@@ -431,34 +431,34 @@ public class HomePanelController : PanelController
 		PcPlayerInfo playerInfo = playerSetting.GetCurrentPcInfo();
 
 		//Check bullet upgrade
-		PcPlayerDetail pcInfo = GameInformationManager.Instance.GetPcDetailWithId(playerInfo.id);
+		PcPlayerDetail pcDetail = GameInformationManager.Instance.GetPcDetailWithId(playerInfo.id);
 
-		if (playerInfo.lvBullet <  pcInfo.upgradePrices.Length)
+		if (playerInfo.lvBullet <  pcDetail.upgradePrices.Length)
 		{
-			int price = int.Parse (pcInfo.upgradePrices [playerInfo.lvBullet]);
+			int price = int.Parse (pcDetail.upgradePrices [playerInfo.lvBullet]);
 
 			if (playerSetting.gold > price -1)
 			{
-				if (selectedPowerUpIndex == 0)
+				if (selectedPowerUpIndex == (int)PowerUpArray.PowerUpArrayElement.Bullet)
 				{
 					NoticeBadgeController.ShowBadgeOnPanel (btnUpgrade.transform as RectTransform, false);
-					NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+					NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 				}
 				else
 				{
 					NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
-					NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[0].transform as RectTransform, false);
+					NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform, false);
 				}
 			}
 			else 
 			{
-				NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+				NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 				NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
 			}
 		}
 		else
 		{
-			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[0].transform as RectTransform);
+			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Bullet].transform as RectTransform);
 			NoticeBadgeController.HideAllBadgeOnPanel(btnUpgrade.transform as RectTransform);
 		}
 
@@ -483,11 +483,11 @@ public class HomePanelController : PanelController
 
 		if (canUpgradeAbility)
 		{
-			NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[1].transform as RectTransform, false);
+			NoticeBadgeController.ShowBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Skill].transform as RectTransform, false);
 		}
 		else
 		{
-			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[1].transform as RectTransform);
+			NoticeBadgeController.HideAllBadgeOnPanel(btnPowerUps[(int)PowerUpArray.PowerUpArrayElement.Skill].transform as RectTransform);
 		}
 
 		//Check for drone
