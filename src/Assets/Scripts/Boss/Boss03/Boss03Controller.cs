@@ -36,7 +36,7 @@ public class Boss03Controller : BossControler
     void Awake()
     {
         info = GetComponent<MyCharacterInfo>();
-        animator = body.GetComponent<Animator>() as Animator;
+        animator = body.GetComponent<Animator>();
 
         // Hp Bar.
         if (hpBarPrefab != null)
@@ -48,7 +48,7 @@ public class Boss03Controller : BossControler
             // Sorting Layer for HP bar.
             for (int i = 0; i < hpBar.transform.childCount; i++)
             {
-                SpriteRenderer sprRenderer = hpBar.transform.GetChild(i).GetComponent<SpriteRenderer>() as SpriteRenderer;
+                SpriteRenderer sprRenderer = hpBar.transform.GetChild(i).GetComponent<SpriteRenderer>();
                 sprRenderer.sortingLayerName = "Enemy";
                 sprRenderer.sortingOrder = 100;
             }
@@ -159,7 +159,7 @@ public class Boss03Controller : BossControler
                     {
                         for (int i = 0; i < itemTypeDrop.Length; i++)
                         {
-                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>() as ItemControler;
+                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>();
                             if (itemController.id == ItemControler.ItemID.gold01 || itemController.id == ItemControler.ItemID.gold02 || itemController.id == ItemControler.ItemID.gold03)
                             {
                                 itemTypeDrop[i].tyLeXuatHien = itemTypeDrop[i].tyLeXuatHien + PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;
@@ -367,7 +367,7 @@ public class Boss03Controller : BossControler
                     // Body.
                     for (int i = 0; i < body.transform.childCount; i++)
                     {
-                        SpriteRenderer sprRenderer = body.transform.GetChild(i).GetComponent<SpriteRenderer>() as SpriteRenderer;
+                        SpriteRenderer sprRenderer = body.transform.GetChild(i).GetComponent<SpriteRenderer>();
                         if (sprRenderer != null)
                         {
                             piecesOfBody.Add(body.transform.GetChild(i).gameObject);

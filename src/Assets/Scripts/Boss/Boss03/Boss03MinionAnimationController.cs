@@ -13,7 +13,7 @@ public class Boss03MinionAnimationController : MonoBehaviour
         {
             if (animator == null)
             {
-                animator = GetComponent<Animator>() as Animator;
+                animator = GetComponent<Animator>();
             }
             return animator;
         }

@@ -111,7 +111,7 @@ public class Boss03MinionController : EnemyControler
                     {
                         for (int i = 0; i < itemTypeDrop.Length; i++)
                         {
-                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>() as ItemControler;
+                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>();
                             if (itemController.id == ItemControler.ItemID.gold01 || itemController.id == ItemControler.ItemID.gold02 || itemController.id == ItemControler.ItemID.gold03)
                             {
                                 itemTypeDrop[i].tyLeXuatHien = itemTypeDrop[i].tyLeXuatHien + PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;

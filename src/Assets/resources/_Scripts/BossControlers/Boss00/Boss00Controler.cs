@@ -101,7 +101,7 @@ public class Boss00Controler : BossControler
         {
             this.gunOnMiddleControler.Reset();
         }
-        if ((bool)this.attackControler)
+        if (this.attackControler)
         {
             this.attackControler.Reset();
         }
