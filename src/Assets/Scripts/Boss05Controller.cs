@@ -396,10 +396,10 @@ public class Boss05Controller : BossControler
 			if(bulletInfo.effectHit != null)
 			{
 				Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-				GameObject targetOfTransform = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
+				GameObject posOfEffectHitObj = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
 				Vector3 _errorPos = transform.position;
 				
-				if(targetOfTransform == null)
+				if(posOfEffectHitObj == null)
 				{
 					_errorPos = transform.position;
 					_errorPos.y += Random.Range(-0.1f, 0.1f);
@@ -407,7 +407,7 @@ public class Boss05Controller : BossControler
 				}
 				else
 				{
-					_errorPos = targetOfTransform.transform.position;
+					_errorPos = posOfEffectHitObj.transform.position;
 					_errorPos.y += Random.Range(-0.1f, 0.1f);
 					_errorPos.x += Random.Range(-0.1f, 0.1f);
 				}
@@ -431,10 +431,10 @@ public class Boss05Controller : BossControler
 				if(ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
 				{
 					Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-					GameObject targetOfTransform = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
+					GameObject posOfEffectHitObj = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
 					Vector3 _errorPos = transform.position;
 					
-					if(targetOfTransform == null)
+					if(posOfEffectHitObj == null)
 					{
 						_errorPos = transform.position;
 						_errorPos.y += Random.Range(-0.1f, 0.1f);
@@ -442,7 +442,7 @@ public class Boss05Controller : BossControler
 					}
 					else
 					{
-						_errorPos = targetOfTransform.transform.position;
+						_errorPos = posOfEffectHitObj.transform.position;
 						_errorPos.y += Random.Range(-0.1f, 0.1f);
 						_errorPos.x += Random.Range(-0.1f, 0.1f);
 					}

@@ -210,16 +210,16 @@ public class BombController : EnemyControler {
         BulletInfo _bulletInfo = _bulletObj.GetComponent<BulletInfo>();
         if (_bulletInfo != null) {
             if (_bulletInfo.effectHit != null) {
-                Transform _glassOfBullet = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-                GameObject _glassOfBulletObj = _glassOfBullet != null ? _glassOfBullet.gameObject : null;
+                Transform _posOfEffectHitTransform = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
+                GameObject _posOfEffectHit = _posOfEffectHitTransform != null ? _posOfEffectHitTransform.gameObject : null;
                 Vector3 _effectPos = base.transform.position;
-                if (_glassOfBulletObj == null) {
+                if (_posOfEffectHit == null) {
                     _effectPos = base.transform.position;
                     _effectPos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                     _effectPos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                 } else {
 
-                    _effectPos = _glassOfBulletObj.transform.position;
+                    _effectPos = _posOfEffectHit.transform.position;
                     _effectPos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                     _effectPos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                 }
@@ -238,15 +238,15 @@ public class BombController : EnemyControler {
             if (_bulletInfo.style == BulletInfo.BulletStyle.canExplode) {
                 if (ExplosionManager.GetInstance() != null) {
                     if (_bulletInfo.explosionBonus != null) {
-                        Transform _glassOfBullet = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-                        GameObject _glassOfBulletObj = _glassOfBullet != null ? _glassOfBullet.gameObject : null;
+                        Transform _posOfEffectHitTransform = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
+                        GameObject _posOfEffectHit = _posOfEffectHitTransform != null ? _posOfEffectHitTransform.gameObject : null;
                         Vector3 _effectPos = base.transform.position;
-                        if (_glassOfBulletObj == null) {
+                        if (_posOfEffectHit == null) {
                             _effectPos = base.transform.position;
                             _effectPos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                             _effectPos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                         } else {
-                            _effectPos = _glassOfBulletObj.transform.position;
+                            _effectPos = _posOfEffectHit.transform.position;
                             _effectPos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                             _effectPos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                         }

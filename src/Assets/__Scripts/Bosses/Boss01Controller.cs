@@ -144,8 +144,8 @@ public class Boss01Controller : BossControler {
 			StartCoroutine (DoActionHit (0.05f));
 		}
 
-		GameObject _bodyOfObject = _bodyOfBullet.transform.parent.gameObject;
-		BulletInfo _bulletInfo = _bodyOfObject.GetComponent<BulletInfo> ();
+		GameObject _bulletObj = _bodyOfBullet.transform.parent.gameObject;
+		BulletInfo _bulletInfo = _bulletObj.GetComponent<BulletInfo> ();
 		if (_bulletInfo != null) {
 			if (_bulletInfo.effectHit != null) {
 				Transform _posOfEffectHitTransform = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
@@ -184,11 +184,11 @@ public class Boss01Controller : BossControler {
 					}
 					ExplosionManager.GetInstance ().CreateExplosion (_bulletInfo.explosionBonus, _posOfExplosion, 0, _bulletInfo, _bulletInfo.soundExplode);
 				}
-			} else if (_bodyOfObject.GetComponent<BulletInfo> ().canDamageToBoss && canBeDamaged) {
+			} else if (_bulletObj.GetComponent<BulletInfo> ().canDamageToBoss && canBeDamaged) {
 				if (info.hasArmor) {
-					info.hp -= _bodyOfObject.GetComponent<BulletInfo> ().GetArmorPierceDamage();
+					info.hp -= _bulletObj.GetComponent<BulletInfo> ().GetArmorPierceDamage();
 				} else {
-					info.hp -= _bodyOfObject.GetComponent<BulletInfo> ().GetTotalDamage (info.element);
+					info.hp -= _bulletObj.GetComponent<BulletInfo> ().GetTotalDamage (info.element);
 				}
 
 				if (hpBar != null) {
@@ -211,9 +211,9 @@ public class Boss01Controller : BossControler {
 
 			if (!_bulletInfo.canPenetrated) {
 				if (_bodyOfBullet.CompareTag ("Missile")) {
-					_bodyOfObject.gameObject.GetComponent<MissileControler> ().DestroyMissile ();
+					_bulletObj.gameObject.GetComponent<MissileControler> ().DestroyMissile ();
 				} else if (!_bodyOfBullet.CompareTag ("Explosion")) {
-					_bodyOfObject.gameObject.GetComponent<BulletControler> ().DestroyBullet ();
+					_bulletObj.gameObject.GetComponent<BulletControler> ().DestroyBullet ();
 				}
 			}
 		}

@@ -386,12 +386,12 @@ public class Boss03Controller : BossControler
         }
 
         // Effect hit.
-        GameObject muniiSetUpHit = _bodyOfBullet.transform.parent.gameObject;
-        BulletInfo muniiSetUpHitInfo = muniiSetUpHit.GetComponent<BulletInfo>();
-        if (muniiSetUpHitInfo != null)
+        GameObject bulletObject = _bodyOfBullet.transform.parent.gameObject;
+        BulletInfo bulletInfo = bulletObject.GetComponent<BulletInfo>();
+        if (bulletInfo != null)
         {
             // Effect hit.
-            if (muniiSetUpHitInfo.effectHit != null)
+            if (bulletInfo.effectHit != null)
             {
                 Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 posOfEffectHitBoss = transform.position;
@@ -408,7 +408,7 @@ public class Boss03Controller : BossControler
                     posOfEffectHitBoss.x = posOfEffectHitBoss.x + Random.Range(-0.1f, 0.1f);
                 }
 
-                if (muniiSetUpHitInfo.effectHit != null)
+                if (bulletInfo.effectHit != null)
                 {
                     if (GamePlayManager.GetInstance() != null)
                     {
@@ -416,15 +416,15 @@ public class Boss03Controller : BossControler
                     }
                     if (EffectManager.GetInstance() != null)
                     {
-                        EffectManager.GetInstance().CreateEffect(muniiSetUpHitInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+                        EffectManager.GetInstance().CreateEffect(bulletInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
             }
 
             // Explosion.
-            if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.canExplode)
+            if (bulletInfo.style == BulletInfo.BulletStyle.canExplode)
             {
-                if (ExplosionManager.GetInstance() != null && muniiSetUpHitInfo.explosionBonus != null)
+                if (ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
                 {
                     Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 posOfEffectHitBoss = transform.position;
@@ -442,26 +442,26 @@ public class Boss03Controller : BossControler
                     }
 
                     ExplosionManager.GetInstance().CreateExplosion(
-                        muniiSetUpHitInfo.explosionBonus,
+                        bulletInfo.explosionBonus,
                         posOfEffectHitBoss,
                         0.0f,
-                        muniiSetUpHitInfo,
-                        muniiSetUpHitInfo.soundExplode
+                        bulletInfo,
+                        bulletInfo.soundExplode
                     );
                 }
             }
             else
             {
-                if (muniiSetUpHit.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
+                if (bulletObject.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
                 {
                     // Damaged.
                     if (info.hasArmor)
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetArmorPierceDamage();
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetArmorPierceDamage();
                     }
                     else
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetTotalDamage(info.element);
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetTotalDamage(info.element);
                     }
                     if (hpBar != null)
                     {
@@ -476,7 +476,7 @@ public class Boss03Controller : BossControler
                     }
 
                     // For bullet is laser type.
-                    if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.laser)
+                    if (bulletInfo.style == BulletInfo.BulletStyle.laser)
                     {
                         _bodyOfBullet.gameObject.SetActive(false);
 
@@ -492,12 +492,12 @@ public class Boss03Controller : BossControler
             }
 
             // Destroy bullet.
-            if (muniiSetUpHitInfo.canPenetrated == false)
+            if (bulletInfo.canPenetrated == false)
             {
                 if (_bodyOfBullet.CompareTag("Missile"))
                 {
                     // Destroy Missile.
-                    muniiSetUpHit.gameObject.GetComponent<MissileControler>().DestroyMissile();
+                    bulletObject.gameObject.GetComponent<MissileControler>().DestroyMissile();
                 }
                 else if (_bodyOfBullet.CompareTag("Explosion"))
                 {
@@ -506,7 +506,7 @@ public class Boss03Controller : BossControler
                 else
                 {
                     // Destroy Bullet.
-                    muniiSetUpHit.gameObject.GetComponent<BulletControler>().DestroyBullet();
+                    bulletObject.gameObject.GetComponent<BulletControler>().DestroyBullet();
                 }
             }
         }

@@ -200,12 +200,12 @@ public class Boss03MinionController : EnemyControler
         }
 
         // Effect hit.
-        GameObject muniiSetUpHit = _bodyOfBullet.transform.parent.gameObject;
-        BulletInfo muniiSetUpHitInfo = muniiSetUpHit.GetComponent<BulletInfo>();
-        if (muniiSetUpHitInfo != null)
+        GameObject bulletObject = _bodyOfBullet.transform.parent.gameObject;
+        BulletInfo bulletInfo = bulletObject.GetComponent<BulletInfo>();
+        if (bulletInfo != null)
         {
             // Effect hit.
-            if (muniiSetUpHitInfo.effectHit != null)
+            if (bulletInfo.effectHit != null)
             {
                 Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 posOfEffectHitBoss = transform.position;
@@ -222,7 +222,7 @@ public class Boss03MinionController : EnemyControler
                     posOfEffectHitBoss.x = posOfEffectHitBoss.x + Random.Range(-0.1f, 0.1f);
                 }
 
-                if (muniiSetUpHitInfo.effectHit != null)
+                if (bulletInfo.effectHit != null)
                 {
                     if (GamePlayManager.GetInstance() != null)
                     {
@@ -230,15 +230,15 @@ public class Boss03MinionController : EnemyControler
                     }
                     if (EffectManager.GetInstance() != null)
                     {
-                        EffectManager.GetInstance().CreateEffect(muniiSetUpHitInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+                        EffectManager.GetInstance().CreateEffect(bulletInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
             }
 
             // Explosion.
-            if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.canExplode)
+            if (bulletInfo.style == BulletInfo.BulletStyle.canExplode)
             {
-                if (ExplosionManager.GetInstance() != null && muniiSetUpHitInfo.explosionBonus != null)
+                if (ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
                 {
                     Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 posOfEffectHitBoss = transform.position;
@@ -256,26 +256,26 @@ public class Boss03MinionController : EnemyControler
                     }
 
                     ExplosionManager.GetInstance().CreateExplosion(
-                        muniiSetUpHitInfo.explosionBonus,
+                        bulletInfo.explosionBonus,
                         posOfEffectHitBoss,
                         0.0f,
-                        muniiSetUpHitInfo,
-                        muniiSetUpHitInfo.soundExplode
+                        bulletInfo,
+                        bulletInfo.soundExplode
                     );
                 }
             }
             else
             {
-                if (muniiSetUpHit.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
+                if (bulletObject.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
                 {
                     // Damaged.
                     if (info.hasArmor)
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetArmorPierceDamage();
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetArmorPierceDamage();
                     }
                     else
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetTotalDamage(info.element);
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetTotalDamage(info.element);
                     }
                     if (hpBar != null)
                     {
@@ -290,7 +290,7 @@ public class Boss03MinionController : EnemyControler
                     }
 
                     // For bullet is laser type.
-                    if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.laser)
+                    if (bulletInfo.style == BulletInfo.BulletStyle.laser)
                     {
                         _bodyOfBullet.gameObject.SetActive(false);
 
@@ -306,12 +306,12 @@ public class Boss03MinionController : EnemyControler
             }
 
             // Destroy bullet.
-            if (muniiSetUpHitInfo.canPenetrated == false)
+            if (bulletInfo.canPenetrated == false)
             {
                 if (_bodyOfBullet.CompareTag("Missile"))
                 {
                     // Destroy Missile.
-                    muniiSetUpHit.gameObject.GetComponent<MissileControler>().DestroyMissile();
+                    bulletObject.gameObject.GetComponent<MissileControler>().DestroyMissile();
                 }
                 else if (_bodyOfBullet.CompareTag("Explosion"))
                 {
@@ -320,7 +320,7 @@ public class Boss03MinionController : EnemyControler
                 else
                 {
                     // Destroy Bullet.
-                    muniiSetUpHit.gameObject.GetComponent<BulletControler>().DestroyBullet();
+                    bulletObject.gameObject.GetComponent<BulletControler>().DestroyBullet();
                 }
             }
         }

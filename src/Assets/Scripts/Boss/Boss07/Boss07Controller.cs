@@ -262,10 +262,10 @@ public class Boss07Controller : BossControler
 		}
 		GameObject parentOfBullet = _bodyOfBullet.transform.parent.gameObject;
 
-		BulletInfo _parentMissileInfo = parentOfBullet.GetComponent <BulletInfo> ();
-		if (_parentMissileInfo != null) {
+		BulletInfo _bulletInfo = parentOfBullet.GetComponent <BulletInfo> ();
+		if (_bulletInfo != null) {
 			// Effect Hit
-			if (_parentMissileInfo.effectHit != null) {
+			if (_bulletInfo.effectHit != null) {
 				Transform tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 				Vector3 posHit = this.transform.position;
 				if (tmpHitPos == null) {
@@ -277,19 +277,19 @@ public class Boss07Controller : BossControler
 					posHit.y += Random.Range (-0.1f, 0.1f);
 					posHit.x	 += Random.Range (-0.1f, 0.1f);
 				}
-				if (_parentMissileInfo.effectHit != null) {
+				if (_bulletInfo.effectHit != null) {
 					if (GamePlayManager.GetInstance () != null) {
 						AudioManager.PlaySound (DataAudioList.Instance.listAudioInGamePlay.hit,1f);
 					}
 					if (EffectManager.GetInstance () != null) {
-						EffectManager.GetInstance ().CreateEffect (_parentMissileInfo.effectHit, posHit, this.gameObject, this.speed * 3 / 4, new Vector2 (this.transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+						EffectManager.GetInstance ().CreateEffect (_bulletInfo.effectHit, posHit, this.gameObject, this.speed * 3 / 4, new Vector2 (this.transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
 					}
 				}
 			}
 			// Explosion
-			if (_parentMissileInfo.style == BulletInfo.BulletStyle.canExplode) {
+			if (_bulletInfo.style == BulletInfo.BulletStyle.canExplode) {
 				// tạo Explosion
-				if (ExplosionManager.GetInstance () != null && _parentMissileInfo.explosionBonus != null) {
+				if (ExplosionManager.GetInstance () != null && _bulletInfo.explosionBonus != null) {
 					Transform tmpHitPos = _bodyOfBullet.transform.FindChild ("PosOfEffectHit");
 					Vector3 posHit = this.transform.position;
 					if (tmpHitPos == null) {
@@ -301,7 +301,7 @@ public class Boss07Controller : BossControler
 						posHit.y += Random.Range (-0.1f, 0.1f);
 						posHit.x	 += Random.Range (-0.1f, 0.1f);
 					}
-					ExplosionManager.GetInstance ().CreateExplosion (_parentMissileInfo.explosionBonus, posHit, 0, _parentMissileInfo, _parentMissileInfo.soundExplode);
+					ExplosionManager.GetInstance ().CreateExplosion (_bulletInfo.explosionBonus, posHit, 0, _bulletInfo, _bulletInfo.soundExplode);
 				}
 			}
 			// Gây sát thương
@@ -321,7 +321,7 @@ public class Boss07Controller : BossControler
 					}
 				}
 				//đạn cười
-				if (_parentMissileInfo.style == BulletInfo.BulletStyle.laser) {
+				if (_bulletInfo.style == BulletInfo.BulletStyle.laser) {
 					_bodyOfBullet.gameObject.SetActive(false);
 					if (info.hp <= 0) {
 						this.SetUpDie ();
@@ -330,7 +330,7 @@ public class Boss07Controller : BossControler
 				}
 			}
 			// Tuỳ theo đạn xuyên mục tiêu ko mà destroy
-			if (!_parentMissileInfo.canPenetrated) {
+			if (!_bulletInfo.canPenetrated) {
 				if (_bodyOfBullet.CompareTag("Missile")) {
 					parentOfBullet.gameObject.GetComponent<MissileControler>().DestroyMissile ();
 				}

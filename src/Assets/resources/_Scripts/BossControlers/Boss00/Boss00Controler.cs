@@ -291,9 +291,9 @@ public class Boss00Controler : BossControler
         {
             if (_tmpInfo.effectHit != null)
             {
-                Transform _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
+                Transform _posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 _pos = base.transform.position;
-                if (_placeOfHitInArena == null)
+                if (_posOfEffectHit == null)
                 {
                     _pos = base.transform.position;
                     _pos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -301,7 +301,7 @@ public class Boss00Controler : BossControler
                 }
                 else
                 {
-                    _pos = _placeOfHitInArena.transform.position;
+                    _pos = _posOfEffectHit.transform.position;
                     _pos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                     _pos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                 }
@@ -323,9 +323,9 @@ public class Boss00Controler : BossControler
                 if (ExplosionManager.GetInstance() != null
                     && _tmpInfo.explosionBonus != null)
                 {
-                    Transform _placeOfHitInArena = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
+                    Transform _posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 _pos = base.transform.position;
-                    if (_placeOfHitInArena == null)
+                    if (_posOfEffectHit == null)
                     {
                         _pos = base.transform.position;
                         _pos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -333,7 +333,7 @@ public class Boss00Controler : BossControler
                     }
                     else
                     {
-                        _pos = _placeOfHitInArena.transform.position;
+                        _pos = _posOfEffectHit.transform.position;
                         _pos.y += UnityEngine.Random.Range(-0.1f, 0.1f);
                         _pos.x += UnityEngine.Random.Range(-0.1f, 0.1f);
                     }
