@@ -261,8 +261,8 @@ public class Boss05Controller : BossControler
 					{
 						for(int i = 0; i < itemTypeDrop.Length; i ++)
 						{
-							ItemControler it = itemTypeDrop[i].item.GetComponent<ItemControler>();
-							if(it.id == ItemControler.ItemID.gold01 || it.id == ItemControler.ItemID.gold02 || it.id == ItemControler.ItemID.gold03)
+							ItemControler itemControler = itemTypeDrop[i].item.GetComponent<ItemControler>();
+							if(itemControler.id == ItemControler.ItemID.gold01 || itemControler.id == ItemControler.ItemID.gold02 || itemControler.id == ItemControler.ItemID.gold03)
 							{
 								itemTypeDrop[i].tyLeXuatHien = itemTypeDrop[i].tyLeXuatHien + PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;
 								if(ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
@@ -313,9 +313,9 @@ public class Boss05Controller : BossControler
 		{
 			state = State.intro;
 			
-			float totalY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y/2 - 2.5f;
+			float targetY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y/2 - 2.5f;
 			
-			LeanTween.moveY(gameObject, totalY, 1).setOnComplete(
+			LeanTween.moveY(gameObject, targetY, 1).setOnComplete(
 					() 
 					=>
 				{
@@ -329,10 +329,10 @@ public class Boss05Controller : BossControler
 					canBeDamaged = true;
 					attackControler.SetFinishAction();
 					
-					BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-					if(boss != null)
+					BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+					if(bossLeader != null)
 					{
-						boss.StartTiming();
+						bossLeader.StartTiming();
 		
 					}
 					
@@ -587,11 +587,11 @@ public class Boss05Controller : BossControler
 				BossManagerControler.GetInstance().SetShowEffectDie(effDie, transform.position, viTriNo, phamViNo);
 			}
 			
-			BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-			if(boss != null)
+			BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+			if(bossLeader != null)
 			{
-				boss.DestroyAllEnemies();
-				boss.EndWave();
+				bossLeader.DestroyAllEnemies();
+				bossLeader.EndWave();
 			}
 		}
 	}
@@ -1056,11 +1056,11 @@ public class Boss05Controller : BossControler
 								() 
 								=>
 							{
-								BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-								if(boss != null)
+								BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+								if(bossLeader != null)
 								{
-									boss.DissableAllEnemies();
-									boss.DrawWave();
+									bossLeader.DissableAllEnemies();
+									bossLeader.DrawWave();
 								}
 							}
 						);

@@ -507,9 +507,9 @@ public class Boss01Controller : BossControler {
 				animator.SetTrigger ("Leave");
 			}
 			LeanTween.moveY (gameObject, transform.position.y + 1, 1).setEase (LeanTweenType.easeOutCirc).setOnComplete (() => {
-				float _distance = speedToLeft;
+				float _speed = speedToLeft;
 				float _dst =Vector2.Distance(new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave), new Vector2(transform.position.x, transform.position.y));
-				float _dstTime = _dst / _distance;
+				float _dstTime = _dst / _speed;
 				LeanTween.moveY (gameObject, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave, _dstTime).setEase (LeanTweenType.easeInSine).setOnComplete (() => {
 					BossLeaderController _tmpController = transform.parent.gameObject.GetComponent<BossLeaderController> ();
 					if (_tmpController != null) {

@@ -204,8 +204,8 @@ public class Boss02Controller : BossControler {
 				if (PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus > 0 || (ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0)) {
 					if (itemTypeDrop != null) {
 						for (int i = 0; i < itemTypeDrop.Length; i++) {
-							ItemControler id = itemTypeDrop [i].item.GetComponent<ItemControler> ();
-							if (id.id == ItemControler.ItemID.gold01 || id.id == ItemControler.ItemID.gold02 || id.id == ItemControler.ItemID.gold03) {
+							ItemControler itemControler = itemTypeDrop [i].item.GetComponent<ItemControler> ();
+							if (itemControler.id == ItemControler.ItemID.gold01 || itemControler.id == ItemControler.ItemID.gold02 || itemControler.id == ItemControler.ItemID.gold03) {
 								itemTypeDrop [i].tyLeXuatHien += PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus;
 								if ((ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0)) {
 									itemTypeDrop [i].tyLeXuatHien = itemTypeDrop [i].tyLeXuatHien * 2;

@@ -227,11 +227,11 @@ public class Boss03Controller : BossControler
             # endregion
 
             // MoveY.
-            float _difY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y / 2.0f;
+            float _desY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y / 2.0f;
             speed = 1.0f;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Cancel LeanTween action.
                 if (LeanTween.isTweening(gameObject))
@@ -269,15 +269,15 @@ public class Boss03Controller : BossControler
             state = State.move;
 
             // MoveY.
-            float _difY = PcPlayerManager.GetInstance().gameObject.transform.position.y;
+            float _desY = PcPlayerManager.GetInstance().gameObject.transform.position.y;
             speed = 1.25f;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
             // Update minion.
             minionController.SetUpAttackActionMore();
 
             // --- LEAN TWEEN ---
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Cancel LeanTween action.
                 if (LeanTween.isTweening(gameObject))
@@ -315,12 +315,12 @@ public class Boss03Controller : BossControler
             state = State.leave;
 
             // MoveY.
-            float _difY = GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave;
+            float _desY = GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave;
             speed = speedToLeft;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
             // --- LEAN TWEEN ---
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Despawn.
                 BossLeaderController bossLeaderController = transform.parent.gameObject.GetComponent<BossLeaderController>();

@@ -143,37 +143,37 @@ public class Boss07Controller : BossControler
 			info.element = _element;
 
 			// gán tốc độ tự động tăng của đạn theo level
-			int _lv_ = Mathf.Min (level, Constant.MAX_BOSS_SPEED_UP_LEVEL);
+			int _speedUpLv = Mathf.Min (level, Constant.MAX_BOSS_SPEED_UP_LEVEL);
 
 			this.gunSpreadOnLeftController.Install (1);
-			this.gunSpreadOnLeftController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunSpreadOnLeftController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunSpreadOnLeftController.SetParentOfBullet (transform.parent);
 			this.gunSpreadOnLeftController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
 			this.gunSpreadOnRightController.Install (1);
-			this.gunSpreadOnRightController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunSpreadOnRightController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunSpreadOnRightController.SetParentOfBullet (transform.parent);
 			this.gunSpreadOnRightController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
 			this.gunSpiralOnCenterController.Install (1);
-			this.gunSpiralOnCenterController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunSpiralOnCenterController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunSpiralOnCenterController.SetParentOfBullet (transform.parent);
 			this.gunSpiralOnCenterController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
 			this.gunOrientateOnLeftController.Install (1);
-			this.gunOrientateOnLeftController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunOrientateOnLeftController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunOrientateOnLeftController.SetTarget(PcPlayerManager.GetInstance().GetPlayer());
 			this.gunOrientateOnLeftController.SetParentOfBullet (transform.parent);
 			this.gunOrientateOnLeftController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
 			this.gunOrientateOnRightController.Install (1);
-			this.gunOrientateOnRightController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunOrientateOnRightController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunOrientateOnRightController.SetTarget(PcPlayerManager.GetInstance().GetPlayer());
 			this.gunOrientateOnRightController.SetParentOfBullet (transform.parent);
 			this.gunOrientateOnRightController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
 			this.gunSpreadRandomOnCenterController.Install (1);
-			this.gunSpreadRandomOnCenterController.additionalSpeed = this.additionalSpeed * (_lv_ - 1);
+			this.gunSpreadRandomOnCenterController.additionalSpeed = this.additionalSpeed * (_speedUpLv - 1);
 			this.gunSpreadRandomOnCenterController.SetParentOfBullet (transform.parent);
 			this.gunSpreadRandomOnCenterController.SetSfxShot (DataAudioList.Instance.listAudioInGamePlay.bossAttack);
 
