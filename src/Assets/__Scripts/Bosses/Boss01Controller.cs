@@ -36,7 +36,7 @@ public class Boss01Controller : BossControler {
 
 				var _tmpMoveAroundController = miniMeteors [i].GetComponent<MoveAroundController> ();
 				if (_tmpMoveAroundController != null) {
-					_tmpMoveAroundController.SetUpMoveAround (4f, 4f, (90 + i * 120), -60, -1, gameObject);
+					_tmpMoveAroundController.SetUpMoveAround (4f, 4f, (90 + i * 120), -60, Constant.LOOP_FOREVER, gameObject);
 				}
 			}
 		}
