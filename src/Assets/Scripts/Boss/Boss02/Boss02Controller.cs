@@ -320,8 +320,7 @@ public class Boss02Controller : BossControler {
 		{
 			if(bulletInfo.effectHit != null)
 			{
-				string posName = "PosOfEffectHit";
-				Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
+				Transform posEffectRoot = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
 				Vector3 posEffect = this.transform.position;
 				if(posEffectRoot == null)
 				{
@@ -355,9 +354,8 @@ public class Boss02Controller : BossControler {
 				if(ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
 				{
 					
-					string posName = "PosOfEffectHit";
 					Vector3 posEffect = this.transform.position;
-					Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
+					Transform posEffectRoot = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
 					if(posEffectRoot == null)
 					{
 						posEffect = this.transform.position;
