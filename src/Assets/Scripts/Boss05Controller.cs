@@ -261,8 +261,8 @@ public class Boss05Controller : BossControler
 					{
 						for(int i = 0; i < itemTypeDrop.Length; i ++)
 						{
-							ItemControler it = itemTypeDrop[i].item.GetComponent<ItemControler>();
-							if(it.id == ItemControler.ItemID.gold01 || it.id == ItemControler.ItemID.gold02 || it.id == ItemControler.ItemID.gold03)
+							ItemControler itemControler = itemTypeDrop[i].item.GetComponent<ItemControler>();
+							if(itemControler.id == ItemControler.ItemID.gold01 || itemControler.id == ItemControler.ItemID.gold02 || itemControler.id == ItemControler.ItemID.gold03)
 							{
 								itemTypeDrop[i].tyLeXuatHien = itemTypeDrop[i].tyLeXuatHien + PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;
 								if(ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0) {
@@ -313,9 +313,9 @@ public class Boss05Controller : BossControler
 		{
 			state = State.intro;
 			
-			float totalY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y/2 - 2.5f;
+			float targetY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y/2 - 2.5f;
 			
-			LeanTween.moveY(gameObject, totalY, 1).setOnComplete(
+			LeanTween.moveY(gameObject, targetY, 1).setOnComplete(
 					() 
 					=>
 				{
@@ -329,10 +329,10 @@ public class Boss05Controller : BossControler
 					canBeDamaged = true;
 					attackControler.SetFinishAction();
 					
-					BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-					if(boss != null)
+					BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+					if(bossLeader != null)
 					{
-						boss.StartTiming();
+						bossLeader.StartTiming();
 		
 					}
 					
@@ -396,10 +396,10 @@ public class Boss05Controller : BossControler
 			if(bulletInfo.effectHit != null)
 			{
 				Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-				GameObject targetOfTransform = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
+				GameObject posOfEffectHitObj = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
 				Vector3 _errorPos = transform.position;
 				
-				if(targetOfTransform == null)
+				if(posOfEffectHitObj == null)
 				{
 					_errorPos = transform.position;
 					_errorPos.y += Random.Range(-0.1f, 0.1f);
@@ -407,7 +407,7 @@ public class Boss05Controller : BossControler
 				}
 				else
 				{
-					_errorPos = targetOfTransform.transform.position;
+					_errorPos = posOfEffectHitObj.transform.position;
 					_errorPos.y += Random.Range(-0.1f, 0.1f);
 					_errorPos.x += Random.Range(-0.1f, 0.1f);
 				}
@@ -431,10 +431,10 @@ public class Boss05Controller : BossControler
 				if(ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
 				{
 					Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
-					GameObject targetOfTransform = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
+					GameObject posOfEffectHitObj = posOfEffectHit != null ? posOfEffectHit.gameObject : null;
 					Vector3 _errorPos = transform.position;
 					
-					if(targetOfTransform == null)
+					if(posOfEffectHitObj == null)
 					{
 						_errorPos = transform.position;
 						_errorPos.y += Random.Range(-0.1f, 0.1f);
@@ -442,7 +442,7 @@ public class Boss05Controller : BossControler
 					}
 					else
 					{
-						_errorPos = targetOfTransform.transform.position;
+						_errorPos = posOfEffectHitObj.transform.position;
 						_errorPos.y += Random.Range(-0.1f, 0.1f);
 						_errorPos.x += Random.Range(-0.1f, 0.1f);
 					}
@@ -587,11 +587,11 @@ public class Boss05Controller : BossControler
 				BossManagerControler.GetInstance().SetShowEffectDie(effDie, transform.position, viTriNo, phamViNo);
 			}
 			
-			BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-			if(boss != null)
+			BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+			if(bossLeader != null)
 			{
-				boss.DestroyAllEnemies();
-				boss.EndWave();
+				bossLeader.DestroyAllEnemies();
+				bossLeader.EndWave();
 			}
 		}
 	}
@@ -1056,11 +1056,11 @@ public class Boss05Controller : BossControler
 								() 
 								=>
 							{
-								BossLeaderController boss = transform.parent.gameObject.GetComponent<BossLeaderController>();
-								if(boss != null)
+								BossLeaderController bossLeader = transform.parent.gameObject.GetComponent<BossLeaderController>();
+								if(bossLeader != null)
 								{
-									boss.DissableAllEnemies();
-									boss.DrawWave();
+									bossLeader.DissableAllEnemies();
+									bossLeader.DrawWave();
 								}
 							}
 						);

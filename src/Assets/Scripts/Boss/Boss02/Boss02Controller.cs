@@ -204,8 +204,8 @@ public class Boss02Controller : BossControler {
 				if (PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus > 0 || (ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0)) {
 					if (itemTypeDrop != null) {
 						for (int i = 0; i < itemTypeDrop.Length; i++) {
-							ItemControler id = itemTypeDrop [i].item.GetComponent<ItemControler> ();
-							if (id.id == ItemControler.ItemID.gold01 || id.id == ItemControler.ItemID.gold02 || id.id == ItemControler.ItemID.gold03) {
+							ItemControler itemControler = itemTypeDrop [i].item.GetComponent<ItemControler> ();
+							if (itemControler.id == ItemControler.ItemID.gold01 || itemControler.id == ItemControler.ItemID.gold02 || itemControler.id == ItemControler.ItemID.gold03) {
 								itemTypeDrop [i].tyLeXuatHien += PcPlayerManager.GetInstance ().GetControlerOfPlayer ().jewelDropRateBonus;
 								if ((ConsumableItemManager.Instance.X2HighCoinsDropRateItem != null && ConsumableItemManager.Instance.X2HighCoinsDropRateItem.quantity > 0)) {
 									itemTypeDrop [i].tyLeXuatHien = itemTypeDrop [i].tyLeXuatHien * 2;
@@ -320,8 +320,7 @@ public class Boss02Controller : BossControler {
 		{
 			if(bulletInfo.effectHit != null)
 			{
-				string posName = "PosOfEffectHit";
-				Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
+				Transform posEffectRoot = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
 				Vector3 posEffect = this.transform.position;
 				if(posEffectRoot == null)
 				{
@@ -355,9 +354,8 @@ public class Boss02Controller : BossControler {
 				if(ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
 				{
 					
-					string posName = "PosOfEffectHit";
 					Vector3 posEffect = this.transform.position;
-					Transform posEffectRoot = _bodyOfBullet.transform.FindChild(posName);
+					Transform posEffectRoot = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
 					if(posEffectRoot == null)
 					{
 						posEffect = this.transform.position;

@@ -36,7 +36,7 @@ public class Boss03Controller : BossControler
     void Awake()
     {
         info = GetComponent<MyCharacterInfo>();
-        animator = body.GetComponent<Animator>() as Animator;
+        animator = body.GetComponent<Animator>();
 
         // Hp Bar.
         if (hpBarPrefab != null)
@@ -48,7 +48,7 @@ public class Boss03Controller : BossControler
             // Sorting Layer for HP bar.
             for (int i = 0; i < hpBar.transform.childCount; i++)
             {
-                SpriteRenderer sprRenderer = hpBar.transform.GetChild(i).GetComponent<SpriteRenderer>() as SpriteRenderer;
+                SpriteRenderer sprRenderer = hpBar.transform.GetChild(i).GetComponent<SpriteRenderer>();
                 sprRenderer.sortingLayerName = "Enemy";
                 sprRenderer.sortingOrder = 100;
             }
@@ -159,7 +159,7 @@ public class Boss03Controller : BossControler
                     {
                         for (int i = 0; i < itemTypeDrop.Length; i++)
                         {
-                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>() as ItemControler;
+                            ItemControler itemController = itemTypeDrop[i].item.GetComponent<ItemControler>();
                             if (itemController.id == ItemControler.ItemID.gold01 || itemController.id == ItemControler.ItemID.gold02 || itemController.id == ItemControler.ItemID.gold03)
                             {
                                 itemTypeDrop[i].tyLeXuatHien = itemTypeDrop[i].tyLeXuatHien + PcPlayerManager.GetInstance().GetControlerOfPlayer().jewelDropRateBonus;
@@ -227,11 +227,11 @@ public class Boss03Controller : BossControler
             # endregion
 
             // MoveY.
-            float _difY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y / 2.0f;
+            float _desY = Camera.main.transform.position.y + StaticObj.SizeOfCamera().y / 2.0f;
             speed = 1.0f;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Cancel LeanTween action.
                 if (LeanTween.isTweening(gameObject))
@@ -269,15 +269,15 @@ public class Boss03Controller : BossControler
             state = State.move;
 
             // MoveY.
-            float _difY = PcPlayerManager.GetInstance().gameObject.transform.position.y;
+            float _desY = PcPlayerManager.GetInstance().gameObject.transform.position.y;
             speed = 1.25f;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
             // Update minion.
             minionController.SetUpAttackActionMore();
 
             // --- LEAN TWEEN ---
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Cancel LeanTween action.
                 if (LeanTween.isTweening(gameObject))
@@ -315,12 +315,12 @@ public class Boss03Controller : BossControler
             state = State.leave;
 
             // MoveY.
-            float _difY = GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave;
+            float _desY = GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave;
             speed = speedToLeft;
-            float time = Mathf.Abs(_difY - transform.position.y) / (speed);
+            float time = Mathf.Abs(_desY - transform.position.y) / (speed);
 
             // --- LEAN TWEEN ---
-            LeanTween.moveY(gameObject, _difY, time).setOnComplete(() =>
+            LeanTween.moveY(gameObject, _desY, time).setOnComplete(() =>
             {
                 // Despawn.
                 BossLeaderController bossLeaderController = transform.parent.gameObject.GetComponent<BossLeaderController>();
@@ -367,7 +367,7 @@ public class Boss03Controller : BossControler
                     // Body.
                     for (int i = 0; i < body.transform.childCount; i++)
                     {
-                        SpriteRenderer sprRenderer = body.transform.GetChild(i).GetComponent<SpriteRenderer>() as SpriteRenderer;
+                        SpriteRenderer sprRenderer = body.transform.GetChild(i).GetComponent<SpriteRenderer>();
                         if (sprRenderer != null)
                         {
                             piecesOfBody.Add(body.transform.GetChild(i).gameObject);
@@ -386,12 +386,12 @@ public class Boss03Controller : BossControler
         }
 
         // Effect hit.
-        GameObject muniiSetUpHit = _bodyOfBullet.transform.parent.gameObject;
-        BulletInfo muniiSetUpHitInfo = muniiSetUpHit.GetComponent<BulletInfo>();
-        if (muniiSetUpHitInfo != null)
+        GameObject bulletObject = _bodyOfBullet.transform.parent.gameObject;
+        BulletInfo bulletInfo = bulletObject.GetComponent<BulletInfo>();
+        if (bulletInfo != null)
         {
             // Effect hit.
-            if (muniiSetUpHitInfo.effectHit != null)
+            if (bulletInfo.effectHit != null)
             {
                 Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                 Vector3 posOfEffectHitBoss = transform.position;
@@ -408,7 +408,7 @@ public class Boss03Controller : BossControler
                     posOfEffectHitBoss.x = posOfEffectHitBoss.x + Random.Range(-0.1f, 0.1f);
                 }
 
-                if (muniiSetUpHitInfo.effectHit != null)
+                if (bulletInfo.effectHit != null)
                 {
                     if (GamePlayManager.GetInstance() != null)
                     {
@@ -416,15 +416,15 @@ public class Boss03Controller : BossControler
                     }
                     if (EffectManager.GetInstance() != null)
                     {
-                        EffectManager.GetInstance().CreateEffect(muniiSetUpHitInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
+                        EffectManager.GetInstance().CreateEffect(bulletInfo.effectHit, posOfEffectHitBoss, gameObject, speed * 3.0f / 4.0f, new Vector2(transform.position.x, GamePlayManager.GetInstance().waveManagerInfo.posYEndOfWave));
                     }
                 }
             }
 
             // Explosion.
-            if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.canExplode)
+            if (bulletInfo.style == BulletInfo.BulletStyle.canExplode)
             {
-                if (ExplosionManager.GetInstance() != null && muniiSetUpHitInfo.explosionBonus != null)
+                if (ExplosionManager.GetInstance() != null && bulletInfo.explosionBonus != null)
                 {
                     Transform posOfEffectHit = _bodyOfBullet.transform.FindChild("PosOfEffectHit");
                     Vector3 posOfEffectHitBoss = transform.position;
@@ -442,26 +442,26 @@ public class Boss03Controller : BossControler
                     }
 
                     ExplosionManager.GetInstance().CreateExplosion(
-                        muniiSetUpHitInfo.explosionBonus,
+                        bulletInfo.explosionBonus,
                         posOfEffectHitBoss,
                         0.0f,
-                        muniiSetUpHitInfo,
-                        muniiSetUpHitInfo.soundExplode
+                        bulletInfo,
+                        bulletInfo.soundExplode
                     );
                 }
             }
             else
             {
-                if (muniiSetUpHit.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
+                if (bulletObject.GetComponent<BulletInfo>().canDamageToBoss == true && canBeDamaged == true)
                 {
                     // Damaged.
                     if (info.hasArmor)
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetArmorPierceDamage();
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetArmorPierceDamage();
                     }
                     else
                     {
-                        info.hp -= muniiSetUpHit.GetComponent<BulletInfo>().GetTotalDamage(info.element);
+                        info.hp -= bulletObject.GetComponent<BulletInfo>().GetTotalDamage(info.element);
                     }
                     if (hpBar != null)
                     {
@@ -476,7 +476,7 @@ public class Boss03Controller : BossControler
                     }
 
                     // For bullet is laser type.
-                    if (muniiSetUpHitInfo.style == BulletInfo.BulletStyle.laser)
+                    if (bulletInfo.style == BulletInfo.BulletStyle.laser)
                     {
                         _bodyOfBullet.gameObject.SetActive(false);
 
@@ -492,12 +492,12 @@ public class Boss03Controller : BossControler
             }
 
             // Destroy bullet.
-            if (muniiSetUpHitInfo.canPenetrated == false)
+            if (bulletInfo.canPenetrated == false)
             {
                 if (_bodyOfBullet.CompareTag("Missile"))
                 {
                     // Destroy Missile.
-                    muniiSetUpHit.gameObject.GetComponent<MissileControler>().DestroyMissile();
+                    bulletObject.gameObject.GetComponent<MissileControler>().DestroyMissile();
                 }
                 else if (_bodyOfBullet.CompareTag("Explosion"))
                 {
@@ -506,7 +506,7 @@ public class Boss03Controller : BossControler
                 else
                 {
                     // Destroy Bullet.
-                    muniiSetUpHit.gameObject.GetComponent<BulletControler>().DestroyBullet();
+                    bulletObject.gameObject.GetComponent<BulletControler>().DestroyBullet();
                 }
             }
         }
